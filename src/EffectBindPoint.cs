@@ -1,0 +1,9 @@
+/// <summary>
+/// Attachment points for effects.
+/// </summary>
+public enum EffectBindPoint
+{
+    SpineTran           = 0     ,
+    BaseEffectRoot      = 1     ,
+    Bottom              = 2     ,
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Adds no members and differs from FriendData only by type.
+/// </summary>
+public class FriendInviteData : FriendData
+{
+}

@@ -1,0 +1,8 @@
+using ProtoBuf;
+
+
+public enum InGameUIState
+{
+    GamePlayPage = 0,
+    BossGameUI = 1
+}

@@ -1,0 +1,9 @@
+/// <summary>
+/// Declares no data of its own beyond SaveAble.
+/// </summary>
+public class NewCharacterSaveData : SaveAble
+{
+    public NewCharacterSaveData()
+    {
+    }
+}

@@ -1,0 +1,15 @@
+using ProtoBuf.Meta;
+
+namespace ProtoBuf.Serializers
+{
+	internal interface IProtoTypeSerializer : IProtoSerializer
+	{
+		bool HasCallbacks(TypeModel.CallbackType callbackType);
+		/// <summary>
+		/// Check CanCreateInstance before calling CreateInstance.
+		/// </summary>
+		bool CanCreateInstance();
+		object CreateInstance(ProtoReader source);
+		void Callback(object value, TypeModel.CallbackType callbackType, SerializationContext context);
+	}
+}

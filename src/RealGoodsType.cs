@@ -1,0 +1,9 @@
+/// <summary>
+/// Kinds of real-world prizes.
+/// </summary>
+public enum RealGoodsType
+{
+    iphone7     =0,
+    QQCoin      =1,
+    JDCoin      =2
+}

@@ -1,0 +1,14 @@
+using UnityEngine;
+
+
+public class UIPreLoader:UnityEngine.MonoBehaviour
+{
+	public UIPreLoader()
+	{
+	}
+
+	void Awake ()
+	{
+
+    }
+}

@@ -1,0 +1,17 @@
+	/// <summary>
+	/// None is 0, meaning no page jump by default.
+	/// </summary>
+	public enum ePageSkipType
+	{
+		None = 0,
+
+		StartGame,
+
+		BoxPage,
+
+		BuildingPage,
+
+		CharacterPage,
+
+		PetPage
+	}

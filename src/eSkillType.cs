@@ -1,0 +1,5 @@
+public enum eSkillType
+	{
+		NormalAttack,
+		KillAttack,
+	}
