@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using GameData.Scripts.GameLogic;
 
 /// <summary>
 /// Popup where the player types a phone number twice to redeem a token reward.

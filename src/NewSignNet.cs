@@ -154,14 +154,3 @@ public class StartSignData
 	public int point = 0;
 }
 
-public class StartSignInfo
-{
-    public int ret;
-    /// <summary>
-    /// Defaults to failure until the server reply overwrites it.
-    /// </summary>
-    public int error_code = 1;
-    public string msg;
-
-	public StartSignData mStartSignData = new StartSignData();
-}

@@ -3,11 +3,14 @@ using System.Collections;
 public class StartSignInfo
 {
     public int ret = 0;
-    public int error_code = 0;
+    /// <summary>
+    /// Defaults to failure until the server reply overwrites it.
+    /// </summary>
+    public int error_code = 1;
     public string msg;
     public int server_time = 0;
     public Hashtable data;
-    public StartSignData mStartSignData;
+    public StartSignData mStartSignData = new StartSignData();
     public StartSignInfo()
     {
     }
