@@ -1,0 +1,20 @@
+using UnityEngine;
+
+/// <summary>
+/// Outside a run: the road is cleared, the camera goes back to the town and the character stands
+/// idle in front of the main page.
+/// </summary>
+public class MainPagingMode : BaseGameMode
+{
+    public override GAME_MODE_TYPE ModeType
+    {
+        get { return GAME_MODE_TYPE.MainPaging; }
+    }
+
+    public override void OnEnter(GAME_MODE_TYPE kPreMode, object param)
+    {
+        RoadController.Instance.OnEndGame();
+        SingletonOnAwake<CameraController>.Instance.OnEndGame();
+        PlayerController.Instance.InitIdlePlayer();
+    }
+}
