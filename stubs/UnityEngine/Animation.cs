@@ -1,0 +1,265 @@
+// Stand-in for the Unity engine: legacy Animation, clips and events, and the Animator family. Plain:
+// they keep what is set on them; a clip counts as playing for its length (or until stopped if it loops).
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public enum WrapMode
+    {
+        Once = 1,
+        Loop = 2,
+        PingPong = 4,
+        Default = 0,
+        ClampForever = 8,
+        Clamp = 1
+    }
+
+    public enum PlayMode
+    {
+        StopSameLayer = 0,
+        StopAll = 4
+    }
+
+    public enum QueueMode
+    {
+        CompleteOthers = 0,
+        PlayNow = 2
+    }
+
+    public sealed class AnimationEvent
+    {
+        public string functionName { get; set; }
+        public float time { get; set; }
+        public string stringParameter { get; set; }
+        public int intParameter { get; set; }
+        public float floatParameter { get; set; }
+        public Object objectReferenceParameter { get; set; }
+    }
+
+    public sealed class AnimationClip : Object
+    {
+        readonly List<AnimationEvent> m_kEvents = new List<AnimationEvent>();
+
+        public float length { get; set; }
+        public WrapMode wrapMode { get; set; }
+
+        public AnimationEvent[] events
+        {
+            get { return m_kEvents.ToArray(); }
+            set
+            {
+                m_kEvents.Clear();
+                m_kEvents.AddRange(value);
+            }
+        }
+
+        public void AddEvent(AnimationEvent evt) { m_kEvents.Add(evt); }
+    }
+
+    public sealed class AnimationState
+    {
+        internal AnimationClip m_kClip;
+        internal float m_fStart = -1f;
+
+        public float speed { get; set; }
+        public float time { get { return m_fStart < 0f ? 0f : (Time.time - m_fStart) * speed; } set { m_fStart = Time.time - value; } }
+        public float length { get { return m_kClip.length; } }
+        public string name { get { return m_kClip.name; } }
+        public AnimationClip clip { get { return m_kClip; } }
+        public WrapMode wrapMode { get; set; }
+
+        public float normalizedTime
+        {
+            get { return length > 0f ? time / length : 1f; }
+            set { time = value * length; }
+        }
+
+        internal bool Playing(WrapMode owner)
+        {
+            if (m_fStart < 0f) return false;
+            WrapMode mode = wrapMode != WrapMode.Default ? wrapMode : (owner != WrapMode.Default ? owner : m_kClip.wrapMode);
+            return mode == WrapMode.Loop || mode == WrapMode.PingPong || mode == WrapMode.ClampForever || time < length;
+        }
+    }
+
+    public sealed class Animation : Behaviour, IEnumerable<AnimationState>
+    {
+        readonly List<AnimationState> m_kStates = new List<AnimationState>();
+        AnimationClip m_kClip;
+
+        public AnimationClip clip { get { return m_kClip; } set { m_kClip = value; if (value != null) State(value.name, value); } }
+        public WrapMode wrapMode { get; set; }
+        public bool playAutomatically { get; set; }
+
+        AnimationState State(string name, AnimationClip clip)
+        {
+            foreach (AnimationState s in m_kStates)
+                if (s.m_kClip.name == name) return s;
+            if (clip == null) return null;
+            AnimationState state = new AnimationState();
+            state.m_kClip = clip;
+            state.speed = 1f;
+            m_kStates.Add(state);
+            return state;
+        }
+
+        public AnimationState this[string name] { get { return State(name, null); } }
+
+        public void AddClip(AnimationClip clip, string newName)
+        {
+            AnimationClip named = (AnimationClip)clip.CloneAsset();
+            named.name = newName;
+            State(newName, named);
+        }
+
+        public AnimationClip GetClip(string name)
+        {
+            AnimationState s = State(name, null);
+            return s == null ? null : s.m_kClip;
+        }
+
+        public int GetClipCount() { return m_kStates.Count; }
+
+        public bool isPlaying
+        {
+            get
+            {
+                foreach (AnimationState s in m_kStates)
+                    if (s.Playing(wrapMode)) return true;
+                return false;
+            }
+        }
+
+        public bool IsPlaying(string name)
+        {
+            AnimationState s = State(name, null);
+            return s != null && s.Playing(wrapMode);
+        }
+
+        public bool Play() { return m_kClip != null && Play(m_kClip.name); }
+
+        public bool Play(PlayMode mode) { return Play(); }
+
+        public bool Play(string animation) { return Play(animation, PlayMode.StopSameLayer); }
+
+        public bool Play(string animation, PlayMode mode)
+        {
+            AnimationState s = State(animation, null);
+            if (s == null) return false;
+            Stop();
+            s.m_fStart = Time.time;
+            return true;
+        }
+
+        public void CrossFade(string animation) { Play(animation); }
+
+        public AnimationState PlayQueued(string animation) { return PlayQueued(animation, QueueMode.CompleteOthers); }
+
+        public AnimationState PlayQueued(string animation, QueueMode queue)
+        {
+            AnimationState s = State(animation, null);
+            if (s == null) return null;
+            float start = Time.time;
+            foreach (AnimationState other in m_kStates)
+                if (other != s && other.Playing(wrapMode)) start = Math.Max(start, other.m_fStart + other.length / Math.Max(other.speed, 1e-5f));
+            s.m_fStart = start;
+            return s;
+        }
+
+        public void Stop()
+        {
+            foreach (AnimationState s in m_kStates) s.m_fStart = -1f;
+        }
+
+        public void Stop(string name)
+        {
+            AnimationState s = State(name, null);
+            if (s != null) s.m_fStart = -1f;
+        }
+
+        /// <summary>Would pose the model at the current times; there is no model.</summary>
+        public void Sample() { }
+
+        public IEnumerator<AnimationState> GetEnumerator() { return m_kStates.GetEnumerator(); }
+
+        System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() { return m_kStates.GetEnumerator(); }
+    }
+
+    public class RuntimeAnimatorController : Object
+    {
+        public AnimationClip[] animationClips { get { return new AnimationClip[0]; } }
+    }
+
+    public class AnimatorOverrideController : RuntimeAnimatorController
+    {
+        readonly Dictionary<string, AnimationClip> m_kClips = new Dictionary<string, AnimationClip>();
+
+        public RuntimeAnimatorController runtimeAnimatorController { get; set; }
+
+        public AnimationClip this[string name]
+        {
+            get
+            {
+                AnimationClip c;
+                return m_kClips.TryGetValue(name, out c) ? c : null;
+            }
+            set { m_kClips[name] = value; }
+        }
+    }
+
+    public struct AnimatorStateInfo
+    {
+        internal string m_sName;
+
+        public float normalizedTime { get; internal set; }
+        public float length { get; internal set; }
+
+        public bool IsName(string name) { return m_sName == name; }
+    }
+
+    /// <summary>Keeps its parameters; it has no state machine to run.</summary>
+    public class Animator : Behaviour
+    {
+        readonly Dictionary<string, object> m_kParameters = new Dictionary<string, object>();
+
+        public RuntimeAnimatorController runtimeAnimatorController { get; set; }
+        public float speed { get; set; }
+        public bool applyRootMotion { get; set; }
+
+        public Animator() { speed = 1f; }
+
+        T Get<T>(string name)
+        {
+            object v;
+            return m_kParameters.TryGetValue(name, out v) && v is T ? (T)v : default(T);
+        }
+
+        public void SetBool(string name, bool value) { m_kParameters[name] = value; }
+        public bool GetBool(string name) { return Get<bool>(name); }
+        public void SetFloat(string name, float value) { m_kParameters[name] = value; }
+        public float GetFloat(string name) { return Get<float>(name); }
+        public void SetInteger(string name, int value) { m_kParameters[name] = value; }
+        public int GetInteger(string name) { return Get<int>(name); }
+        public void SetTrigger(string name) { m_kParameters[name] = true; }
+        public void ResetTrigger(string name) { m_kParameters.Remove(name); }
+
+        public void Play(string stateName) { }
+
+        public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) { return new AnimatorStateInfo(); }
+    }
+
+    public abstract class StateMachineBehaviour : ScriptableObject
+    {
+        public virtual void OnStateEnter(Animator animator, AnimatorStateInfo stateInfo, int layerIndex) { }
+        public virtual void OnStateUpdate(Animator animator, AnimatorStateInfo stateInfo, int layerIndex) { }
+        public virtual void OnStateExit(Animator animator, AnimatorStateInfo stateInfo, int layerIndex) { }
+        public virtual void OnStateMove(Animator animator, AnimatorStateInfo stateInfo, int layerIndex) { }
+        public virtual void OnStateIK(Animator animator, AnimatorStateInfo stateInfo, int layerIndex) { }
+    }
+
+    public class ScriptableObject : Object
+    {
+        public static T CreateInstance<T>() where T : ScriptableObject { return (T)Activator.CreateInstance(typeof(T), true); }
+    }
+}

@@ -1,0 +1,52 @@
+// Stand-in for the Unity engine: Input, Touch and their enums. No device: nothing is pressed.
+namespace UnityEngine
+{
+    public enum TouchPhase
+    {
+        Began = 0,
+        Moved = 1,
+        Stationary = 2,
+        Ended = 3,
+        Canceled = 4
+    }
+
+    public struct Touch
+    {
+        public int fingerId { get; set; }
+        public Vector2 position { get; set; }
+        public Vector2 deltaPosition { get; set; }
+        public TouchPhase phase { get; set; }
+    }
+
+    public enum KeyCode
+    {
+        None = 0,
+        Backspace = 8,
+        Delete = 127,
+        Tab = 9,
+        Return = 13,
+        Escape = 27,
+        Space = 32,
+        A = 97, B = 98, C = 99, D = 100, E = 101, F = 102, G = 103, H = 104, I = 105, J = 106, K = 107, L = 108, M = 109,
+        N = 110, O = 111, P = 112, Q = 113, R = 114, S = 115, T = 116, U = 117, V = 118, W = 119, X = 120, Y = 121, Z = 122,
+        UpArrow = 273,
+        DownArrow = 274,
+        RightArrow = 275,
+        LeftArrow = 276,
+        Mouse0 = 323,
+        Mouse1 = 324
+    }
+
+    public static class Input
+    {
+        public static bool GetKey(KeyCode key) { return false; }
+
+        public static bool GetKeyDown(KeyCode key) { return false; }
+
+        public static Vector3 mousePosition { get { return Vector3.zero; } }
+
+        public static int touchCount { get { return 0; } }
+
+        public static Touch[] touches { get { return new Touch[0]; } }
+    }
+}
