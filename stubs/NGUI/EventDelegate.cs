@@ -1,0 +1,105 @@
+// Stand-in for the NGUI kit: EventDelegate, the handler lists of buttons and tweens
+// (UIButton.onClick, UITweener.onFinished).
+using System.Collections.Generic;
+
+public class EventDelegate
+{
+	public delegate void Callback();
+
+	Callback mCallback;
+
+	/// <summary>
+	/// A one-shot handler is dropped from its list after it has run once.
+	/// </summary>
+	public bool oneShot = false;
+
+	public EventDelegate(Callback call)
+	{
+		mCallback = call;
+	}
+
+	public bool Execute()
+	{
+		if (mCallback == null) return false;
+		mCallback();
+		return true;
+	}
+
+	/// <summary>
+	/// Runs every handler of the list in order; one-shot handlers are removed once they ran. A
+	/// handler may change the list while it runs.
+	/// </summary>
+	public static void Execute(List<EventDelegate> list)
+	{
+		if (list == null) return;
+		for (int i = 0; i < list.Count; )
+		{
+			EventDelegate del = list[i];
+			if (del != null)
+			{
+				del.Execute();
+				if (i >= list.Count) break;
+				if (list[i] != del) continue;
+				if (del.oneShot)
+				{
+					list.RemoveAt(i);
+					continue;
+				}
+			}
+			++i;
+		}
+	}
+
+	public static EventDelegate Add(List<EventDelegate> list, Callback callback)
+	{
+		return Add(list, callback, false);
+	}
+
+	/// <summary>
+	/// Adds the callback unless the list already holds it, and returns its entry.
+	/// </summary>
+	public static EventDelegate Add(List<EventDelegate> list, Callback callback, bool oneShot)
+	{
+		if (list == null) return null;
+		for (int i = 0; i < list.Count; ++i)
+		{
+			EventDelegate del = list[i];
+			if (del != null && del.mCallback == callback) return del;
+		}
+		EventDelegate ed = new EventDelegate(callback);
+		ed.oneShot = oneShot;
+		list.Add(ed);
+		return ed;
+	}
+
+	/// <summary>
+	/// Puts an existing entry back on a list, unless its callback is already there.
+	/// </summary>
+	public static void Add(List<EventDelegate> list, EventDelegate ev, bool oneShot)
+	{
+		if (list == null || ev == null) return;
+		for (int i = 0; i < list.Count; ++i)
+		{
+			EventDelegate del = list[i];
+			if (del != null && del.mCallback == ev.mCallback) return;
+		}
+		EventDelegate ed = new EventDelegate(ev.mCallback);
+		ed.oneShot = oneShot;
+		list.Add(ed);
+	}
+
+	public static bool Remove(List<EventDelegate> list, Callback callback)
+	{
+		if (list == null) return false;
+		for (int i = 0; i < list.Count; ++i)
+		{
+			EventDelegate del = list[i];
+			if (del != null && del.mCallback == callback)
+			{
+				list.RemoveAt(i);
+				return true;
+			}
+		}
+		return false;
+	}
+}
