@@ -122,7 +122,7 @@ public class AchievementItem : AchievementItemDetail
     {
         if (mAchvConfig != null)
         {
-            switch (mAchvConfig.AchvSkipType)
+            switch ((BASE_ACHV_SKIP_TYPE)mAchvConfig.AchvSkipType)
             {
                 case BASE_ACHV_SKIP_TYPE.NONE:
                     break;
@@ -267,7 +267,7 @@ public class AchievementItem : AchievementItemDetail
 
         // Status goes to Received right after the grant; UpdateButtonState then hides the claim
         // button.
-        AchievementMgr.Instance.UpdateAchvStatus(mAchvConfig.AchvID, (eAchvStatus)mAchvItem.achvStatus, eAchvStatus.Received);
+        AchievementMgr.Instance.UpdateAchvStatus(mAchvConfig.AchvID, (AchvStatus)mAchvItem.achvStatus, AchvStatus.Received);
 
         UpdateButtonState();
     }

@@ -782,7 +782,7 @@ public class DailyQuestData
     /// </summary>
     /// <param name="UpdateType">更新方式：刷新时间，领取任务</param>
     /// <param name="param">[0]：任务ID [1]：天数</param>
-    public void UpdateNewPlayerTrainTask(int UpdateType, object[] param)
+    public void UpdateNewPlayerTrainTask(int UpdateType, params object[] param)
     {
         // param[0] and param[1] must be boxed ints, or the casts throw.
         int taskId = 0;

@@ -157,22 +157,22 @@ public class FriendDataManager
         for (int i = 0; i < arr.Count; i++)
         {
             FriendData info = arr[i] as FriendData;
-            // Friends added less than 86400 seconds (one day) ago are New and keep their old
-            // reward count; only older friends get one computed.
+            // Friends added less than 86400 seconds (one day) ago count as WithoutPlayGame and keep
+            // their old reward count; only older friends get one computed.
             if (ServerTime.Instance.CurrentTimeStamp - info.addTime < 86400)
             {
-                info.status = (int)FriendPrizeStatus.New;
+                info.status = (int)FriendStatus.WithoutPlayGame;
             }
             else
             {
                 if (hadGotList.Contains(info.userId))
                 {
-                    info.status = (int)FriendPrizeStatus.HadGot;
+                    info.status = (int)FriendStatus.AlreadyGettedReward;
                     info.rewardCount = GetRewardCountByPreDistance(info.preDistance);
                 }
                 else
                 {
-                    info.status = (int)FriendPrizeStatus.CanGet;
+                    info.status = (int)FriendStatus.CanGetReward;
                     info.rewardCount = GetRewardCountByPreDistance(info.preDistance);
                 }
             }

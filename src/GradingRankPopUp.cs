@@ -267,7 +267,7 @@ public partial class GradingRankPopUp : GradingRankPopUpDetail
             myRankItem = normalMyselfRankGo.GetComponent<GradingRankItemUI>();
         }
 
-        GradingRankPopDataNative.RankData kRankData = RankDataMgr.s_Instance.MyRankData;
+        RankData kRankData = RankDataMgr.s_Instance.MyRankData;
         if (myRankItem != null && kRankData != null)
         {
             // The player's own item uses the local nickname instead of a nick from the rank data.
@@ -291,7 +291,7 @@ public partial class GradingRankPopUp : GradingRankPopUpDetail
 
     private void UpdateTableGridItems(DrarolixDragItem[] t, int start, int end)
     {
-        List<GradingRankPopDataNative.RankData> mRankDataList = RankDataMgr.s_Instance.NormalRankDataList;
+        List<RankData> mRankDataList = RankDataMgr.s_Instance.NormalRankDataList;
 
         for (int j = 0; j < t.Length; ++j)
         {
@@ -300,7 +300,7 @@ public partial class GradingRankPopUp : GradingRankPopUpDetail
             int idx = start + j;
             if (idx < mRankDataList.Count)
             {
-                GradingRankPopDataNative.RankData rankData = mRankDataList[idx];
+                RankData rankData = mRankDataList[idx];
 
                 GradingRankItemUI kRankItem = t[j].GetComponent<GradingRankItemUI>();
                 // A row is highlighted when its rank equals the player's own rank.
@@ -318,14 +318,14 @@ public partial class GradingRankPopUp : GradingRankPopUpDetail
 
     private void UpdateMyGridItems(DrarolixDragItem[] t, int start, int end)
     {
-        List<GradingRankPopDataNative.RankData> mRankDataList = RankDataMgr.s_Instance.MyRangeRankList;
+        List<RankData> mRankDataList = RankDataMgr.s_Instance.MyRangeRankList;
 
         for (int j = 0; j < t.Length; ++j)
         {
             int idx = start + j;
             if (idx < mRankDataList.Count)
             {
-                GradingRankPopDataNative.RankData rankData = mRankDataList[idx];
+                RankData rankData = mRankDataList[idx];
 
                 GradingRankItemUI kRankItem = t[j].GetComponent<GradingRankItemUI>();
                 kRankItem.SetRankItem(rankData.score.ToString(), rankData.nick, rankData.rank, rankData.role,
@@ -340,9 +340,9 @@ public partial class GradingRankPopUp : GradingRankPopUpDetail
         }
     }
 
-    private GradingRankPopDataNative.RankData GetNormalDataByRank(int rankId)
+    private RankData GetNormalDataByRank(int rankId)
     {
-        List<GradingRankPopDataNative.RankData> mRankDataList = RankDataMgr.s_Instance.NormalRankDataList;
+        List<RankData> mRankDataList = RankDataMgr.s_Instance.NormalRankDataList;
         // rankId is a list index, not a rank value; an index out of range returns null.
         if (rankId < mRankDataList.Count && rankId >= 0)
         {
@@ -351,9 +351,9 @@ public partial class GradingRankPopUp : GradingRankPopUpDetail
         return null;
     }
 
-    private GradingRankPopDataNative.RankData GetMyRangeRankDataByRank(int rankId)
+    private RankData GetMyRangeRankDataByRank(int rankId)
     {
-        List<GradingRankPopDataNative.RankData> mRankDataList = RankDataMgr.s_Instance.MyRangeRankList;
+        List<RankData> mRankDataList = RankDataMgr.s_Instance.MyRangeRankList;
         if (rankId < mRankDataList.Count && rankId >= 0)
         {
             return mRankDataList[rankId];

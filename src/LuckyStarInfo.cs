@@ -46,8 +46,8 @@ public class CircleData
         for (int i = 0; i < config.Count; i++)
         {
             mCircleConfigList[i] = new CircleConfig();
-            // Only the raw fields are filled here; each config's GetSuccess must still be called
-            // to build its mCircleItemList.
+            // ReadJsonToClass fills the raw fields and then runs the config's GetSuccess, which
+            // builds its mCircleItemList.
             ReadJsonToClass.SetClassDataWithHashTable(mCircleConfigList[i], (Hashtable)config[i]);
         }
     }

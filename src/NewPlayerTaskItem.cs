@@ -230,7 +230,7 @@ public class NewPlayerTaskItem : NewPlayerTaskItemDetail {
         // Task levels start at 5 for day 1, so level - 5 gives a day index where day 1 is 0.
         DailyQuestData.Instance.SetFinishTaskNumSum(m_dailyQuestConfig.level - 5, true);                                                 //标记为已领取状态
         DailyQuestData.Instance.SetFinishTaskNumSum(m_dailyQuestConfig.level - 5, false);                                                 //标记为已领取状态
-        DailyQuestData.Instance.UpdateNewPlayerTrainTask(DailyQuestUpdateTaskType.GetNewPlayerTaskPrize, mTaskItem.taskId, m_dailyQuestConfig.level - 5);  //更新数据
+        DailyQuestData.Instance.UpdateNewPlayerTrainTask((int)UPDATE_DAILY_QUEST_TYPE.TASK_REWARD, mTaskItem.taskId, m_dailyQuestConfig.level - 5);  //更新数据
         // Save after the status change and progress update so a restart does not offer the claim
         // again.
         GDM.Save(SAVE_DATA_TYPE.NewDailyQuestSaveData);                                     //保存

@@ -501,7 +501,7 @@ public class PVPManager : ISingleton<PVPManager>
         SaveData.BestWeekScore = int.Parse(myInfo.pvpData.weekScore);
         SaveData.myName = myInfo.nick;
 
-        EventDispatcher.GameWorld.DispatchEvent(PVPNotify.UPDATE_MY_PVP_INFO);
+        EventDispatcher.GameWorld.DispatchEvent(MessageCommand.UPDATE_MY_PVP_INFO);
     }
 
 

@@ -82,7 +82,7 @@ public class PvpNet
             int pvpShopId = 0;
             if (int.TryParse(dat["pvpShopId"].ToString(), out pvpShopId))
             {
-                EventDispatcher.GameWorld.DispatchEvent(PVPNotify.PVPSHOP_BUY_SUCCESS, pvpShopId);
+                EventDispatcher.GameWorld.DispatchEvent(MessageCommand.PVPSHOP_BUY_SUCCESS, pvpShopId);
             }
         }
         else if (mbase.error_code.Equals("7011"))

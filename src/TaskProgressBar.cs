@@ -58,7 +58,7 @@ public class TaskProgressBar : TaskProgressBarDetail
         {
             if (DailyQuestData.Instance.CurMiddleTaskList[mDayIndex].taskStatus == 0)
             {
-                DailyQuestData.Instance.CurMiddleTaskList[mDayIndex].taskStatus = (int)TD_TASK_STATUS.GOT_REWARD;
+                DailyQuestData.Instance.CurMiddleTaskList[mDayIndex].taskStatus = (int)TASK_STATUS.BLOCK;
                 taskId = DailyQuestData.Instance.CurMiddleTaskList[mDayIndex].taskId;
                 GDM.Save(SAVE_DATA_TYPE.NewDailyQuestSaveData);
             }
@@ -71,7 +71,7 @@ public class TaskProgressBar : TaskProgressBarDetail
         {
             if (DailyQuestData.Instance.CurMaxTaskList[mDayIndex].taskStatus == 0)
             {
-                DailyQuestData.Instance.CurMaxTaskList[mDayIndex].taskStatus = (int)TD_TASK_STATUS.GOT_REWARD;
+                DailyQuestData.Instance.CurMaxTaskList[mDayIndex].taskStatus = (int)TASK_STATUS.BLOCK;
                 taskId = DailyQuestData.Instance.CurMaxTaskList[mDayIndex].taskId;
                 GDM.Save(SAVE_DATA_TYPE.NewDailyQuestSaveData);
             }
