@@ -2,15 +2,15 @@ using UnityEngine;
 public class PoolUtil
 {
 	/// <summary>
-	/// Returns the pool registered under kType, creating and registering it when missing, so
+	/// Returns the pool registered under the name of kType, creating and registering it when missing, so
 	/// callers never receive null for an unknown name.
 	/// </summary>
-	public static SpawnPool GetPoolByPoolType(string kType)
+	public static SpawnPool GetPoolByPoolType(POOL_TYPE kType)
 	{
 		SpawnPool spawnPoolByPoolCount = null;
-		if (!PoolManager.Pools.TryGetValue(kType, out spawnPoolByPoolCount))
+		if (!PoolManager.Pools.TryGetValue(kType.ToString(), out spawnPoolByPoolCount))
 		{
-			spawnPoolByPoolCount = PoolManager.Pools.Create(kType);
+			spawnPoolByPoolCount = PoolManager.Pools.Create(kType.ToString());
 		}
 		
 		return spawnPoolByPoolCount;	
