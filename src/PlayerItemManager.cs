@@ -684,7 +684,7 @@ public class PlayerItemManager
 			for (int i = 0; i < randomList.Count; i++)
 			{
 				int itemid = randomList[i].itemid;
-				int itemNum = randomList[i].ItemNum;
+				int itemNum = randomList[i].itemNum;
 				PlayerItemManager.FilterRewardPrize(list, itemid, itemNum);
 			}
 		}
