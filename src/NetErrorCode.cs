@@ -1,0 +1,7 @@
+/// <summary>
+/// error_code of the server's answers.
+/// </summary>
+public enum NetErrorCode
+{
+    SUCCESS = 0,
+}
