@@ -96,6 +96,8 @@ namespace GameServerStandIn
             public int highScore;
             public int highWeekScore;
             public int scoreWeek;
+            public int lastWeekScore;
+            public int enlarge = 1;
             public int preDistance;
             public int role;
             public int pet;
@@ -249,6 +251,7 @@ namespace GameServerStandIn
                     case "user/setUserInfo": return SetUserInfo(player, request);
                     case "award/readEveryDayLoginInfo": return ReadSignInfo(player);
                     case "award/getAward": return GetSignAward(player, request);
+                    case "rank/getRankList": return GetRankList(player, request);
                     case "draw/getDrawActConfig": return GetDrawActConfig(player);
                     case "draw/drawReward": return Ok(new Dictionary<string, object> { { "ticketNum", Int(request, "ticketNum") } });
                 }
@@ -404,6 +407,7 @@ namespace GameServerStandIn
         {
             if (player.scoreWeek != WeekId)
             {
+                player.lastWeekScore = player.scoreWeek == WeekId - 1 ? player.highWeekScore : 0;
                 player.scoreWeek = WeekId;
                 player.highWeekScore = 0;
                 player.pvpWeekScore = 0;
@@ -430,6 +434,10 @@ namespace GameServerStandIn
             if (request.ContainsKey("pet"))
             {
                 player.pet = Int(request, "pet");
+            }
+            if (request.ContainsKey("enlarge"))
+            {
+                player.enlarge = Int(request, "enlarge");
             }
             player.lastPlayDate = Today;
             int league;
@@ -543,6 +551,60 @@ namespace GameServerStandIn
             }
             player.leagueAwardStatus[WeekId] = 3;
             return Ok("True");
+        }
+
+        static Dictionary<string, object> RankEntry(Player player, int rank, int score)
+        {
+            return new Dictionary<string, object>
+            {
+                { "rank", rank }, { "score", score }, { "nick", player.nick }, { "role", player.role }, { "enlarge", player.enlarge },
+            };
+        }
+
+        /// <summary>
+        /// The season (week) ranking by best score of the week: count rows from start, the
+        /// player's row (rank 0 off the board), the two rows either side of it, the season's end;
+        /// with lastSeason=1 also last week's ranking and row.
+        /// </summary>
+        Dictionary<string, object> GetRankList(Player player, Dictionary<string, string> request)
+        {
+            foreach (Player other in m_kPlayers.Values)
+            {
+                CheckWeek(other);
+            }
+            List<Player> ranking = m_kPlayers.Values.Where(p => p.highWeekScore > 0)
+                .OrderByDescending(p => p.highWeekScore).ThenBy(p => p.userId, StringComparer.Ordinal).ToList();
+            int start = Math.Max(0, Int(request, "start"));
+            int count = Math.Max(0, Int(request, "count"));
+            List<object> rank = new List<object>();
+            for (int i = start; i < ranking.Count && i < start + count; i++)
+            {
+                rank.Add(RankEntry(ranking[i], i + 1, ranking[i].highWeekScore));
+            }
+            int myIndex = ranking.IndexOf(player);
+            List<object> range = new List<object>();
+            for (int i = Math.Max(0, myIndex - 2); myIndex >= 0 && i < ranking.Count && i <= myIndex + 2; i++)
+            {
+                range.Add(RankEntry(ranking[i], i + 1, ranking[i].highWeekScore));
+            }
+            Dictionary<string, object> data = new Dictionary<string, object>
+            {
+                { "rank", rank }, { "myself", RankEntry(player, myIndex + 1, player.highWeekScore) }, { "range", range },
+                { "seasonEnd", Stamp(WeekStart.AddDays(7)) },
+            };
+            if (Int(request, "lastSeason") == 1)
+            {
+                List<Player> last = m_kPlayers.Values.Where(p => p.lastWeekScore > 0)
+                    .OrderByDescending(p => p.lastWeekScore).ThenBy(p => p.userId, StringComparer.Ordinal).ToList();
+                List<object> lastRank = new List<object>();
+                for (int i = start; i < last.Count && i < start + count; i++)
+                {
+                    lastRank.Add(RankEntry(last[i], i + 1, last[i].lastWeekScore));
+                }
+                data["lastRank"] = lastRank;
+                data["lastMyself"] = RankEntry(player, last.IndexOf(player) + 1, player.lastWeekScore);
+            }
+            return Ok(data);
         }
 
         static Dictionary<string, object> MatchEntry(Player other, string roomId, int dragonCoin)
