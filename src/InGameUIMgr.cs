@@ -107,7 +107,7 @@ public class InGameUIMgr : BasePageUI
 
     public void Show( InGameUIState state, bool showPreWarItem = false, bool bStartGame = false)
     {
-        if (state == InGameUIState.NormalUI)
+        if (state == InGameUIState.GamePlayPage)
             OpenGamePlayPage(showPreWarItem, bStartGame);
         else if (state == InGameUIState.BossGameUI)
             OpenBossGameUI(false);

@@ -38,7 +38,7 @@ public class PlayerController : MonoBehaviour
     public CharacterAnimModel mCharacterAnimModel;
 
     [SerializeField]
-    private CharacterController m_kCharacterController;
+    private CapsuleCollider m_kCharacterController;
 
     [SerializeField]
     private CharacterPosModelController m_kCharacterPosModelController;

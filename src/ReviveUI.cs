@@ -591,7 +591,7 @@ public class ReviveUI : BasePageUI
 		}
 		if (null == pos.ActiveModel)
 		{
-			result = CharacterPreLoader.Instance.CreatElfModel(iCharId, isUseController: false, bUseShadow: false, pos.transform, Vector3.zero, Quaternion.identity, Vector3.one);
+			result = CharacterPreLoader.Instance.CreatElfModel(iCharId, false, false, pos.transform, Vector3.zero, Quaternion.identity, Vector3.one);
 			pos.ActiveModel = result.transform;
 			NGUITools.SetLayer(pos.ActiveModel.gameObject, pos.gameObject.layer);
 		}
