@@ -272,6 +272,7 @@ public class PlayerController : MonoBehaviour
         mTranSelf.rotation = Quaternion.identity;
         mTrack_X_State = eTrack_X_State.Center;
         m_kPreTrack_X_State = eTrack_X_State.Center;
+        m_dChangeTrackStartX = m_vctRunStartPos.x;
         m_dChangeTrackTime = CHANGE_TRACK_TIME;
         m_dSpeed = START_SPEED;
         PlayerProperty.mMoveSpeed.Value = m_dSpeed;
@@ -285,8 +286,9 @@ public class PlayerController : MonoBehaviour
         ResetJumpHeight();
         ResetCharacterControllerCollider();
 
-        Cfg_CharacterConfig kConfig = mCharacterAnimModel.mChacheModelGo.Config;
-        m_iMaxLife = Mathf.Max(1, kConfig.Life);
+        Cfg_CharacterConfig kConfig = null;
+        ConfigData.Instance.CharacterConfigDic.TryGetValue(GDM.getSaveAbleData<CharacterSaveData>().CurrentSelectedCharacterId, out kConfig);
+        m_iMaxLife = kConfig != null ? Mathf.Max(1, kConfig.Life) : 1;
         m_iCurLife = m_iMaxLife;
 
         mCharacterAnimModel.SetBool(CHARACTER_ANIMATOR_PARAMETER.BDeath, false);
