@@ -46,9 +46,9 @@ public class NewShopItem : NewShopItemDetail
             {
                 return false;
             }
-            // Among RMB items, only GiftShop and GoldShop count as regular goods. Every other shop
+            // Among RMB items, only DiamondShop and GoldShop count as regular goods. Every other shop
             // type is treated as a gift bag.
-            if (config.ShopType == SHOP_TYPE.GiftShop || config.ShopType == SHOP_TYPE.GoldShop)
+            if (config.ShopType == SHOP_TYPE.DiamondShop || config.ShopType == SHOP_TYPE.GoldShop)
             {
                 isGiftBag = false;
             }
@@ -177,7 +177,7 @@ public class NewShopItem : NewShopItemDetail
                 UILabel_ShopItemCostLab.text = shopConfig.BuyCurrencyValue + "金币";
             }
 
-            UISprite_ShopItemLittleIcon.spriteName = shopConfig.ShopType == SHOP_TYPE.GiftShop ? "Diamond" : "Gold";
+            UISprite_ShopItemLittleIcon.spriteName = shopConfig.ShopType == SHOP_TYPE.DiamondShop ? "Diamond" : "Gold";
             UILabel_ShopItemNum.text = productConfig.ProductName;
         }
         List<KeyValuePair<int, int>> productRewardsList = GiftBagMgr.Instance.GetProductRewardFromNet(productConfig.ID, false, false);
