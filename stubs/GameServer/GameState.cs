@@ -515,26 +515,30 @@ namespace GameServerStandIn
         }
 
         /// <summary>
-        /// After this week's league ended: the player's place and its reward (status 1 until
-        /// taken, then 3); -1 while it runs or for a player who took no part.
+        /// The player's league prize (LeaguePrizeStatus): 5 while the league runs; after it: 7 for
+        /// a player who took no part, 0 for a place with no prize, 1 for a prize to take, 3 taken.
         /// </summary>
         Dictionary<string, object> LeagueStatus(Player player, List<Player> ranking)
         {
             int week = WeekId;
             int myRank = ranking.IndexOf(player) + 1;
-            int status = -1;
-            string rewardId = string.Empty;
-            if (myRank > 0 && Now >= Stamp(WeekStart.AddDays(6).AddHours(22)))
+            int status;
+            string rewardId = myRank == 1 ? "30001" : (myRank > 1 && myRank <= 10 ? "30002" : (myRank > 10 && myRank <= 100 ? "30003" : string.Empty));
+            if (Now < Stamp(WeekStart.AddDays(6).AddHours(22)))
             {
-                if (!player.leagueAwardStatus.TryGetValue(week, out status))
-                {
-                    status = 1;
-                }
-                rewardId = myRank == 1 ? "30001" : (myRank <= 10 ? "30002" : (myRank <= 100 ? "30003" : string.Empty));
-                if (rewardId.Length == 0)
-                {
-                    status = -1;
-                }
+                status = 5;
+            }
+            else if (myRank == 0)
+            {
+                status = 7;
+            }
+            else if (rewardId.Length == 0)
+            {
+                status = 0;
+            }
+            else if (!player.leagueAwardStatus.TryGetValue(week, out status))
+            {
+                status = 1;
             }
             return new Dictionary<string, object>
             {
