@@ -29,7 +29,7 @@ public class GlobalConfig
 
     public static string DeviceId
     {
-        get { return SystemInfo.deviceUniqueIdentifier; }
+        get { return SkyNet.getDeviceIMEI(); }
     }
 
     public static string GetAppKey
