@@ -197,7 +197,7 @@ public class CollectExchangeNet
         DatacontrollerMgr.ShareInstance.PostMessage(CollectExchangeNet.CollectExchangeAct_Url, response, new Hashtable());
     }
 
-    public static void SubmitExchange(int updateValue,ExchangeUpdateSource updateType,string info ,Action<bool> callBack)
+    public static void SubmitExchange(int updateValue,ExchangeUpdateSource updateType,string info ,Action<bool> callBack = null)
     {
         Hashtable ExchangeSubmitData = new Hashtable();
         // Type 1 adds, type 2 subtracts and type 0 is a zero change. For type 0 the collect field

@@ -462,7 +462,7 @@ public class ReviveUI : BasePageUI
 			ReviveSuccess();
 			return;
 		}
-		SingletonOnAwake<AudioManager>.Instance.Mute(mute: false);
+		SingletonOnAwake<AudioManager>.Instance.Mute(false);
 		// A failed video resumes the countdown where it stopped.
 		stopCountDown = false;
 	}
@@ -481,7 +481,7 @@ public class ReviveUI : BasePageUI
 		stopCountDown = true;
 		int currentReviveNeedGemNum = ReviveMode.GetCurrentReviveNeedGemNum();
 		Cfg_ItemConfig itemByType = ItemUtil.GetItemByType(PLAYER_ITEM_TYPE.Diamond);
-		PlayerItemManager.MinusItem(itemByType.ID, currentReviveNeedGemNum, multiplayer: true, save: false, FlowReason.Revive, delegate(bool success)
+		PlayerItemManager.MinusItem(itemByType.ID, currentReviveNeedGemNum, true, false, FlowReason.Revive, delegate(bool success)
 		{
 			if (success)
 			{
@@ -497,7 +497,7 @@ public class ReviveUI : BasePageUI
 	public static void ReviveSuccess()
 	{
 		UIManager.CloseCurrentPage();
-		SingletonOnAwake<AudioManager>.Instance.Mute(mute: false);
+		SingletonOnAwake<AudioManager>.Instance.Mute(false);
 		PlayerController.Instance.InitModel();
 		ReviveAction();
 	}
