@@ -71,5 +71,8 @@ namespace UnityEngine
     public static class SystemInfo
     {
         public static bool supportsImageEffects { get { return false; } }
+
+        /// <summary>One fixed id for this machine's player.</summary>
+        public static string deviceUniqueIdentifier { get { return "0123456789abcdef0123456789abcdef"; } }
     }
 }

@@ -132,6 +132,7 @@ namespace UnityEngine
             if (type == typeof(Transform))
                 return go.transform;
             Component c = (Component)Activator.CreateInstance(type, true);
+            InitSerialized(c, 0);
             c.m_kGameObject = go;
             go.m_kComponents.Add(c);
             if (live)
@@ -657,6 +658,33 @@ namespace UnityEngine
                 {
                     if (engine ? f.IsStatic : !IsSerializedField(f)) continue;
                     f.SetValue(to, Remap(f.GetValue(from), map, 0));
+                }
+            }
+        }
+
+        /// <summary>As Unity's serializer leaves a new script: serialized strings, arrays, lists and
+        /// [Serializable] class fields that are still null start blank.</summary>
+        static void InitSerialized(object target, int depth)
+        {
+            for (Type t = target.GetType(); t != null && t != typeof(object) && !IsEngineType(t); t = t.BaseType)
+            {
+                foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                {
+                    if (!IsSerializedField(f) || f.GetValue(target) != null) continue;
+                    Type ft = f.FieldType;
+                    object value = null;
+                    if (ft == typeof(string))
+                        value = "";
+                    else if (ft.IsArray)
+                        value = Array.CreateInstance(ft.GetElementType(), 0);
+                    else if (ft.IsGenericType)
+                        value = Activator.CreateInstance(ft);
+                    else if (ft.IsClass && !typeof(Object).IsAssignableFrom(ft) && depth < 7 && ft.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null)
+                    {
+                        value = Activator.CreateInstance(ft, true);
+                        InitSerialized(value, depth + 1);
+                    }
+                    if (value != null) f.SetValue(target, value);
                 }
             }
         }
