@@ -8,6 +8,13 @@ public class UIEventListener : MonoBehaviour
 
 	public VoidDelegate onClick;
 
+	public delegate void BoolDelegate(GameObject go, bool state);
+
+	/// <summary>
+	/// The kit's "OnPress" message: true when the press starts, false when it ends.
+	/// </summary>
+	public BoolDelegate onPress;
+
 	/// <summary>
 	/// The sound this game's copy of the kit keeps for the object's click.
 	/// </summary>
@@ -28,6 +35,11 @@ public class UIEventListener : MonoBehaviour
 	void OnClick()
 	{
 		if (isColliderEnabled && onClick != null) onClick(gameObject);
+	}
+
+	void OnPress(bool isPressed)
+	{
+		if (isColliderEnabled && onPress != null) onPress(gameObject, isPressed);
 	}
 
 	/// <summary>
