@@ -22,7 +22,7 @@ public class NetworkFixture : IDisposable
         GlobalConfig.SERVER_RESOURCE_URL = Server.BaseUrl;
         new GameObject("DatacontrollerMgr").AddComponent<DatacontrollerMgr>();
         new GameObject("SkyNetSDKController").AddComponent<SkyNetSDKController>();
-        Assert.True(SkyNetPhone.SignIn());
+        Assert.True(SkyNetPhone.SignIn(Server.BaseUrl));
         PlayerId = SkyNetSDKController.PlayerId;
     }
 
