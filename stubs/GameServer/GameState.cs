@@ -148,6 +148,10 @@ namespace GameServerStandIn
             /// A robot's points a second; 0 for a real opponent.
             /// </summary>
             public int robotPace;
+            /// <summary>
+            /// The player's duel log row, state "2" until both sides ended.
+            /// </summary>
+            public Dictionary<string, object> logEntry;
         }
 
         readonly object m_kLock = new object();
@@ -708,9 +712,9 @@ namespace GameServerStandIn
             bool hisEnd;
             if (duel.robotPace > 0)
             {
-                long played = Math.Min(now - duel.startTime, duel.timeLimit);
-                hisScore = (int)(played * duel.robotPace);
-                hisEnd = played >= duel.timeLimit || duel.myEnd;
+                // a robot plays the whole time limit
+                hisEnd = duel.myEnd || now - duel.startTime >= duel.timeLimit;
+                hisScore = (int)((hisEnd ? duel.timeLimit : now - duel.startTime) * duel.robotPace);
             }
             else
             {
@@ -718,9 +722,18 @@ namespace GameServerStandIn
                 hisScore = his != null ? his.myScore : 0;
                 hisEnd = his == null || his.myEnd || now - duel.startTime >= duel.timeLimit;
             }
+            if (duel.myEnd && duel.logEntry == null)
+            {
+                Record(player, duel);
+            }
             if (duel.myEnd && hisEnd)
             {
-                Record(player, duel, hisScore);
+                Settle(player, duel, hisScore);
+                Duel his = duel.opponent.duel;
+                if (duel.robotPace == 0 && his != null && his.opponent == player && his.logEntry != null)
+                {
+                    Settle(duel.opponent, his, duel.myScore);
+                }
             }
             return Ok(new Dictionary<string, object>
             {
@@ -729,28 +742,40 @@ namespace GameServerStandIn
         }
 
         /// <summary>
-        /// Writes the result in the player's duel log (state 0 won, 1 lost); the winner gets the
-        /// room's reward in points.
+        /// The player ended: the duel goes in the player's log, state "2" (being settled).
         /// </summary>
-        void Record(Player player, Duel duel, int hisScore)
+        void Record(Player player, Duel duel)
         {
-            duel.recorded = true;
             CheckWeek(player);
-            bool win = duel.myScore > hisScore;
-            object[] room = Room(duel.roomId);
             player.pvpNum++;
             player.pvpTopScore = Math.Max(player.pvpTopScore, duel.myScore);
             player.pvpWeekScore += duel.myScore;
+            duel.logEntry = new Dictionary<string, object>
+            {
+                { "state", "2" }, { "userId", duel.opponent.userId }, { "nick", duel.opponent.nick },
+                { "headImg", duel.opponent.headImg }, { "dragonCoin", duel.opponent.dragonCoin }, { "character", duel.opponent.role },
+            };
+            player.pvpLog.Add(duel.logEntry);
+        }
+
+        /// <summary>
+        /// Both sides ended: the log row becomes "0" won or "1" lost (a tie loses); the winner gets
+        /// the room's reward in points.
+        /// </summary>
+        void Settle(Player player, Duel duel, int hisScore)
+        {
+            if (duel.recorded)
+            {
+                return;
+            }
+            duel.recorded = true;
+            bool win = duel.myScore > hisScore;
             if (win)
             {
                 player.pvpWin++;
-                player.point += (int)room[3];
+                player.point += (int)Room(duel.roomId)[3];
             }
-            player.pvpLog.Add(new Dictionary<string, object>
-            {
-                { "state", win ? "0" : "1" }, { "userId", duel.opponent.userId }, { "nick", duel.opponent.nick },
-                { "headImg", duel.opponent.headImg }, { "dragonCoin", duel.opponent.dragonCoin }, { "character", duel.opponent.role },
-            });
+            duel.logEntry["state"] = win ? "0" : "1";
         }
 
         Dictionary<string, object> PvpShopping(Player player, Dictionary<string, string> request)
