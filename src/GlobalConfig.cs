@@ -29,7 +29,7 @@ public class GlobalConfig
 
     public static string DeviceId
     {
-        get { return SkyNet.getDeviceIMEI(); }
+        get { return SystemInfo.deviceUniqueIdentifier; }
     }
 
     public static string GetAppKey
