@@ -1,0 +1,147 @@
+using System;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// A run through GameController's modes, driven by engine frames: PreGame to Running, lanes,
+/// the round's score, death to the revive page, and the result page crediting the gold.
+/// </summary>
+public class RunTests
+{
+    static bool s_bSceneBuilt;
+
+    /// <summary>
+    /// The run's scene objects, as the Game scene holds them: camera, audio, pet, road, player and
+    /// the character loader.
+    /// </summary>
+    static void BuildScene()
+    {
+        if (s_bSceneBuilt)
+        {
+            return;
+        }
+        s_bSceneBuilt = true;
+        UnityEngine.Object.Instantiate(Resources.Load<CameraController>("Prefabs/Scene/CameraController"));
+        UnityEngine.Object.Instantiate(Resources.Load<AudioManager>("Prefabs/Scene/AudioManager"));
+        UnityEngine.Object.Instantiate(Resources.Load<NewGamePet>("Prefabs/Scene/NewGamePet"));
+        UnityEngine.Object.Instantiate(Resources.Load<EffectControl>("Prefabs/Scene/EffectControl"));
+        new GameObject("RoadController").AddComponent<RoadController>();
+        UnityEngine.Object.Instantiate(Resources.Load<PlayerController>("Prefabs/Scene/PlayerController"));
+        CharacterPreLoader kLoader = new GameObject("CharacterPreLoader").AddComponent<CharacterPreLoader>();
+        kLoader.StartCoroutine(kLoader.LoadData());
+        Engine.Frame();
+    }
+
+    static void Frames(int iCount)
+    {
+        for (int i = 0; i < iCount; i++)
+        {
+            Engine.Frame();
+        }
+    }
+
+    static GameController StartRun()
+    {
+        BuildScene();
+        GameController kGame = ISingleton<GameController>.Instance;
+        kGame.ChangeMode(GAME_MODE_TYPE.PreGame);
+        for (int i = 0; i < 60 && !kGame.IsCurrentModeType(GAME_MODE_TYPE.Running); i++)
+        {
+            Engine.Frame();
+        }
+        return kGame;
+    }
+
+    [Fact]
+    public void PreGameRunsIntoRunningAndTheRoundScores()
+    {
+        GameController kGame = StartRun();
+
+        Assert.True(kGame.IsCurrentModeType(GAME_MODE_TYPE.Running));
+        Assert.True(kGame.HasStartedGame);
+        Assert.True(UIManager.IsPageActive(UIPage.InGameUIMgr));
+        float dZ = PlayerController.Instance.mTranSelf.position.z;
+        Frames(30);
+        Assert.True(PlayerController.Instance.mTranSelf.position.z > dZ);
+        Assert.True(GameRoundInfo.mRunDistance.Value > 0);
+        Assert.Equal(GameRoundInfo.mRunDistance.Value * GameRoundInfo.GetScoreMulti(), GameRoundInfo.Score.Value, 2);
+        Assert.True(GameRoundInfo.mPlayTime.Value > 0.9f);
+    }
+
+    [Fact]
+    public void SwipesChangeLanesUpToTheRoadsEdge()
+    {
+        GameController kGame = StartRun();
+        PlayerController kPlayer = PlayerController.Instance;
+        float dMiddleX = kPlayer.mTranSelf.position.x;
+
+        // What InputController hands over for a swipe to the left.
+        kGame.HandleSwipe(SwipeDir.Left, Vector3.zero);
+        Frames(10);
+        Assert.Equal(eTrack_X_State.Left, kPlayer.mTrack_X_State);
+        Assert.Equal(dMiddleX - RoadController.g_MaxOffsetX, kPlayer.mTranSelf.position.x, 3);
+
+        kGame.HandleSwipe(SwipeDir.Left, Vector3.zero);
+        Frames(10);
+        Assert.Equal(eTrack_X_State.Left, kPlayer.mTrack_X_State);
+
+        kGame.HandleSwipe(SwipeDir.Right, Vector3.zero);
+        kGame.HandleSwipe(SwipeDir.Right, Vector3.zero);
+        Frames(10);
+        Assert.Equal(eTrack_X_State.Right, kPlayer.mTrack_X_State);
+        Assert.Equal(dMiddleX + RoadController.g_MaxOffsetX, kPlayer.mTranSelf.position.x, 3);
+
+        // A paused game takes no input.
+        kGame.PauseGame();
+        kGame.HandleSwipe(SwipeDir.Left, Vector3.zero);
+        kGame.UnPauseGame();
+        Assert.Equal(eTrack_X_State.Right, kPlayer.mTrack_X_State);
+    }
+
+    [Fact]
+    public void DeathOpensTheRevivePageAndARevivePaysMoreEachTime()
+    {
+        GameController kGame = StartRun();
+        bool bHeard = false;
+        Action kOnDeath = () => bHeard = true;
+        PlayerController.Instance.m_kOnPlayerDeath += kOnDeath;
+
+        PlayerController.Instance.Death(DEATH_TYPE.DeathBounce);
+        PlayerController.Instance.Death(DEATH_TYPE.DeathStumble);
+        PlayerController.Instance.m_kOnPlayerDeath -= kOnDeath;
+
+        Assert.True(bHeard);
+        Assert.True(kGame.IsCurrentModeType(GAME_MODE_TYPE.Death));
+        Assert.Equal(DEATH_TYPE.DeathBounce, DeathMode.mDeathType);
+        Assert.False(UIManager.IsPageActive(UIPage.ReviveUI));
+        Frames(Mathf.CeilToInt(ReviveUI.WAIT_TIME * 30) + 2);
+        Assert.True(UIManager.IsPageActive(UIPage.ReviveUI));
+
+        int iFirstCost = ReviveMode.GetCurrentReviveNeedGemNum();
+        ReviveUI.ReviveSuccess();
+        Assert.True(kGame.IsCurrentModeType(GAME_MODE_TYPE.Revive));
+        Assert.Equal(2 * iFirstCost, ReviveMode.GetCurrentReviveNeedGemNum());
+        Frames(Mathf.CeilToInt(ReviveMode.REVIVE_TIME * 30) + 2);
+        Assert.True(kGame.IsCurrentModeType(GAME_MODE_TYPE.Running));
+        Assert.False(PlayerController.Instance.IsDead);
+    }
+
+    [Fact]
+    public void TheResultPageCreditsTheRunsGold()
+    {
+        StartRun();
+        Cfg_ItemConfig kGold = CurrencyHelper.getCurrencyItemByCurrencyType(CurrencyType.Gold);
+        int iGoldBefore = PlayerItemManager.getItemNumById(kGold.ID);
+        GameRoundInfo.AddGold(25);
+        float dMulti = SingleTon<PetSkillManager>.Instance.GoldMultiply + GDM.getSaveAbleData<GameData>().ItemSocreMulti;
+        int iExpected = Mathf.FloorToInt(GameRoundInfo.RealGoldNum.Value * (1 + dMulti));
+
+        PlayerController.Instance.Death(DEATH_TYPE.DeathBounce);
+        ReviveUI.OnGameOver(false);
+        Frames(2);
+
+        Assert.True(UIManager.IsPageActive(UIPage.GameResultUI));
+        Assert.False(ISingleton<GameController>.Instance.HasStartedGame);
+        Assert.Equal(iGoldBefore + iExpected, PlayerItemManager.getItemNumById(kGold.ID));
+    }
+}
