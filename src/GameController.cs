@@ -145,11 +145,16 @@ public class GameController : ISingleton<GameController>
     }
 
     /// <summary>
-    /// The result page has closed: the road, camera and character go back to the town.
+    /// The result page has closed: the road, camera and character go back to the town. The result
+    /// page also calls it after its replay button has already started the next run, which is left
+    /// running.
     /// </summary>
     public void EndGame()
     {
-        m_bHasStartedGame = false;
+        if (m_bHasStartedGame)
+        {
+            return;
+        }
         ChangeMode(GAME_MODE_TYPE.MainPaging);
     }
 }

@@ -11,8 +11,8 @@ public class RunTests
     static bool s_bSceneBuilt;
 
     /// <summary>
-    /// The run's scene objects, as the Game scene holds them: camera, audio, pet, road, player and
-    /// the character loader.
+    /// The run's scene objects, as the Game scene holds them: camera, audio and its assets, pet and
+    /// its guide, effects, road, network, player and the character loader.
     /// </summary>
     static void BuildScene()
     {
@@ -23,9 +23,12 @@ public class RunTests
         s_bSceneBuilt = true;
         UnityEngine.Object.Instantiate(Resources.Load<CameraController>("Prefabs/Scene/CameraController"));
         UnityEngine.Object.Instantiate(Resources.Load<AudioManager>("Prefabs/Scene/AudioManager"));
+        UnityEngine.Object.Instantiate(Resources.Load<AssetsManager>("Prefabs/Scene/AssetsManager"));
         UnityEngine.Object.Instantiate(Resources.Load<NewGamePet>("Prefabs/Scene/NewGamePet"));
+        UnityEngine.Object.Instantiate(Resources.Load<NewGamePetGuide>("Prefabs/Scene/NewGamePetGuide"));
         UnityEngine.Object.Instantiate(Resources.Load<EffectControl>("Prefabs/Scene/EffectControl"));
         new GameObject("RoadController").AddComponent<RoadController>();
+        new GameObject("DatacontrollerMgr").AddComponent<DatacontrollerMgr>();
         UnityEngine.Object.Instantiate(Resources.Load<PlayerController>("Prefabs/Scene/PlayerController"));
         CharacterPreLoader kLoader = new GameObject("CharacterPreLoader").AddComponent<CharacterPreLoader>();
         kLoader.StartCoroutine(kLoader.LoadData());
@@ -44,7 +47,8 @@ public class RunTests
     {
         BuildScene();
         GameController kGame = ISingleton<GameController>.Instance;
-        kGame.ChangeMode(GAME_MODE_TYPE.PreGame);
+        // As the main page's start button and the result page's replay do it.
+        UIManager.CloseCurrentPage(() => kGame.ChangeMode(GAME_MODE_TYPE.PreGame));
         for (int i = 0; i < 60 && !kGame.IsCurrentModeType(GAME_MODE_TYPE.Running); i++)
         {
             Engine.Frame();
