@@ -37,7 +37,10 @@ public class PlayerController : MonoBehaviour
 
     public CharacterAnimModel mCharacterAnimModel;
 
-    [SerializeField]
+    /// <summary>
+    /// The character's body on the player's own object, where the obstacles' triggers reach
+    /// OnTriggerEnter.
+    /// </summary>
     private CapsuleCollider m_kCharacterController;
 
     [SerializeField]
@@ -123,11 +126,15 @@ public class PlayerController : MonoBehaviour
         mTranSelf = transform;
         m_vctIdlePos = mTranSelf.position;
         m_qtnIdleRotation = mTranSelf.rotation;
-        if (m_kCharacterController != null)
+        m_kCharacterController = GetComponent<CapsuleCollider>();
+        if (m_kCharacterController == null)
         {
-            m_dDefaultColliderHeight = m_kCharacterController.height;
-            m_vctDefaultColliderCenter = m_kCharacterController.center;
+            // Feet on the road: the capsule stands on the object's origin.
+            m_kCharacterController = gameObject.AddComponent<CapsuleCollider>();
+            m_kCharacterController.center = new Vector3(0f, m_kCharacterController.height * 0.5f, 0f);
         }
+        m_dDefaultColliderHeight = m_kCharacterController.height;
+        m_vctDefaultColliderCenter = m_kCharacterController.center;
     }
 
     #region 模型
@@ -478,20 +485,14 @@ public class PlayerController : MonoBehaviour
     /// </summary>
     public void SetSlideCharacterControllerCollider()
     {
-        if (m_kCharacterController != null)
-        {
-            m_kCharacterController.height = m_dDefaultColliderHeight * 0.5f;
-            m_kCharacterController.center = new Vector3(m_vctDefaultColliderCenter.x, m_dDefaultColliderHeight * 0.25f, m_vctDefaultColliderCenter.z);
-        }
+        m_kCharacterController.height = m_dDefaultColliderHeight * 0.5f;
+        m_kCharacterController.center = new Vector3(m_vctDefaultColliderCenter.x, m_dDefaultColliderHeight * 0.25f, m_vctDefaultColliderCenter.z);
     }
 
     public void ResetCharacterControllerCollider()
     {
-        if (m_kCharacterController != null)
-        {
-            m_kCharacterController.height = m_dDefaultColliderHeight;
-            m_kCharacterController.center = m_vctDefaultColliderCenter;
-        }
+        m_kCharacterController.height = m_dDefaultColliderHeight;
+        m_kCharacterController.center = m_vctDefaultColliderCenter;
     }
 
     public void ResetGravity()

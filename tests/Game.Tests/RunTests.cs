@@ -102,6 +102,41 @@ public class RunTests
         Assert.Equal(eTrack_X_State.Right, kPlayer.mTrack_X_State);
     }
 
+    static GameObject Obstacle(Vector3 pos)
+    {
+        GameObject kObstacle = new GameObject("Obstacle");
+        kObstacle.transform.position = pos + Vector3.up;
+        kObstacle.AddComponent<BoxCollider>().size = new Vector3(1f, 2f, 1f);
+        kObstacle.AddComponent<ObstacleItem>();
+        return kObstacle;
+    }
+
+    [Fact]
+    public void AnObstacleHitWhileChangingLaneStumblesAndOneHitHeadOnKills()
+    {
+        GameController kGame = StartRun();
+        PlayerController kPlayer = PlayerController.Instance;
+        int iStumbles = 0;
+        Action kOnStumble = () => iStumbles++;
+        kPlayer.OnStumble += kOnStumble;
+
+        kGame.HandleSwipe(SwipeDir.Left, Vector3.zero);
+        GameObject kSide = Obstacle(kPlayer.mTranSelf.position);
+        Frames(2);
+        kPlayer.OnStumble -= kOnStumble;
+        Assert.Equal(1, iStumbles);
+        Assert.Equal(eTrack_X_State.Center, kPlayer.mTrack_X_State);
+        Assert.True(kGame.IsCurrentModeType(GAME_MODE_TYPE.Running));
+        UnityEngine.Object.Destroy(kSide);
+
+        Frames(10);
+        GameObject kAhead = Obstacle(kPlayer.mTranSelf.position + Vector3.forward * 3f);
+        Frames(15);
+        UnityEngine.Object.Destroy(kAhead);
+        Assert.True(kGame.IsCurrentModeType(GAME_MODE_TYPE.Death));
+        Assert.Equal(DEATH_TYPE.DeathBounce, DeathMode.mDeathType);
+    }
+
     [Fact]
     public void DeathOpensTheRevivePageAndARevivePaysMoreEachTime()
     {
