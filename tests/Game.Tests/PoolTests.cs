@@ -13,21 +13,22 @@ namespace Game.Tests
         [Fact]
         public void PoolUtilPreloadsSpawnsReusesAndTrims()
         {
-            SpawnPool pool = PoolUtil.GetPoolByPoolType("PoolTestsRoad");
-            Assert.Same(pool, PoolUtil.GetPoolByPoolType("PoolTestsRoad"));
-            GameObject prefab = new GameObject("Coin");
+            SpawnPool pool = PoolUtil.GetPoolByPoolType(POOL_TYPE.RoadData);
+            Assert.Same(pool, PoolUtil.GetPoolByPoolType(POOL_TYPE.RoadData));
+            GameObject prefab = new GameObject("PoolTestsCoin");
             PrefabPool prefabPool = PoolUtil.InsertPool(pool, prefab.transform, 2);
-            Assert.Same(prefabPool, pool._perPrefabPoolOptions[0]);
-            Assert.Equal(2, pool.transform.childCount);
-            Assert.False(pool.transform.GetChild(0).gameObject.activeSelf);
+            Assert.Contains(prefabPool, pool._perPrefabPoolOptions);
+            Transform first = pool.transform.Find("PoolTestsCoin001");
+            Assert.False(first.gameObject.activeSelf);
+            Assert.NotNull(pool.transform.Find("PoolTestsCoin002"));
 
             Transform a = pool.Spawn(prefabPool.prefab);
             Transform b = pool.Spawn(prefabPool.prefab);
             Transform c = pool.Spawn(prefabPool.prefab);
+            Assert.Same(first, a);
             Assert.True(a.gameObject.activeSelf && b.gameObject.activeSelf && c.gameObject.activeSelf);
-            Assert.Equal(3, pool.transform.childCount);
-            Assert.NotSame(a, b);
-            Assert.NotSame(b, c);
+            Assert.Equal("PoolTestsCoin003", c.name);
+            Assert.Same(pool.transform, c.parent);
 
             a.parent = null;
             pool.Despawn(a, prefabPool, true, true);
@@ -41,7 +42,6 @@ namespace Game.Tests
             prefabPool.ClearExcessPrefab();
             Engine.Frame();
             Assert.True(b == null);
-            Assert.False(a == null);
             Assert.Same(a, pool.Spawn(prefabPool.prefab));
         }
     }
