@@ -25,8 +25,6 @@ namespace UnityEngine
 
     public static class Application
     {
-        static string s_sPersistentDataPath;
-
         public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
 
         public static bool isEditor { get { return false; } }
@@ -44,15 +42,11 @@ namespace UnityEngine
         {
             get
             {
-                if (s_sPersistentDataPath == null)
-                {
-                    string dir = Environment.GetEnvironmentVariable("GAME_DATA_DIR");
-                    if (string.IsNullOrEmpty(dir))
-                        dir = Path.Combine(AppContext.BaseDirectory, "PersistentData");
-                    Directory.CreateDirectory(dir);
-                    s_sPersistentDataPath = dir;
-                }
-                return s_sPersistentDataPath;
+                string dir = Environment.GetEnvironmentVariable("GAME_DATA_DIR");
+                if (string.IsNullOrEmpty(dir))
+                    dir = Path.Combine(AppContext.BaseDirectory, "PersistentData");
+                Directory.CreateDirectory(dir);
+                return dir;
             }
         }
 

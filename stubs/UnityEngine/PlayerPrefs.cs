@@ -9,6 +9,7 @@ namespace UnityEngine
     public static class PlayerPrefs
     {
         static Dictionary<string, string> s_kValues;
+        static string s_sLoadedFrom;
 
         static string FilePath { get { return Path.Combine(Application.persistentDataPath, "PlayerPrefs.xml"); } }
 
@@ -16,8 +17,9 @@ namespace UnityEngine
         {
             get
             {
-                if (s_kValues != null) return s_kValues;
+                if (s_kValues != null && s_sLoadedFrom == FilePath) return s_kValues;
                 s_kValues = new Dictionary<string, string>();
+                s_sLoadedFrom = FilePath;
                 if (File.Exists(FilePath))
                     foreach (XElement e in XDocument.Load(FilePath).Root.Elements("pref"))
                         s_kValues[(string)e.Attribute("key")] = e.Value;
