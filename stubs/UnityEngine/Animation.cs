@@ -21,20 +21,11 @@ namespace UnityEngine
         StopAll = 4
     }
 
-    public enum QueueMode
-    {
-        CompleteOthers = 0,
-        PlayNow = 2
-    }
-
     public sealed class AnimationEvent
     {
         public string functionName { get; set; }
         public float time { get; set; }
         public string stringParameter { get; set; }
-        public int intParameter { get; set; }
-        public float floatParameter { get; set; }
-        public Object objectReferenceParameter { get; set; }
     }
 
     public sealed class AnimationClip : Object
@@ -69,12 +60,6 @@ namespace UnityEngine
         public AnimationClip clip { get { return m_kClip; } }
         public WrapMode wrapMode { get; set; }
 
-        public float normalizedTime
-        {
-            get { return length > 0f ? time / length : 1f; }
-            set { time = value * length; }
-        }
-
         internal bool Playing(WrapMode owner)
         {
             if (m_fStart < 0f) return false;
@@ -90,7 +75,6 @@ namespace UnityEngine
 
         public AnimationClip clip { get { return m_kClip; } set { m_kClip = value; if (value != null) State(value.name, value); } }
         public WrapMode wrapMode { get; set; }
-        public bool playAutomatically { get; set; }
 
         AnimationState State(string name, AnimationClip clip)
         {
@@ -106,20 +90,12 @@ namespace UnityEngine
 
         public AnimationState this[string name] { get { return State(name, null); } }
 
-        public void AddClip(AnimationClip clip, string newName)
-        {
-            AnimationClip named = (AnimationClip)clip.CloneAsset();
-            named.name = newName;
-            State(newName, named);
-        }
-
         public AnimationClip GetClip(string name)
         {
             AnimationState s = State(name, null);
             return s == null ? null : s.m_kClip;
         }
 
-        public int GetClipCount() { return m_kStates.Count; }
 
         public bool isPlaying
         {
@@ -152,11 +128,8 @@ namespace UnityEngine
             return true;
         }
 
-        public void CrossFade(string animation) { Play(animation); }
 
-        public AnimationState PlayQueued(string animation) { return PlayQueued(animation, QueueMode.CompleteOthers); }
-
-        public AnimationState PlayQueued(string animation, QueueMode queue)
+        public AnimationState PlayQueued(string animation)
         {
             AnimationState s = State(animation, null);
             if (s == null) return null;
@@ -212,7 +185,6 @@ namespace UnityEngine
     {
         internal string m_sName;
 
-        public float normalizedTime { get; internal set; }
         public float length { get; internal set; }
 
         public bool IsName(string name) { return m_sName == name; }
@@ -225,7 +197,6 @@ namespace UnityEngine
 
         public RuntimeAnimatorController runtimeAnimatorController { get; set; }
         public float speed { get; set; }
-        public bool applyRootMotion { get; set; }
 
         public Animator() { speed = 1f; }
 
@@ -236,17 +207,14 @@ namespace UnityEngine
         }
 
         public void SetBool(string name, bool value) { m_kParameters[name] = value; }
-        public bool GetBool(string name) { return Get<bool>(name); }
         public void SetFloat(string name, float value) { m_kParameters[name] = value; }
         public float GetFloat(string name) { return Get<float>(name); }
         public void SetInteger(string name, int value) { m_kParameters[name] = value; }
         public int GetInteger(string name) { return Get<int>(name); }
         public void SetTrigger(string name) { m_kParameters[name] = true; }
-        public void ResetTrigger(string name) { m_kParameters.Remove(name); }
 
         public void Play(string stateName) { }
 
-        public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) { return new AnimatorStateInfo(); }
     }
 
     public abstract class StateMachineBehaviour : ScriptableObject

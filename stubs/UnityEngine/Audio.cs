@@ -32,8 +32,6 @@ namespace UnityEngine
         public float volume { get; set; }
         public bool playOnAwake { get; set; }
         public AudioRolloffMode rolloffMode { get; set; }
-        public float minDistance { get; set; }
-        public float maxDistance { get; set; }
 
         public bool isPlaying
         {
@@ -46,6 +44,5 @@ namespace UnityEngine
 
         public void Pause() { m_fStart = -1f; }
 
-        public void PlayOneShot(AudioClip clip) { }
     }
 }

@@ -24,8 +24,6 @@ namespace UnityEngine
             set { m_kGameObject.tag = value; }
         }
 
-        public bool CompareTag(string tag) { return m_kGameObject.CompareTag(tag); }
-
         public T GetComponent<T>() { return m_kGameObject.GetComponent<T>(); }
 
         public Component GetComponent(Type type) { return m_kGameObject.GetComponent(type); }
@@ -57,10 +55,6 @@ namespace UnityEngine
         public void SendMessage(string methodName) { m_kGameObject.SendMessage(methodName); }
 
         public void SendMessage(string methodName, object value) { m_kGameObject.SendMessage(methodName, value); }
-
-        public void BroadcastMessage(string methodName) { m_kGameObject.BroadcastMessage(methodName); }
-
-        public void BroadcastMessage(string methodName, object parameter) { m_kGameObject.BroadcastMessage(methodName, parameter); }
     }
 
     public class Behaviour : Component

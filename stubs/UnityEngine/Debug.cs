@@ -8,7 +8,7 @@ namespace UnityEngine
         bool logEnabled { get; set; }
     }
 
-    public class Logger : ILogger
+    class Logger : ILogger
     {
         public bool logEnabled { get; set; }
 
@@ -33,7 +33,7 @@ namespace UnityEngine
         public static void LogWarning(object message, Object context) { Write("Warning: ", message); }
         public static void LogError(object message) { Write("Error: ", message); }
         public static void LogError(object message, Object context) { Write("Error: ", message); }
-        public static void LogException(Exception exception) { Write("Exception: ", exception); }
+        internal static void LogException(Exception exception) { Write("Exception: ", exception); }
 
         /// <summary>Pauses the editor; nothing to pause here.</summary>
         public static void Break() { }

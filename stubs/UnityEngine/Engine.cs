@@ -102,13 +102,6 @@ namespace UnityEngine
             return null;
         }
 
-        internal static GameObject FindByTag(string tag)
-        {
-            foreach (GameObject go in s_kObjects)
-                if (go.tag == tag && go.activeInHierarchy) return go;
-            return null;
-        }
-
         internal static void KeepOnLoad(Object target)
         {
             GameObject go = target as GameObject;
@@ -389,11 +382,6 @@ namespace UnityEngine
         internal static void CancelInvoke(MonoBehaviour owner, string method)
         {
             s_kInvokes.RemoveAll(c => ReferenceEquals(c.m_kOwner, owner) && (method == null || c.m_sMethod == method));
-        }
-
-        internal static bool IsInvoking(MonoBehaviour owner, string method)
-        {
-            return s_kInvokes.Exists(c => ReferenceEquals(c.m_kOwner, owner) && c.m_sMethod == method);
         }
 
         static void RunInvokes()

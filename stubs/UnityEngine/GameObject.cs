@@ -60,8 +60,6 @@ namespace UnityEngine
             Engine.Refresh(this);
         }
 
-        public bool CompareTag(string tag) { return this.tag == tag; }
-
         public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
 
         public Component AddComponent(Type componentType) { return Engine.AddComponent(this, componentType, true); }
@@ -176,15 +174,7 @@ namespace UnityEngine
 
         public void SendMessage(string methodName, object value) { Engine.SendMessage(this, methodName, value, true, false); }
 
-        public void BroadcastMessage(string methodName) { Engine.SendMessage(this, methodName, null, false, true); }
-
-        public void BroadcastMessage(string methodName, object parameter) { Engine.SendMessage(this, methodName, parameter, true, true); }
-
         /// <summary>An active object by name, or by path ("/Root/Child") from a root.</summary>
         public static GameObject Find(string name) { return Engine.FindByName(name); }
-
-        public static GameObject FindWithTag(string tag) { return Engine.FindByTag(tag); }
-
-        public static GameObject FindGameObjectWithTag(string tag) { return Engine.FindByTag(tag); }
     }
 }

@@ -9,10 +9,6 @@ namespace UnityEngine
         internal bool m_bOnEnabled;
         internal bool m_bStarted;
 
-        public bool useGUILayout { get; set; }
-
-        public static void print(object message) { Debug.Log(message); }
-
         /// <summary>Runs the routine up to its first yield now; the frame loop resumes it.</summary>
         public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine, null); }
 
@@ -40,6 +36,5 @@ namespace UnityEngine
 
         public void CancelInvoke(string methodName) { Engine.CancelInvoke(this, methodName); }
 
-        public bool IsInvoking(string methodName) { return Engine.IsInvoking(this, methodName); }
     }
 }

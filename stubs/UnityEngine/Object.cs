@@ -62,8 +62,6 @@ namespace UnityEngine
             return copy;
         }
 
-        public int GetInstanceID() { return RuntimeHelpers.GetHashCode(this); }
-
         public override string ToString() { return name + " (" + GetType().FullName + ")"; }
 
         public static T Instantiate<T>(T original) where T : Object { return (T)Engine.Clone(original, null, false, Vector3.zero, Quaternion.identity); }
@@ -93,18 +91,8 @@ namespace UnityEngine
 
         public static Object FindObjectOfType(Type type)
         {
-            Object[] all = FindObjectsOfType(type);
+            Object[] all = Engine.FindActive(type);
             return all.Length > 0 ? all[0] : null;
         }
-
-        public static T[] FindObjectsOfType<T>() where T : Object
-        {
-            Object[] all = FindObjectsOfType(typeof(T));
-            T[] result = new T[all.Length];
-            for (int i = 0; i < all.Length; i++) result[i] = (T)all[i];
-            return result;
-        }
-
-        public static Object[] FindObjectsOfType(Type type) { return Engine.FindActive(type); }
     }
 }

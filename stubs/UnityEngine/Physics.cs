@@ -8,7 +8,6 @@ namespace UnityEngine
 
         public bool enabled { get { return m_bEnabled; } set { m_bEnabled = value; } }
 
-        public bool isTrigger { get; set; }
 
         /// <summary>World-space box around the collider.</summary>
         public virtual Bounds bounds { get { return new Bounds(transform.position, Vector3.zero); } }
@@ -46,25 +45,5 @@ namespace UnityEngine
         public float radius { get; set; }
 
         public override Bounds bounds { get { return WorldBox(center, Vector3.one * (radius * 2f)); } }
-    }
-
-    public class CapsuleCollider : Collider
-    {
-        public CapsuleCollider() { radius = 0.5f; height = 2f; direction = 1; }
-
-        public Vector3 center { get; set; }
-        public float radius { get; set; }
-        public float height { get; set; }
-        public int direction { get; set; }
-
-        public override Bounds bounds
-        {
-            get
-            {
-                float d = radius * 2f, h = Mathf.Max(height, d);
-                Vector3 size = direction == 0 ? new Vector3(h, d, d) : (direction == 1 ? new Vector3(d, h, d) : new Vector3(d, d, h));
-                return WorldBox(center, size);
-            }
-        }
     }
 }

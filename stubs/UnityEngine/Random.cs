@@ -5,7 +5,6 @@ namespace UnityEngine
     {
         static System.Random s_kRandom = new System.Random(12345);
 
-        public static void InitState(int seed) { s_kRandom = new System.Random(seed); }
 
         /// <summary>Max exclusive.</summary>
         public static int Range(int min, int max)

@@ -24,7 +24,6 @@ namespace UnityEngine
 
         public Vector3 center { get { return m_Center; } set { m_Center = value; } }
         public Vector3 size { get { return m_Extents * 2f; } set { m_Extents = value * 0.5f; } }
-        public Vector3 extents { get { return m_Extents; } set { m_Extents = value; } }
         public Vector3 min { get { return m_Center - m_Extents; } }
         public Vector3 max { get { return m_Center + m_Extents; } }
 
@@ -37,7 +36,7 @@ namespace UnityEngine
             m_Extents = (hi - lo) * 0.5f;
         }
 
-        public bool Intersects(Bounds bounds)
+        internal bool Intersects(Bounds bounds)
         {
             Vector3 a0 = min, a1 = max, b0 = bounds.min, b1 = bounds.max;
             return a0.x <= b1.x && a1.x >= b0.x && a0.y <= b1.y && a1.y >= b0.y && a0.z <= b1.z && a1.z >= b0.z;

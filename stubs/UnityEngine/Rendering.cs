@@ -39,7 +39,7 @@ namespace UnityEngine
                 foreach (Object o in Engine.FindActive(typeof(Camera)))
                 {
                     Camera c = (Camera)o;
-                    if (c.enabled && c.CompareTag("MainCamera")) return c;
+                    if (c.enabled && c.tag == "MainCamera") return c;
                 }
                 return null;
             }
@@ -61,7 +61,7 @@ namespace UnityEngine
         public Vector3 ScreenToWorldPoint(Vector3 position)
         {
             float nx = position.x / Screen.width * 2f - 1f, ny = position.y / Screen.height * 2f - 1f;
-            float halfH = orthographic ? orthographicSize : position.z * Mathf.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad);
+            float halfH = orthographic ? orthographicSize : position.z * (float)System.Math.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad);
             float halfW = halfH * Screen.width / Screen.height;
             return transform.position + transform.rotation * new Vector3(nx * halfW, ny * halfH, position.z);
         }
@@ -106,11 +106,9 @@ namespace UnityEngine
 
         public Shader shader { get; set; }
 
-        public Texture mainTexture { get { return GetTexture("_MainTex"); } set { SetTexture("_MainTex", value); } }
+        public Vector2 mainTextureOffset { get { return Get<Vector2>("_MainTex_Offset"); } set { SetTextureOffset("_MainTex", value); } }
 
-        public Vector2 mainTextureOffset { get { return GetTextureOffset("_MainTex"); } set { SetTextureOffset("_MainTex", value); } }
-
-        public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
+        public Color color { get { return Get<Color>("_Color"); } set { SetColor("_Color", value); } }
 
         T Get<T>(string name)
         {
@@ -118,18 +116,12 @@ namespace UnityEngine
             return m_kValues.TryGetValue(name, out v) && v is T ? (T)v : default(T);
         }
 
-        public bool HasProperty(string name) { return m_kValues.ContainsKey(name); }
         public void SetFloat(string name, float value) { m_kValues[name] = value; }
         public float GetFloat(string name) { return Get<float>(name); }
         public void SetInt(string name, int value) { m_kValues[name] = (float)value; }
         public void SetColor(string name, Color value) { m_kValues[name] = value; }
-        public Color GetColor(string name) { return Get<Color>(name); }
         public void SetVector(string name, Vector4 value) { m_kValues[name] = value; }
-        public Vector4 GetVector(string name) { return Get<Vector4>(name); }
-        public void SetTexture(string name, Texture value) { m_kValues[name] = value; }
-        public Texture GetTexture(string name) { return Get<Texture>(name); }
         public void SetTextureOffset(string name, Vector2 value) { m_kValues[name + "_Offset"] = value; }
-        public Vector2 GetTextureOffset(string name) { return Get<Vector2>(name + "_Offset"); }
     }
 
     public class Renderer : Component
@@ -192,14 +184,14 @@ namespace UnityEngine
     {
         readonly Dictionary<int, Vector3> m_kPositions = new Dictionary<int, Vector3>();
 
-        public Color startColor { get; set; }
-        public Color endColor { get; set; }
-        public float startWidth { get; set; }
-        public float endWidth { get; set; }
+        Color m_kStartColor;
+        Color m_kEndColor;
+        float m_fStartWidth;
+        float m_fEndWidth;
 
-        public void SetColors(Color start, Color end) { startColor = start; endColor = end; }
+        public void SetColors(Color start, Color end) { m_kStartColor = start; m_kEndColor = end; }
 
-        public void SetWidth(float start, float end) { startWidth = start; endWidth = end; }
+        public void SetWidth(float start, float end) { m_fStartWidth = start; m_fEndWidth = end; }
 
         public void SetPosition(int index, Vector3 position) { m_kPositions[index] = position; }
     }
@@ -287,11 +279,5 @@ namespace UnityEngine
         public void Clear() { }
 
         public void Clear(bool withChildren) { }
-    }
-
-    public sealed class Light : Behaviour
-    {
-        public Color color { get; set; }
-        public float intensity { get; set; }
     }
 }

@@ -9,7 +9,7 @@ namespace UnityEngine
         public static float deltaTime { get; internal set; }
         public static float unscaledDeltaTime { get; internal set; }
         public static float realtimeSinceStartup { get; internal set; }
-        public static int frameCount { get; internal set; }
+        internal static int frameCount { get; set; }
         public static float timeScale = 1f;
 
         internal static void Advance()

@@ -21,7 +21,7 @@ namespace UnityEngine
         }
 
         public float magnitude { get { return (float)Math.Sqrt(x * x + y * y); } }
-        public float sqrMagnitude { get { return x * x + y * y; } }
+        internal float sqrMagnitude { get { return x * x + y * y; } }
 
         public static float Distance(Vector2 a, Vector2 b) { return (a - b).magnitude; }
 
