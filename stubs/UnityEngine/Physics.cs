@@ -46,4 +46,24 @@ namespace UnityEngine
 
         public override Bounds bounds { get { return WorldBox(center, Vector3.one * (radius * 2f)); } }
     }
+
+    public class CapsuleCollider : Collider
+    {
+        float m_fRadius = 0.5f;
+
+        public CapsuleCollider() { height = 2f; }
+
+        public Vector3 center { get; set; }
+        public float height { get; set; }
+
+        /// <summary>Upright (along y), as the player's collider stands.</summary>
+        public override Bounds bounds
+        {
+            get
+            {
+                float d = m_fRadius * 2f;
+                return WorldBox(center, new Vector3(d, Mathf.Max(height, d), d));
+            }
+        }
+    }
 }

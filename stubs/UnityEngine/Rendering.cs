@@ -66,6 +66,16 @@ namespace UnityEngine
             return transform.position + transform.rotation * new Vector3(nx * halfW, ny * halfH, position.z);
         }
 
+        /// <summary>A world point in screen pixels, z = its distance in front of the camera.</summary>
+        public Vector3 WorldToScreenPoint(Vector3 position)
+        {
+            Vector3 local = Quaternion.Inverse(transform.rotation) * (position - transform.position);
+            float halfH = orthographic ? orthographicSize : Mathf.Abs(local.z) * (float)System.Math.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad);
+            float halfW = halfH * Screen.width / Screen.height;
+            float nx = halfW == 0f ? 0f : local.x / halfW, ny = halfH == 0f ? 0f : local.y / halfH;
+            return new Vector3((nx + 1f) * 0.5f * Screen.width, (ny + 1f) * 0.5f * Screen.height, local.z);
+        }
+
         public void Render() { }
     }
 
