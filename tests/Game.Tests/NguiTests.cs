@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
@@ -59,6 +60,61 @@ namespace Game.Tests
             Frames((int)(blink.BlinkRate * 30));
             Assert.Equal(blink.alphaFrom, label.alpha, 1);
             Object.Destroy(go);
+            Frames(1);
+        }
+
+        /// <summary>
+        /// A list row as the game's scroll lists have them: shows its data, closes itself.
+        /// </summary>
+        public class Row : MonoBehaviour, IUtilityItem
+        {
+            public string m_sData;
+
+            public void Setup<D>(D data)
+            {
+                m_sData = data as string;
+                gameObject.SetActive(true);
+            }
+
+            public void CloseSelf()
+            {
+                gameObject.SetActive(false);
+            }
+        }
+
+        static string Data(Transform t)
+        {
+            return t.GetComponent<Row>().m_sData;
+        }
+
+        [Fact]
+        public void UpdateItemFillsTheGridWhichLaysOutTheShownRowsInItsCustomOrder()
+        {
+            var gridGo = new GameObject("Grid");
+            var grid = gridGo.AddComponent<UIGrid>();
+            grid.maxPerLine = 2;
+            grid.cellWidth = 100f;
+            grid.cellHeight = 50f;
+            grid.sorting = UIGrid.Sorting.Custom;
+            grid.onCustomSort = (a, b) => string.CompareOrdinal(Data(b), Data(a));
+            var source = new GameObject("Row");
+            source.AddComponent<Row>();
+            var rows = new List<Row>();
+
+            UIUpdateItemUtility.UpdateItem(new List<string> { "a", "b", "c" }, rows, source, gridGo.transform, grid);
+            Assert.Equal(3, rows.Count);
+            Assert.Equal(new Vector3(0f, 0f, 0f), rows[2].transform.localPosition);
+            Assert.Equal(new Vector3(100f, 0f, 0f), rows[1].transform.localPosition);
+            Assert.Equal(new Vector3(0f, -50f, 0f), rows[0].transform.localPosition);
+
+            UIUpdateItemUtility.UpdateItem(new List<string> { "p", "q" }, rows, source, gridGo.transform, grid);
+            Assert.False(rows[2].gameObject.activeSelf);
+            Assert.Equal(new[] { "q", "p" }, grid.GetChildList().ConvertAll(Data).ToArray());
+            Assert.Equal(new Vector3(0f, 0f, 0f), rows[1].transform.localPosition);
+            Assert.Equal(new Vector3(100f, 0f, 0f), rows[0].transform.localPosition);
+
+            Object.Destroy(gridGo);
+            Object.Destroy(source);
             Frames(1);
         }
     }
