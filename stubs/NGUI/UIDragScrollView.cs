@@ -4,5 +4,9 @@ using UnityEngine;
 
 public class UIDragScrollView : MonoBehaviour
 {
-	public UIScrollView scrollView;
+	/// <summary>
+	/// The scroll view is a parent of the item, set by the code that lays the items out; it is
+	/// not a part of the item for a placeholder's blank art to fill.
+	/// </summary>
+	[System.NonSerialized] public UIScrollView scrollView;
 }

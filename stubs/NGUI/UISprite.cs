@@ -4,7 +4,11 @@ using UnityEngine;
 
 public class UISprite : UIWidget
 {
-	[SerializeField] UIAtlas mAtlas;
+	/// <summary>
+	/// An atlas is an asset, not a part of the sprite, so a placeholder's blank art does not
+	/// hang one under each sprite; the code sets it.
+	/// </summary>
+	[System.NonSerialized] UIAtlas mAtlas;
 	[SerializeField] string mSpriteName = "";
 	[SerializeField] float mFillAmount = 1f;
 
