@@ -37,6 +37,7 @@ public class CartoonPage : CartoonPageDetail
         base.Open(bShowOpenAnimation, kOnOpenSuccess);
         // Taps only skip the animation until CartoonMovement ends and clears this flag.
         m_bStopUIEvent = true;
+        StartCoroutine(CartoonMovement());
     }
 
     private IEnumerator CartoonMovement()
