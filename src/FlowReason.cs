@@ -86,4 +86,6 @@ public enum FlowReason
     /// Comment-free; keep numbering sequential when adding reasons.
     /// </summary>
     FlashSale                                   = 55,
+
+    LEAGUE_PRIZE                                = 56,
 }

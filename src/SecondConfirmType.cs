@@ -9,4 +9,5 @@ public enum SecondConfirmType
     EBuyGift,
     ENotEnoughGoldOrDiamond,
     EOthers,
+    EBuyRole,
 }

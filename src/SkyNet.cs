@@ -12,6 +12,11 @@ public class SkyNet {
 
     private static bool isOperatorVersion = false;
 
+    // SIM card operators given by GetSimCardType (-1: none or unknown)
+    public const int CM = 0;
+    public const int UNICOM = 1;
+    public const int TELECOM = 2;
+
 	public static AndroidJavaObject currentActivity = null;
 
 	public static string screen_shot_path = Application.persistentDataPath + "/ScreenShot.png";
