@@ -18,6 +18,11 @@ namespace GameServerStandIn
         const int ERR_PVP_TIMEOUT = 401;        // the duel is over (PVPManager.OnPvpHeartbeat)
         const int ERR_NOT_ENOUGH = 7013;        // not enough letters / nothing left to exchange
         const int ERR_NO_ORDER = 7014;          // no such paid order
+        // ExchangeTelSubmitResult
+        const int TEL_NUMBER_NOT_IN_SPEC = 2;
+        const int TEL_ITEM_NOT_FOUND = 3;
+        const int TEL_NOT_ENOUGH = 4;
+        const int TEL_CONSUMED = 5;
         // FRIEND_RETURN_ERROR_TYPE
         const int FRIEND_ID_NOT_EXIST = 1;
         const int FRIENDS_OVER_NUM = 2;
@@ -37,7 +42,7 @@ namespace GameServerStandIn
 
         const int MAX_FRIENDS = 50;
         const int FRIEND_AWARD_GOLD = 100;      // gold a friend who played today gives
-        const int PVP_DAY_AWARD = 20;           // dragon coins given once a day
+        const int PVP_DAY_AWARD = 50;           // dragon coins given once a day
         const int ROBOT_AFTER_POLLS = 3;        // match polls before a robot opponent is given
         const int SIGN_DAYS = 7;
 
@@ -69,22 +74,24 @@ namespace GameServerStandIn
         };
 
         /// <summary>
-        /// Letters exchange rewards: reward item id, count, letters it costs, type, name, per day.
+        /// Letters exchange rewards: id, reward item id, count, letters it costs, type (0 an item,
+        /// 1 phone credit sent to a number), name, times a day.
         /// </summary>
         static readonly object[][] EXCHANGE_REWARDS =
         {
-            new object[] { 1, 10001, 1000, 30, 1, "金币", 5 },
-            new object[] { 2, 10002, 10, 60, 1, "钻石", 3 },
-            new object[] { 3, 10003, 1, 200, 2, "话费", 1 },
+            new object[] { 1, 10001, 1000, 30, 0, "金币", 5 },
+            new object[] { 2, 10002, 10, 60, 0, "钻石", 3 },
+            new object[] { 3, 10071, 10, 200, 1, "10元话费", 1 },
         };
 
         /// <summary>
-        /// Sign-in calendar: rewardType, reward, rewardCount a day (rewardType 1 item and count).
+        /// Sign-in calendar: rewardType, reward, rewardCount a day (rewardType 1: an item and its
+        /// count; 2: a reward id).
         /// </summary>
         static readonly int[][] SIGN_REWARDS =
         {
-            new[] { 1, 10001, 500 }, new[] { 1, 10001, 800 }, new[] { 1, 10002, 5 }, new[] { 1, 10001, 1200 },
-            new[] { 1, 10002, 10 }, new[] { 1, 10001, 2000 }, new[] { 1, 10002, 30 },
+            new[] { 1, 10001, 500 }, new[] { 1, 10003, 1 }, new[] { 1, 10002, 20 }, new[] { 1, 10001, 1000 },
+            new[] { 1, 10004, 3 }, new[] { 1, 10002, 30 }, new[] { 2, 70080, 1 },
         };
 
         class Player
@@ -122,7 +129,7 @@ namespace GameServerStandIn
             public int collectStatus;
             public readonly Dictionary<int, int> exchangedToday = new Dictionary<int, int>();
             public string exchangeDate;
-            public int loginDay;
+            public int signCount;
             public string lastSignDate;
             public long firstLogin;
             public readonly Dictionary<int, int> leagueScore = new Dictionary<int, int>();
@@ -1054,14 +1061,22 @@ namespace GameServerStandIn
         {
             object[] reward = ExchangeReward(Int(request, "itemId"));
             string tel = Str(request, "tel");
-            if (reward == null || tel.Length != 11 || !tel.All(char.IsDigit))
+            if (reward == null)
             {
-                return Error(ERR_PARAM, "bad request");
+                return Error(TEL_ITEM_NOT_FOUND, "no such reward");
+            }
+            if (tel.Length != 11 || !tel.All(char.IsDigit))
+            {
+                return Error(TEL_NUMBER_NOT_IN_SPEC, "bad phone number");
             }
             int done = ExchangedToday(player, (int)reward[0]);
-            if (done >= (int)reward[6] || player.collect < (int)reward[3])
+            if (done >= (int)reward[6])
             {
-                return Error(ERR_NOT_ENOUGH, "not enough");
+                return Error(TEL_CONSUMED, "none left today");
+            }
+            if (player.collect < (int)reward[3])
+            {
+                return Error(TEL_NOT_ENOUGH, "not enough");
             }
             player.collect -= (int)reward[3];
             player.exchangedToday[(int)reward[0]] = done + 1;
@@ -1098,8 +1113,8 @@ namespace GameServerStandIn
         }
 
         /// <summary>
-        /// The seven-day sign-in: loginDay days taken so far in this round, canGet 1 when today's
-        /// is not taken yet.
+        /// The seven-day sign-in: loginDay is today's day of the round (1 to 7), canGet 1 while
+        /// today's reward is not taken; samsara counts the rounds done.
         /// </summary>
         Dictionary<string, object> ReadSignInfo(Player player)
         {
@@ -1109,28 +1124,33 @@ namespace GameServerStandIn
                 conf.Add(new Dictionary<string, object>
                 {
                     { "day", i + 1 }, { "rewardType", SIGN_REWARDS[i][0] }, { "reward", SIGN_REWARDS[i][1] },
-                    { "rewardCount", SIGN_REWARDS[i][2] }, { "label", "第" + (i + 1) + "天" }, { "spare", 0 },
+                    { "rewardCount", SIGN_REWARDS[i][2] }, { "label", "第" + (i + 1) + "天" }, { "spare", 70101 },
                 });
             }
+            bool signedToday = player.lastSignDate == Today;
+            int daysBefore = signedToday ? player.signCount - 1 : player.signCount;
             return Ok(new Dictionary<string, object>
             {
-                { "loginDay", player.loginDay % SIGN_DAYS }, { "samsara", player.loginDay / SIGN_DAYS },
-                { "canGet", player.lastSignDate == Today ? 0 : 1 }, { "conf", conf },
+                { "loginDay", daysBefore % SIGN_DAYS + 1 }, { "samsara", daysBefore / SIGN_DAYS },
+                { "canGet", signedToday ? 0 : 1 }, { "conf", conf },
             });
         }
 
+        /// <summary>
+        /// Takes today's reward; awardCount must be today's day of the round.
+        /// </summary>
         Dictionary<string, object> GetSignAward(Player player, Dictionary<string, string> request)
         {
             if (player.lastSignDate == Today)
             {
                 return Error(ERR_ALREADY_GOT, "already signed");
             }
-            if (Int(request, "awardCount") != player.loginDay % SIGN_DAYS)
+            if (Int(request, "awardCount") != player.signCount % SIGN_DAYS + 1)
             {
                 return Error(ERR_PARAM, "wrong day");
             }
             player.lastSignDate = Today;
-            player.loginDay++;
+            player.signCount++;
             return Ok(new Dictionary<string, object> { { "dragonCoin", player.dragonCoin }, { "point", player.point } });
         }
 

@@ -179,6 +179,7 @@ public class NetworkTests : IClassFixture<NetworkFixture>
         NewSignNet.LoadSignConfig();
         RunUntil(() => NewSignNet.signInfo.mSignData != null);
         Assert.Equal(1, NewSignNet.signInfo.mSignData.canGet);
+        Assert.Equal(1, NewSignNet.signInfo.mSignData.loginDay);
 
         NewSignNet.StartSign();
         RunUntil(() => NewSignNet.signInfo.mSignData.canGet == 0);
@@ -188,5 +189,6 @@ public class NetworkTests : IClassFixture<NetworkFixture>
 
         Assert.Equal(0, NewSignNet.signInfo.mSignData.canGet);
         Assert.Equal(1, NewSignNet.signInfo.mSignData.loginDay);
+        Assert.False(NewSignNet.ShouldPopupSignPage);
     }
 }
