@@ -85,6 +85,22 @@ namespace GameServerStandIn
         };
 
         /// <summary>
+        /// Gift bags: product id, description, picture name, rewards (item id, count, extra).
+        /// </summary>
+        static readonly object[][] GIFT_BAGS =
+        {
+            new object[] { 40080, "新手大礼包", "novice", new[] { new[] { 10001, 20000, 0 }, new[] { 10002, 100, 0 }, new[] { 10011, 1, 0 } } },
+            new object[] { 40034, "极品月卡", "monthcard", new[] { new[] { 10041, 1, 0 }, new[] { 10002, 60, 0 }, new[] { 10002, 20, 1 } } },
+        };
+
+        static readonly object[][] GIFT_POPS =
+        {
+            new object[] { "MainPagePackageA", 100, 2, new[] { "30030", "30034" } },
+            new object[] { "ShopGift", 100, 2, new[] { "30034", "30030" } },
+            new object[] { "OverGift", 30, 4, new[] { "30030", "30034" } },
+        };
+
+        /// <summary>
         /// Sign-in calendar: rewardType, reward, rewardCount a day (rewardType 1: an item and its
         /// count; 2: a reward id).
         /// </summary>
@@ -225,8 +241,8 @@ namespace GameServerStandIn
                 {
                     case "game/readConfig": return ReadConfig();
                     case "game/getNotice": return GetNotice();
-                    case "game/readGiftConfig": return Ok(new List<object>());
-                    case "game/getGiftPopConf": return Ok(new Dictionary<string, object> { { "popArea", new Dictionary<string, object>() }, { "standard", 1 } });
+                    case "game/readGiftConfig": return ReadGiftConfig();
+                    case "game/getGiftPopConf": return GetGiftPopConf();
                     case "game/getNormalActConfig": return GetNormalActConfig();
                     case "game/readPvpStyleConfig": return Ok("0");
                     case "game/getPvpRoomConfig": return GetPvpRoomConfig();
@@ -364,6 +380,43 @@ namespace GameServerStandIn
                 { "activityId", WeekId }, { "activityType", 1 }, { "frequency", 3 },
             };
             return Ok(new Dictionary<string, object> { { "config", config } });
+        }
+
+        /// <summary>
+        /// The gift bags on sale (product id of the product table, pictures, rewards).
+        /// </summary>
+        static Dictionary<string, object> ReadGiftConfig()
+        {
+            List<object> bags = new List<object>();
+            foreach (object[] bag in GIFT_BAGS)
+            {
+                string name = (string)bag[2];
+                bags.Add(new Dictionary<string, object>
+                {
+                    { "productID", bag[0] }, { "descr", bag[1] }, { "imgUrl", "gift/" + name + "_bg.png" },
+                    { "imgUrlMedium", "gift/" + name + "_bg_m.png" }, { "imgUrlLow", "gift/" + name + "_bg_l.png" },
+                    { "buttonDesc", "立即购买" }, { "buttonUrl", "gift/" + name + "_btn.png" }, { "bannerUrl", "gift/" + name + "_banner.png" },
+                    { "rewardList", ((int[][])bag[3]).Select(r => (object)new Dictionary<string, object> { { "itemId", r[0] }, { "itemNum", r[1] }, { "isExtra", r[2] } }).ToList() },
+                });
+            }
+            return Ok(bags);
+        }
+
+        /// <summary>
+        /// Where gift bags pop up: page or window name, chance in percent, rule (ePopupType: 2 in
+        /// order, 4 at random), shop ids.
+        /// </summary>
+        static Dictionary<string, object> GetGiftPopConf()
+        {
+            Dictionary<string, object> popArea = new Dictionary<string, object>();
+            foreach (object[] pop in GIFT_POPS)
+            {
+                popArea[(string)pop[0]] = new Dictionary<string, object>
+                {
+                    { "popPro", pop[1] }, { "popRule", pop[2] }, { "hotArea", "0" }, { "itemList", ((string[])pop[3]).Cast<object>().ToList() },
+                };
+            }
+            return Ok(new Dictionary<string, object> { { "popArea", popArea }, { "standard", 1 } });
         }
 
         static Dictionary<string, object> GetPvpRoomConfig()
