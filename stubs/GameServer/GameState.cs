@@ -95,9 +95,9 @@ namespace GameServerStandIn
 
         static readonly object[][] GIFT_POPS =
         {
-            new object[] { "MainPagePackageA", 100, 2, new[] { "30030", "30034" } },
-            new object[] { "ShopGift", 100, 2, new[] { "30034", "30030" } },
-            new object[] { "OverGift", 30, 4, new[] { "30030", "30034" } },
+            new object[] { "MainPagePackageA", 100, 2, new[] { "40080", "40034" } },
+            new object[] { "ShopGift", 100, 2, new[] { "40034", "40080" } },
+            new object[] { "OverGift", 30, 4, new[] { "40080", "40034" } },
         };
 
         /// <summary>
@@ -404,7 +404,7 @@ namespace GameServerStandIn
 
         /// <summary>
         /// Where gift bags pop up: page or window name, chance in percent, rule (ePopupType: 2 in
-        /// order, 4 at random), shop ids.
+        /// order, 4 at random), product ids.
         /// </summary>
         static Dictionary<string, object> GetGiftPopConf()
         {
