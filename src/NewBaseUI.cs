@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using UnityEngine;
 
 /// <summary>
@@ -16,6 +17,20 @@ public class NewBaseUI : MonoBehaviour
     /// animation, for example).
     /// </summary>
     protected bool m_bStopUIEvent = false;
+
+    /// <summary>
+    /// Every tween of the UI, gathered by Init. Open plays the Open and Default ones forward; Close
+    /// replays the Close ones and runs the Default ones backwards.
+    /// </summary>
+    protected UITweener[] tweens = new UITweener[0];
+
+    /// <summary>
+    /// Seconds the close animation lasts: the longest delay plus duration of the tweens Close
+    /// plays. The UI hides when it is over.
+    /// </summary>
+    protected float TweenCloseDelay = 0f;
+
+    private Coroutine m_kCloseRoutine;
 
     public bool CanClick
     {
@@ -55,6 +70,16 @@ public class NewBaseUI : MonoBehaviour
         {
             arrSubUIs[i].ParentUI = this;
         }
+
+        tweens = GetComponentsInChildren<UITweener>(true);
+        TweenCloseDelay = 0f;
+        for (int i = 0; i < tweens.Length; i++)
+        {
+            if (tweens[i].tweenType == UITweener.TweenType.Close || tweens[i].tweenType == UITweener.TweenType.Default)
+            {
+                TweenCloseDelay = Mathf.Max(TweenCloseDelay, tweens[i].delay + tweens[i].duration);
+            }
+        }
     }
 
     /// <summary>
@@ -63,11 +88,28 @@ public class NewBaseUI : MonoBehaviour
     public virtual void FillUIData() {}
 
     /// <summary>
-    /// Shows the UI, then calls kOnOpenSuccess. The open animation is not played by the base.
+    /// Shows the UI, starts its open animation when asked, then calls kOnOpenSuccess.
     /// </summary>
     public virtual void Open(bool bShowOpenAnimation, Action kOnOpenSuccess)
     {
+        if (m_kCloseRoutine != null)
+        {
+            StopCoroutine(m_kCloseRoutine);
+            m_kCloseRoutine = null;
+        }
         NGUITools.SetActive(gameObject, true);
+        if (bShowOpenAnimation)
+        {
+            for (int i = 0; i < tweens.Length; i++)
+            {
+                UITweener t = tweens[i];
+                if (t.tweenType == UITweener.TweenType.Open || t.tweenType == UITweener.TweenType.Default)
+                {
+                    t.ResetToBeginning();
+                    t.PlayForward(false);
+                }
+            }
+        }
         if (kOnOpenSuccess != null)
         {
             kOnOpenSuccess();
@@ -75,9 +117,41 @@ public class NewBaseUI : MonoBehaviour
     }
 
     /// <summary>
-    /// Hides the UI, then calls kOnCloseSuccess.
+    /// Hides the UI, after its close animation when asked and it has one, then calls
+    /// kOnCloseSuccess.
     /// </summary>
     public virtual void Close(bool bShowCloseAnimation, Action kOnCloseSuccess)
+    {
+        if (!bShowCloseAnimation || TweenCloseDelay <= 0f || !gameObject.activeInHierarchy)
+        {
+            Hide(kOnCloseSuccess);
+            return;
+        }
+
+        for (int i = 0; i < tweens.Length; i++)
+        {
+            UITweener t = tweens[i];
+            if (t.tweenType == UITweener.TweenType.Close)
+            {
+                t.ResetToBeginning();
+                t.PlayForward(false);
+            }
+            else if (t.tweenType == UITweener.TweenType.Default)
+            {
+                t.PlayReverse();
+            }
+        }
+        m_kCloseRoutine = StartCoroutine(HideAfterCloseAnimation(kOnCloseSuccess));
+    }
+
+    private IEnumerator HideAfterCloseAnimation(Action kOnCloseSuccess)
+    {
+        yield return StartCoroutine(pTween.To(TweenCloseDelay, null, null, true));
+        m_kCloseRoutine = null;
+        Hide(kOnCloseSuccess);
+    }
+
+    private void Hide(Action kOnCloseSuccess)
     {
         NGUITools.SetActive(gameObject, false);
         if (kOnCloseSuccess != null)
