@@ -221,7 +221,7 @@ public class CameraController : SingletonOnAwake<CameraController>
     {
         // Removes the pet or character layer from the main camera's mask so only the target camera
         // draws it. Both cameras tween for 0.3 s, and the main camera is disabled at the end.
-        LAYER_TYPE layerType = !bPet ? LAYER_TYPE.LAYER_CHARACTER : LAYER_TYPE.LAYER_PET;//MESH模型类型
+        LAYER_TYPE layerType = !bPet ? LAYER_TYPE.LAYER_CHARACTER : LAYER_TYPE.Pet;//MESH模型类型
         Vector3 vctDefaultPetOrCharacterPos = !bPet ? m_vctDefaultCharacterCameraPos : m_vctDefaultPetCameraPos;//目标位置
         Quaternion qtnDefaultPetOrCharacterRotate = !bPet ? m_qtnDefaultCharacterCameraRotation : m_qtnDefaultPetCameraRotation;//目标朝向
         Camera kTargetCamera = !bPet ? m_kCharacterCamera : m_kPetCamera;//目标相机
@@ -250,7 +250,7 @@ public class CameraController : SingletonOnAwake<CameraController>
     /// </summary>
     public void StartTweenUICameraBack(bool bPet = true)
     {
-        LAYER_TYPE layerType = !bPet ? LAYER_TYPE.LAYER_CHARACTER : LAYER_TYPE.LAYER_PET;//MESH模型类型
+        LAYER_TYPE layerType = !bPet ? LAYER_TYPE.LAYER_CHARACTER : LAYER_TYPE.Pet;//MESH模型类型
         Vector3 vctDefaultPetOrCharacterPos = !bPet ? m_vctDefaultCharacterCameraPos : m_vctDefaultPetCameraPos;//目标位置
         Quaternion qtnDefaultPetOrCharacterRotate = !bPet ? m_qtnDefaultCharacterCameraRotation : m_qtnDefaultPetCameraRotation;//目标朝向
         Camera kTargetCamera = !bPet ? m_kCharacterCamera : m_kPetCamera;//目标相机

@@ -52,8 +52,11 @@ public enum DAILY_QUEST_TYPE
     Addive_Own_Pet = 37,                            //累计拥有x个宠物
     Addive_Update_Pet = 38,                         //累计升级宠物x次
     Addive_Daily_Upgrade_Building = 39,             //每日升级建筑物x次
+    COLLECT_LETTER_WORD = 40,
+    FIRST_RECHARGE = 41,
+    WIN_TIMES = 42,
     /// <summary>
-    /// Max takes the value 40, one past the last real type, and bounds loops over quest types.
+    /// Max takes the value 43, one past the last real type, and bounds loops over quest types.
     /// </summary>
     Max,
 }

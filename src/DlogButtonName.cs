@@ -154,5 +154,10 @@ public enum DlogButtonName
     /// <summary>
     /// Comment-free tail; add new values after this one.
     /// </summary>
-    GetPrizeInChengHao          
+    GetPrizeInChengHao          ,
+    OpenBGM                     ,
+    CloseBGM                    ,
+    OpenSE                      ,
+    CloseSE                     ,
+    signGet                     
 }

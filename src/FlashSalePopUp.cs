@@ -181,7 +181,7 @@ public class FlashSalePopUp : BasePopUI
                 }
 
                 // The grant animation is suppressed whenever one of the dialogs above was shown.
-                PlayerItemManager.AddItemsByRewardList(rewardList, FlowReason.FlashSale, addShowAni: !hasReborn && !hasDoubleCoin);
+                PlayerItemManager.AddItemsByRewardList(rewardList, FlowReason.FlashSale, showGetRewardDialog: !hasReborn && !hasDoubleCoin);
             }
 
             if (callBack != null)
@@ -193,7 +193,7 @@ public class FlashSalePopUp : BasePopUI
         // purchase succeeds.
         DsTrack.MyMoneyFlow(0, -Mathf.CeilToInt(productCfg.CostPrice), FlowReason.FlashSale, 99);
 
-        PurchaseUtil.PurchaseProduct(productCfg, mCallback, secondRewardPopStr : string.Empty, isShowReturnGiftBuy: SecondComfirmMgr.ShouldShowConfirmDialogByType(SecondConfirmType.EBuyGift));
+        PurchaseUtil.PurchaseProduct(productCfg, mCallback, secondConfirmTips : string.Empty, bShowSecondConfirm: SecondComfirmMgr.ShouldShowConfirmDialogByType(SecondConfirmType.EBuyGift));
     }
 
     void PurchaseProductItemSuccess(bool success)

@@ -88,4 +88,12 @@ public enum FlowReason
     FlashSale                                   = 55,
 
     LEAGUE_PRIZE                                = 56,
+
+    WeekCardReward                              = 57,
+
+    MonthCardReward                             = 58,
+
+    BuyByM                                      = 59,
+
+    BuyByCoin                                   = 60,
 }

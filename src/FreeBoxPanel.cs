@@ -79,7 +79,7 @@ public class FreeBoxPanel : FreeMysteryBoxBaseDetail
         DsTrack.Click(DlogSceneName.boxsys, DlogButtonName.FreeBoxButton);
 
         // 完成我的任务
-        DailyQuestData.Instance.FinishQuest(DAILY_QUEST_TYPE.Addive_Open_FreeBox);
+        DailyQuestData.Instance.FinishQuest(DAILY_QUEST_TYPE.Addive_Open_FreeBox, 1);
 
         //完成成就
         AchievementMgr.Instance.FinishAchv(ACHV_TYPE.Addive_Open_FreeBox);

@@ -88,7 +88,7 @@ public partial class GradingRankPopUp : GradingRankPopUpDetail
 
     private void OnAdBannerBtnClick(GameObject go)
     {
-        GiftBagMgr.Instance.BuyGiftBagByBanner(eGiftBagInWindows.RankPage);
+        GiftBagMgr.Instance.BuyGiftBagByBanner(eGiftBagInWindows.RankPage, 0);
         DsTrack.Click(DlogSceneName.Rank, DlogButtonName.OnClickRankBanner);
         // The banner is read again at once, so the button switches to the bought or claimed state
         // without waiting for an event.

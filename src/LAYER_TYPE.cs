@@ -25,6 +25,7 @@ public enum LAYER_TYPE
     PreWarPropBox           = 21                                ,
     ThreeDUI                = 22                                ,
     Pet                     = 23                                ,
+    LAYER_CHARACTER         = 24                                ,
     Monster                 = 25                                ,
     HitBounceOnly           = 26                                ,
     RenderTexture           = 27                                ,

@@ -9,6 +9,15 @@ using UnityEngine;
 public class MemberManager
 {
 	/// <summary>
+	/// Member indexes: 0 the diamond membership, 1 the gold one.
+	/// </summary>
+	public static class MEMBER_PRIVILEGE
+	{
+		public const int sevenDaysReward = 0;
+		public const int fourteenDaysReward = 1;
+	}
+
+	/// <summary>
 	/// Same id as SUPER_GOLD_GIFT_BAG_ID, so any Contains or Remove on either constant matches the
 	/// same list entry.
 	/// </summary>

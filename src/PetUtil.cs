@@ -276,7 +276,7 @@ public class PetUtil{
                     effectSounds.Add((Sound)System.Enum.Parse(typeof(Sound), ConfigData.Instance.PetConfigList[i].Model + "_idle" + j));
                 }                
             }
-            SingletonOnAwake<AudioManager>.Instance.PlayGameEffectsMusic((Sound)System.Enum.Parse(typeof(Sound), kPetConfig.Model + "_idle" + Random.Range(1, 4)), false, 10.0f, 1.0f, bMustLoop: true, SoundArray: effectSounds, rolloffMode: AudioRolloffMode.Linear);
+            SingletonOnAwake<AudioManager>.Instance.PlayGameEffectsMusic((Sound)System.Enum.Parse(typeof(Sound), kPetConfig.Model + "_idle" + Random.Range(1, 4)), false, 10.0f, 1.0f, isCloseMutexSound: true, mutexSoundList: effectSounds, rolloffMode: AudioRolloffMode.Linear);
         }
     }
 

@@ -182,7 +182,7 @@ public class SettingUI : BasePopUI
 		}
 		if (cfg_ProductInfoConfig != null)
 		{
-			PlayerItemManager.AddItemsByProductInfo(cfg_ProductInfoConfig, FlowReason.CDKeyGainItem, isShowReward: true);
+			PlayerItemManager.AddItemsByProductInfo(cfg_ProductInfoConfig, FlowReason.CDKeyGainItem, showGetRewardDialog: true);
 		}
 		else
 		{

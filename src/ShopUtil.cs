@@ -4,7 +4,7 @@ using System.Collections.Generic;
 public class ShopUtil
 {
     public static void PurchaseShopItem(int iShopId, System.Action<bool> callBack, FlowReason reason, 
-        COMMERCIAL_BUY_SCENE commercialScene, bool bShowSecondConfirm, string strTips, bool bCheckVivoPayment = false)
+        COMMERCIAL_BUY_SCENE commercialScene, bool bShowSecondConfirm, string strTips = "", bool bCheckVivoPayment = false)
     {
         Cfg_ShopConfig kShopConfig = null;
         if (ConfigData.Instance.ShopConfigDic.TryGetValue(iShopId, out kShopConfig))
@@ -68,8 +68,8 @@ public class ShopUtil
                 };
 
                 var kItemConfig = CurrencyHelper.getCurrencyItemByCurrencyType(kShopConfig.BuyCurrencyType);
-                PlayerItemManager.MinusItem(kItemConfig, kShopConfig.BuyCurrencyValue, reason: reason, callback: purchaseCallback,
-                    commercial: commercialScene);
+                PlayerItemManager.MinusItem(kItemConfig, kShopConfig.BuyCurrencyValue, reason: reason, callBack: purchaseCallback,
+                    commercialScene: commercialScene);
             }
             //更新每日任务内购商城状态
             DailyQuestData.Instance.FinishQuest(DAILY_QUEST_TYPE.Addive_Consume_In_Shop, 1, true);

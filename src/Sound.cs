@@ -198,8 +198,17 @@ public enum Sound
     QianRui_HaiDao_prop1 = 170,
     QianRui_HaiDao_prop2 = 171,
 
+    MainBackground1,
+    MainBackground2,
+    InGameHighlight1,
+    InGameHighlight2,
+    Hr_run_change_left,
+    Hr_run_change_right,
+    Hr_broy_hit_game_crash,
+    Hr_broy_hit_game_replicate,
+
     /// <summary>
-    /// Max is 172, one more than the highest member. It moves up whenever a member is appended
+    /// Max is 180, one more than the highest member. It moves up whenever a member is appended
     /// before it.
     /// </summary>
     Max

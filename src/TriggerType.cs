@@ -7,4 +7,5 @@ public enum TriggerType
         Prop,
         Silver2Gold,
         MagicJumpGold,
+        CircleSearchGold,
     }

@@ -9,7 +9,7 @@ public static class pTween
     /// Coroutine running fDuration seconds: calls onUpdate with the progress 0 to 1 each frame (if
     /// given), then onComplete. With bRealTime the unscaled clock is used.
     /// </summary>
-    public static IEnumerator To(float fDuration, Action<float> onUpdate, Action onComplete, bool bRealTime)
+    public static IEnumerator To(float fDuration, Action<float> onUpdate, Action onComplete = null, bool bRealTime = false)
     {
         float fElapsed = 0f;
         while (fElapsed < fDuration)
