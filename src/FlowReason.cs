@@ -86,4 +86,14 @@ public enum FlowReason
     /// Comment-free; keep numbering sequential when adding reasons.
     /// </summary>
     FlashSale                                   = 55,
+
+    LEAGUE_PRIZE                                = 56,
+
+    WeekCardReward                              = 57,
+
+    MonthCardReward                             = 58,
+
+    BuyByM                                      = 59,
+
+    BuyByCoin                                   = 60,
 }

@@ -49,9 +49,8 @@ namespace UnityEngine
 
         public override bool Equals(object other)
         {
-            Object o = other as Object;
-            if (o == null && other != null) return false;
-            return this == o;
+            if (other != null && !(other is Object)) return false;
+            return this == (Object)other;
         }
 
         public override int GetHashCode() { return RuntimeHelpers.GetHashCode(this); }
@@ -62,8 +61,6 @@ namespace UnityEngine
             copy.m_bDestroyed = false;
             return copy;
         }
-
-        public int GetInstanceID() { return RuntimeHelpers.GetHashCode(this); }
 
         public override string ToString() { return name + " (" + GetType().FullName + ")"; }
 
@@ -94,18 +91,8 @@ namespace UnityEngine
 
         public static Object FindObjectOfType(Type type)
         {
-            Object[] all = FindObjectsOfType(type);
+            Object[] all = Engine.FindActive(type);
             return all.Length > 0 ? all[0] : null;
         }
-
-        public static T[] FindObjectsOfType<T>() where T : Object
-        {
-            Object[] all = FindObjectsOfType(typeof(T));
-            T[] result = new T[all.Length];
-            for (int i = 0; i < all.Length; i++) result[i] = (T)all[i];
-            return result;
-        }
-
-        public static Object[] FindObjectsOfType(Type type) { return Engine.FindActive(type); }
     }
 }
