@@ -34,11 +34,11 @@ public class AddFriendDialog : AddFriendDialogDetail
             // With no head image URL, the local default icon is used.
             if (string.IsNullOrEmpty(CurrentFriendData.headImg))
             {
-                this.UITexture_Texture.gameObject.SetImage().InitWithLocal("DefaultIcon");
+                WebTextureSet.SetImage(this.UITexture_Texture.gameObject).InitWithLocal("DefaultIcon");
             }
             else
             {
-                this.UITexture_Texture.gameObject.SetImage().Init(CurrentFriendData.headImg);
+                WebTextureSet.SetImage(this.UITexture_Texture.gameObject).Init(CurrentFriendData.headImg);
             }
             this.UILabel_NickName.text = CurrentFriendData.nick;
             this.UILabel_LastDayMeterValue.text = CurrentFriendData.preDistance.ToString();
