@@ -83,6 +83,12 @@ public static class UIManager
         go.name = kPrefab.name;
         go.SetActive(true);
         T kUI = go.GetComponent<T>();
+        if (kUI == null)
+        {
+            Debug.LogError("UIManager: the prefab " + strPath + " carries no " + typeof(T).Name);
+            Object.Destroy(go);
+            return null;
+        }
         kUI.Init();
         return kUI;
     }
