@@ -8,7 +8,6 @@ namespace UnityEngine
 
         public bool enabled { get { return m_bEnabled; } set { m_bEnabled = value; } }
 
-        public bool isTrigger { get; set; }
 
         /// <summary>World-space box around the collider.</summary>
         public virtual Bounds bounds { get { return new Bounds(transform.position, Vector3.zero); } }
@@ -50,20 +49,20 @@ namespace UnityEngine
 
     public class CapsuleCollider : Collider
     {
-        public CapsuleCollider() { radius = 0.5f; height = 2f; direction = 1; }
+        float m_fRadius = 0.5f;
+
+        public CapsuleCollider() { height = 2f; }
 
         public Vector3 center { get; set; }
-        public float radius { get; set; }
         public float height { get; set; }
-        public int direction { get; set; }
 
+        /// <summary>Upright (along y), as the player's collider stands.</summary>
         public override Bounds bounds
         {
             get
             {
-                float d = radius * 2f, h = Mathf.Max(height, d);
-                Vector3 size = direction == 0 ? new Vector3(h, d, d) : (direction == 1 ? new Vector3(d, h, d) : new Vector3(d, d, h));
-                return WorldBox(center, size);
+                float d = m_fRadius * 2f;
+                return WorldBox(center, new Vector3(d, Mathf.Max(height, d), d));
             }
         }
     }
