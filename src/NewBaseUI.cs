@@ -32,6 +32,11 @@ public class NewBaseUI : MonoBehaviour
 
     private Coroutine m_kCloseRoutine;
 
+    /// <summary>
+    /// Runs while the open animation plays; a click on the collider behind the UI skips it.
+    /// </summary>
+    private Coroutine m_kOpenRoutine;
+
     public bool CanClick
     {
         get { return !m_bStopUIEvent; }
@@ -100,14 +105,20 @@ public class NewBaseUI : MonoBehaviour
         NGUITools.SetActive(gameObject, true);
         if (bShowOpenAnimation)
         {
+            float dOpenTime = 0f;
             for (int i = 0; i < tweens.Length; i++)
             {
                 UITweener t = tweens[i];
-                if (t.tweenType == UITweener.TweenType.Open || t.tweenType == UITweener.TweenType.Default)
+                if (IsOpenTween(t))
                 {
                     t.ResetToBeginning();
                     t.PlayForward(false);
+                    dOpenTime = Mathf.Max(dOpenTime, t.delay + t.duration);
                 }
+            }
+            if (dOpenTime > 0f)
+            {
+                m_kOpenRoutine = StartCoroutine(OpenThread(dOpenTime));
             }
         }
         if (kOnOpenSuccess != null)
@@ -116,12 +127,34 @@ public class NewBaseUI : MonoBehaviour
         }
     }
 
+    private static bool IsOpenTween(UITweener t)
+    {
+        return t.tweenType == UITweener.TweenType.Open || t.tweenType == UITweener.TweenType.Default;
+    }
+
+    private IEnumerator OpenThread(float dOpenTime)
+    {
+        yield return StartCoroutine(pTween.To(dOpenTime, null, null, true));
+        m_kOpenRoutine = null;
+    }
+
+    /// <summary>
+    /// Called after a click skipped the open animation, its tweens already at their end; the base
+    /// does nothing.
+    /// </summary>
+    protected virtual void OnSkipOpenThreadFinish() {}
+
     /// <summary>
     /// Hides the UI, after its close animation when asked and it has one, then calls
     /// kOnCloseSuccess.
     /// </summary>
     public virtual void Close(bool bShowCloseAnimation, Action kOnCloseSuccess)
     {
+        if (m_kOpenRoutine != null)
+        {
+            StopCoroutine(m_kOpenRoutine);
+            m_kOpenRoutine = null;
+        }
         if (!bShowCloseAnimation || TweenCloseDelay <= 0f || !gameObject.activeInHierarchy)
         {
             Hide(kOnCloseSuccess);
@@ -167,9 +200,40 @@ public class NewBaseUI : MonoBehaviour
     public virtual void OnEscape() {}
 
     /// <summary>
-    /// A click on the full-screen collider behind this UI (UseBoxCollider); the base does nothing.
+    /// A click on the full-screen collider behind this UI (UseBoxCollider). While the open
+    /// animation plays, the base ends it at once and calls OnSkipOpenThreadFinish.
     /// </summary>
-    public virtual void OnClickAnyWhere(GameObject go) {}
+    public virtual void OnClickAnyWhere(GameObject go)
+    {
+        if (m_kOpenRoutine == null)
+        {
+            return;
+        }
+        StopCoroutine(m_kOpenRoutine);
+        m_kOpenRoutine = null;
+        for (int i = 0; i < tweens.Length; i++)
+        {
+            if (IsOpenTween(tweens[i]))
+            {
+                tweens[i].Sample(1f, true);
+                tweens[i].enabled = false;
+            }
+        }
+        OnSkipOpenThreadFinish();
+    }
+
+    /// <summary>
+    /// The engine's message when the app goes to the background (true) or comes back (false).
+    /// </summary>
+    void OnApplicationPause(bool bPause)
+    {
+        OnApplicationPauseHandle(bPause);
+    }
+
+    /// <summary>
+    /// Override to react to the app going to the background or coming back; the base does nothing.
+    /// </summary>
+    public virtual void OnApplicationPauseHandle(bool bPause) {}
 
     protected void AddUIClickEvent(GameObject go, Action kOnClick)
     {
