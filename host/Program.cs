@@ -1,0 +1,240 @@
+// The start of the game on the engine stand-in. It does the engine's part and no more: starts the
+// game server stand-in (unless GAME_SERVER_URL names one), builds the Loading scene (PreLoadData
+// with its loaders as children, in load order), runs frames until the code asks for scene "Game",
+// builds that scene's root objects, signs in through the phone SDK stand-in, and runs frames until
+// the code has opened the main page. Then it opens the page or pop-up named on its command line,
+// clicks the buttons named after it, runs frames, and prints what is on screen.
+//
+//   dotnet run --project host -- [PageOrPopUp] [Button ...]
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Text;
+using GameServerStandIn;
+using UnityEngine;
+using Object = UnityEngine.Object;
+
+public static class Program
+{
+    /// <summary>
+    /// The loaders of the Loading scene, in the order of its hierarchy.
+    /// </summary>
+    static readonly Type[] LOADERS =
+    {
+        typeof(BundleVersionPreLoader), typeof(ImagePreLoader), typeof(UIPreLoader), typeof(CharacterPreLoader),
+        typeof(PetPreLoader), typeof(NewPetPreLoader), typeof(MonsterPreLoader), typeof(BulletPreLoader), typeof(RoadPreLoader),
+    };
+
+    /// <summary>
+    /// The root objects of scene "Game" that the code finds through SingletonOnAwake, ISingleton
+    /// and Instance, in the order Unity wakes them.
+    /// </summary>
+    static readonly Type[] GAME_SCENE =
+    {
+        typeof(SkyNetSDKController), typeof(DatacontrollerMgr), typeof(UICamera), typeof(AudioManager),
+        typeof(CameraController), typeof(StartSceneController), typeof(RoadController), typeof(PlayerController),
+        typeof(InputController), typeof(GameController),
+    };
+
+    const int MAX_FRAMES = 3000;
+    const int FRAMES_AFTER_CLICK = 90;
+
+    static bool s_bGameSceneAsked;
+
+    public static int Main(string[] args)
+    {
+        GameServer kServer = null;
+        if (string.IsNullOrEmpty(Environment.GetEnvironmentVariable("GAME_SERVER_URL")))
+        {
+            kServer = new GameServer(0);
+            kServer.Start();
+            Environment.SetEnvironmentVariable("GAME_SERVER_URL", kServer.BaseUrl);
+        }
+        string strServer = Environment.GetEnvironmentVariable("GAME_SERVER_URL");
+        Console.WriteLine("server: " + strServer);
+
+        SceneManager.sceneRequested = delegate (string strScene) { s_bGameSceneAsked = strScene == "Game"; };
+        PreLoadData kPreLoad = BuildLoadingScene();
+        UISlider kBar = (UISlider)typeof(PreLoadData).GetField("mProgressBar", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(kPreLoad);
+        if (!RunUntil(() => s_bGameSceneAsked))
+        {
+            return Fail("the Loading scene never asked for scene \"Game\"");
+        }
+        Console.WriteLine("loading bar: " + kBar.value);
+
+        foreach (Type t in GAME_SCENE)
+        {
+            Object.Instantiate(Resources.Load("Scenes/Game/" + t.Name, t)).name = t.Name;
+        }
+        Engine.Frame();
+        if (!SkyNetPhone.SignIn(strServer))
+        {
+            return Fail("sign-in gave no player id");
+        }
+        if (!RunUntil(() => UIManager.m_kCurrentPageUI != null && UIManager.IsPageActive(UIPage.MainPage)))
+        {
+            return Fail("the main page did not open");
+        }
+        Console.WriteLine("player: " + SkyNetSDKController.PlayerId);
+
+        Dictionary<string, string> dicSaveBefore = ReadSaves();
+        if (args.Length > 0)
+        {
+            UIPage ePage;
+            UIPop ePop;
+            if (Enum.TryParse(args[0], out ePage))
+            {
+                if (ePage != UIPage.MainPage)
+                {
+                    UIManager.Open(ePage);
+                }
+            }
+            else if (Enum.TryParse(args[0], out ePop))
+            {
+                UIManager.Pop(ePop);
+            }
+            else
+            {
+                return Fail("no page or pop-up named " + args[0]);
+            }
+            RunFrames(FRAMES_AFTER_CLICK);
+            foreach (string strButton in args.Skip(1))
+            {
+                GameObject kButton = FindOnScreen(strButton);
+                if (kButton == null)
+                {
+                    return Fail("no button " + strButton + " on screen");
+                }
+                Console.WriteLine("click: " + strButton);
+                kButton.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+                RunFrames(FRAMES_AFTER_CLICK);
+            }
+        }
+        PrintScreen();
+        PrintSaveChanges(dicSaveBefore, ReadSaves());
+        if (kServer != null)
+        {
+            kServer.Dispose();
+        }
+        return 0;
+    }
+
+    static PreLoadData BuildLoadingScene()
+    {
+        // Built under an inactive holder, so PreLoadData wakes only once its loaders are its children.
+        GameObject kHolder = new GameObject("Loading");
+        kHolder.SetActive(false);
+        PreLoadData kPreLoad = Object.Instantiate(Resources.Load<PreLoadData>("Scenes/Loading/PreLoadData"), kHolder.transform);
+        kPreLoad.name = "PreLoadData";
+        foreach (Type t in LOADERS)
+        {
+            Object.Instantiate(Resources.Load("Scenes/Loading/" + t.Name, t), kPreLoad.transform).name = t.Name;
+        }
+        kPreLoad.transform.parent = null;
+        return kPreLoad;
+    }
+
+    static bool RunUntil(Func<bool> bDone)
+    {
+        for (int i = 0; i < MAX_FRAMES; i++)
+        {
+            if (bDone())
+            {
+                return true;
+            }
+            Engine.Frame();
+        }
+        return bDone();
+    }
+
+    static void RunFrames(int iCount)
+    {
+        for (int i = 0; i < iCount; i++)
+        {
+            Engine.Frame();
+        }
+    }
+
+    /// <summary>
+    /// The UIs on screen: the current page and the open pop-ups, the top one last.
+    /// </summary>
+    static List<NewBaseUI> OnScreen()
+    {
+        return Object.FindObjectsOfType<NewBaseUI>().Where(ui => ui.gameObject.activeInHierarchy && ui.transform.parent != null && ui.transform.parent.parent == null).ToList();
+    }
+
+    static GameObject FindOnScreen(string strName)
+    {
+        List<NewBaseUI> arrUI = OnScreen();
+        for (int i = arrUI.Count - 1; i >= 0; i--)
+        {
+            GameObject go = NGUIUtils.FindGameObject(arrUI[i].gameObject, strName);
+            if (go != null && go.activeInHierarchy)
+            {
+                return go;
+            }
+        }
+        return null;
+    }
+
+    static void PrintScreen()
+    {
+        Console.WriteLine("current page: " + (UIManager.m_kCurrentPageUI == null ? "none" : UIManager.m_kCurrentPageUI.GetType().Name));
+        foreach (NewBaseUI ui in OnScreen())
+        {
+            Console.WriteLine("== " + ui.GetType().Name);
+            foreach (UILabel kLabel in ui.GetComponentsInChildren<UILabel>())
+            {
+                if (!string.IsNullOrEmpty(kLabel.text))
+                {
+                    Console.WriteLine("  label " + kLabel.name + ": " + kLabel.text.Replace("\n", " / "));
+                }
+            }
+            foreach (UIGrid kGrid in ui.GetComponentsInChildren<UIGrid>())
+            {
+                List<Transform> arrChildren = kGrid.GetChildList();
+                if (arrChildren.Count > 0)
+                {
+                    Console.WriteLine("  grid " + kGrid.name + ": " + string.Join(", ", arrChildren.Select(t => t.name)));
+                }
+            }
+        }
+    }
+
+    static Dictionary<string, string> ReadSaves()
+    {
+        Dictionary<string, string> dic = new Dictionary<string, string>();
+        foreach (string strFile in Directory.GetFiles(Application.persistentDataPath, "*.xml"))
+        {
+            dic[Path.GetFileName(strFile)] = File.ReadAllText(strFile);
+        }
+        return dic;
+    }
+
+    static void PrintSaveChanges(Dictionary<string, string> dicBefore, Dictionary<string, string> dicAfter)
+    {
+        foreach (KeyValuePair<string, string> pair in dicAfter)
+        {
+            string strBefore;
+            dicBefore.TryGetValue(pair.Key, out strBefore);
+            if (strBefore == pair.Value)
+            {
+                continue;
+            }
+            HashSet<string> setBefore = new HashSet<string>((strBefore ?? string.Empty).Split('\n').Select(s => s.Trim()));
+            Console.WriteLine("save changed: " + pair.Key);
+            foreach (string strLine in pair.Value.Split('\n').Select(s => s.Trim()).Where(s => s.Length > 0 && !setBefore.Contains(s)))
+            {
+                Console.WriteLine("  " + strLine);
+            }
+        }
+    }
+
+    static int Fail(string strWhy)
+    {
+        Console.WriteLine("stopped: " + strWhy);
+        PrintScreen();
+        return 1;
+    }
+}
