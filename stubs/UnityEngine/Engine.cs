@@ -359,7 +359,7 @@ namespace UnityEngine
         {
             foreach (Coroutine co in s_kCoroutines.ToArray())
             {
-                if (co.m_kOwner != owner && !ReferenceEquals(co.m_kOwner, owner)) continue;
+                if (!ReferenceEquals(co.m_kOwner, owner)) continue;
                 if (routine != null && co.m_kRoutine != routine) continue;
                 if (coroutine != null && co != coroutine) continue;
                 if (methodName != null && co.m_sMethodName != methodName) continue;

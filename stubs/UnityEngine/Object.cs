@@ -87,12 +87,11 @@ namespace UnityEngine
 
         public static void DontDestroyOnLoad(Object target) { Engine.KeepOnLoad(target); }
 
-        public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
-
-        public static Object FindObjectOfType(Type type)
+        /// <summary>The first active object of type T in the scene.</summary>
+        public static T FindObjectOfType<T>() where T : Object
         {
-            Object[] all = Engine.FindActive(type);
-            return all.Length > 0 ? all[0] : null;
+            Object[] all = Engine.FindActive(typeof(T));
+            return all.Length > 0 ? (T)all[0] : null;
         }
     }
 }
