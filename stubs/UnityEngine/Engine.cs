@@ -406,7 +406,7 @@ namespace UnityEngine
         // ---- trigger contacts ----------------------------------------------------------------
 
         /// <summary>Enabled colliders of active objects whose world bounds begin to overlap call
-        /// OnTriggerEnter on the scripts of both objects; OnTriggerExit when they part.</summary>
+        /// OnTriggerEnter on the scripts of both objects.</summary>
         static void TriggerContacts()
         {
             List<Collider> colliders = new List<Collider>();
@@ -430,27 +430,29 @@ namespace UnityEngine
             {
                 for (int j = i + 1; j < colliders.Count; j++)
                 {
-                    if (colliders[i].gameObject == colliders[j].gameObject) continue;
-                    if (!bounds[i].Intersects(bounds[j])) continue;
+                    if (!bounds[i].Intersects(bounds[j]) || SameBody(colliders[i].transform, colliders[j].transform)) continue;
                     ValueTuple<Collider, Collider> pair = new ValueTuple<Collider, Collider>(colliders[i], colliders[j]);
                     now.Add(pair);
                     if (!s_kContacts.Contains(pair)) entered.Add(pair);
                 }
             }
-            List<ValueTuple<Collider, Collider>> exited = new List<ValueTuple<Collider, Collider>>();
-            foreach (ValueTuple<Collider, Collider> pair in s_kContacts)
-                if (!now.Contains(pair)) exited.Add(pair);
             s_kContacts = now;
             foreach (ValueTuple<Collider, Collider> pair in entered)
             {
                 SendTrigger(pair.Item1, pair.Item2, "OnTriggerEnter");
                 SendTrigger(pair.Item2, pair.Item1, "OnTriggerEnter");
             }
-            foreach (ValueTuple<Collider, Collider> pair in exited)
-            {
-                SendTrigger(pair.Item1, pair.Item2, "OnTriggerExit");
-                SendTrigger(pair.Item2, pair.Item1, "OnTriggerExit");
-            }
+        }
+
+        /// <summary>Colliders of one object, or of an object and one under it, move as one body
+        /// and do not touch each other.</summary>
+        static bool SameBody(Transform a, Transform b)
+        {
+            for (Transform t = a; t != null; t = t.m_kParent)
+                if (ReferenceEquals(t, b)) return true;
+            for (Transform t = b; t != null; t = t.m_kParent)
+                if (ReferenceEquals(t, a)) return true;
+            return false;
         }
 
         static void SendTrigger(Collider self, Collider other, string method)
