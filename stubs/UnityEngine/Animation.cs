@@ -88,7 +88,19 @@ namespace UnityEngine
             return state;
         }
 
-        public AnimationState this[string name] { get { return State(name, null); } }
+        /// <summary>The state of a clip by name. With no art, a name the code asks for gets a blank
+        /// clip of length 0.</summary>
+        public AnimationState this[string name]
+        {
+            get
+            {
+                AnimationState s = State(name, null);
+                if (s != null) return s;
+                AnimationClip blank = new AnimationClip();
+                blank.name = name;
+                return State(name, blank);
+            }
+        }
 
         public AnimationClip GetClip(string name)
         {
