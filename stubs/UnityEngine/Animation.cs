@@ -41,7 +41,7 @@ namespace UnityEngine
             set
             {
                 m_kEvents.Clear();
-                m_kEvents.AddRange(value);
+                if (value != null) m_kEvents.AddRange(value);
             }
         }
 
@@ -210,7 +210,12 @@ namespace UnityEngine
         public RuntimeAnimatorController runtimeAnimatorController { get; set; }
         public float speed { get; set; }
 
-        public Animator() { speed = 1f; }
+        /// <summary>With no art, the controller is a blank one with no clips.</summary>
+        public Animator()
+        {
+            speed = 1f;
+            runtimeAnimatorController = new RuntimeAnimatorController();
+        }
 
         T Get<T>(string name)
         {
