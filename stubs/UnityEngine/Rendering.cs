@@ -136,7 +136,8 @@ namespace UnityEngine
 
     public class Renderer : Component
     {
-        Material[] m_kSharedMaterials = new Material[0];
+        /// <summary>With no art, a renderer starts with one blank material.</summary>
+        Material[] m_kSharedMaterials = new Material[] { new Material((Shader)null) };
         Material[] m_kMaterials;
         bool m_bEnabled = true;
 
