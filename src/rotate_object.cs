@@ -1,0 +1,15 @@
+using UnityEngine;
+
+/// <summary>
+/// Turns its object round its z axis at m_dDegreesPerSecond, as a loading image spins.
+/// </summary>
+public class rotate_object : MonoBehaviour
+{
+    [SerializeField]
+    private float m_dDegreesPerSecond = 360f;
+
+    void Update()
+    {
+        transform.Rotate(new Vector3(0f, 0f, -m_dDegreesPerSecond * Time.deltaTime));
+    }
+}
