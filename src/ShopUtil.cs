@@ -68,7 +68,7 @@ public class ShopUtil
                 };
 
                 var kItemConfig = CurrencyHelper.getCurrencyItemByCurrencyType(kShopConfig.BuyCurrencyType);
-                PlayerItemManager.MinusItem(kItemConfig, kShopConfig.BuyCurrencyValue, reason: reason, callBack: purchaseCallback,
+                PlayerItemManager.MinusItem(kItemConfig, kShopConfig.BuyCurrencyValue, true, false, reason: reason, callBack: purchaseCallback,
                     commercialScene: commercialScene);
             }
             //更新每日任务内购商城状态
