@@ -1,0 +1,170 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// A coin or prop lying on the road. Its model (m_kRotateObject) spins in place. Picking a prop
+/// starts its effect through OnAddPropItem for the prop's configured time, lengthened by the
+/// selected character's level in that prop and the selected pet's bonus; coins are RoadGoldItem.
+/// </summary>
+public class RoadPropItem : RoadBaseItem
+{
+    /// <summary>
+    /// Degrees a second the model turns about its up axis.
+    /// </summary>
+    public const float ROTATE_SPEED = 180f;
+
+    [SerializeField]
+    protected PROP_TYPE m_kItemType;
+
+    [SerializeField]
+    protected Transform m_kRotateObject;
+
+    [HideInInspector]
+    public Vector3 m_vctRotateObjectStartPos;
+
+    public PROP_TYPE ItemType
+    {
+        get { return m_kItemType; }
+    }
+
+    public Transform RotateObject
+    {
+        get { return m_kRotateObject; }
+    }
+
+    public virtual void Awake()
+    {
+        if (m_kRotateObject != null)
+        {
+            m_vctRotateObjectStartPos = m_kRotateObject.localPosition;
+        }
+    }
+
+    public override void OnSpawnRoadPoolItem(TrackPiece kBelongTrackPiece, RoadPoolItem kParent)
+    {
+        base.OnSpawnRoadPoolItem(kBelongTrackPiece, kParent);
+        if (m_kRotateObject != null)
+        {
+            m_kRotateObject.localPosition = m_vctRotateObjectStartPos;
+            NGUITools.SetActive(m_kRotateObject.gameObject, true);
+        }
+    }
+
+    protected virtual void Update()
+    {
+        if (m_kRotateObject != null)
+        {
+            m_kRotateObject.Rotate(0, ROTATE_SPEED * Time.deltaTime, 0);
+        }
+    }
+
+    /// <summary>
+    /// A prop picked: its effect starts and the item leaves the road.
+    /// </summary>
+    public override void OnPick()
+    {
+        PlayerController.Instance.AddGameEffect(eEffectType.shiqvdaoju, SingletonOnAwake<EffectControl>.Instance.GetEffectLastTime(eEffectType.shiqvdaoju), EffectBindPoint.SpineTran);
+        OnPickPropItemSound(true);
+        OnAddPropItem(PropUtil.GetPropConfigByPropType(m_kItemType), this, UsePropReason.PickProp);
+        RoadPackage.DespawnRoadPoolItem(this);
+    }
+
+    protected void OnPickPropItemSound(bool bProp)
+    {
+        SingletonOnAwake<AudioManager>.Instance.PlayGameEffectsMusic(bProp ? Sound.Hr_powerUp : Sound.Hr_gui_cash);
+    }
+
+    /// <summary>
+    /// Starts the prop for its time in this run: the configured time plus, per level of the
+    /// selected character in this prop (and per bonus level of the selected pet), the seconds the
+    /// character's config adds for it.
+    /// </summary>
+    public static void OnAddPropItem(Cfg_PropConfig kConfig, RoadPropItem kItem, UsePropReason kReason)
+    {
+        if (kConfig == null)
+        {
+            return;
+        }
+        OnAddPropItem(kConfig, kItem, null, GetPropLastTime(kConfig), kReason, null);
+    }
+
+    /// <summary>
+    /// Starts the prop's effect for dLastTime seconds; kOnEffectEnd runs when it ends, kOnAdded
+    /// with the effect once it started.
+    /// </summary>
+    public static void OnAddPropItem(Cfg_PropConfig kConfig, RoadPropItem kItem, Action kOnEffectEnd, float dLastTime, UsePropReason kReason, Action<BasePropItemEffect> kOnAdded)
+    {
+        if (kConfig == null)
+        {
+            return;
+        }
+        BasePropItemEffect kEffect = null;
+        switch (kConfig.PropType)
+        {
+            case PROP_TYPE.Magnet:
+                kEffect = PropItemEffectManager.AddItemEffect<MagnetItemEffect>(kConfig, dLastTime, 0, kOnEffectEnd, false);
+                break;
+            case PROP_TYPE.MagicFly:
+                kEffect = PropItemEffectManager.AddItemEffect<MagicFlyItemEffect>(kConfig, dLastTime, 0, kOnEffectEnd, false);
+                break;
+            case PROP_TYPE.MagicEnergy:
+                kEffect = PropItemEffectManager.AddItemEffect<MagicEnergyEffect>(kConfig, dLastTime, 0, kOnEffectEnd, false);
+                break;
+            case PROP_TYPE.MagicGold:
+                kEffect = PropItemEffectManager.AddItemEffect<MagicGoldEffect>(kConfig, dLastTime, 2, kOnEffectEnd, false);
+                break;
+            case PROP_TYPE.MagicJump:
+                kEffect = PropItemEffectManager.AddItemEffect<MagicJumpItemEffect>(kConfig, dLastTime, 0, kOnEffectEnd, false);
+                break;
+            default:
+                Debug.LogError("No effect for prop: " + kConfig.PropType + " (" + kReason + ")");
+                break;
+        }
+        if (kEffect != null && kOnAdded != null)
+        {
+            kOnAdded(kEffect);
+        }
+    }
+
+    public static float GetPropLastTime(Cfg_PropConfig kConfig)
+    {
+        float dTime = kConfig.PropLastTime;
+        int iCharId = GDM.getSaveAbleData<CharacterSaveData>().CurrentSelectedCharacterId;
+        Cfg_CharacterConfig kCharConfig = null;
+        float dPerLevel = 0;
+        if (ConfigData.Instance.CharacterConfigDic.TryGetValue(iCharId, out kCharConfig)
+            && kCharConfig.PropDic != null && kCharConfig.PropDic.TryGetValue(kConfig.PropType, out dPerLevel))
+        {
+            int iLevel = kConfig.CharaacterPropIndex != 0 ? CharacterUtil.GetCharacterPropertyLevel(iCharId, kConfig.CharaacterPropIndex) : 0;
+            iLevel += PetUtil.GetAddPropAttribute(GDM.getSaveAbleData<PetSaveData>().CurrentSelectedPetId, kConfig.PropType);
+            dTime += iLevel * dPerLevel;
+        }
+        return dTime;
+    }
+
+    /// <summary>
+    /// The double coin privilege was just bought. GameRoundInfo reads the privilege for every coin,
+    /// so it counts from the next coin on; in a run the character flashes as for a picked coin.
+    /// </summary>
+    public static void GetDoubleCoin()
+    {
+        ShowCoinPrivilege();
+    }
+
+    /// <summary>
+    /// The triple coin privilege was just bought; as GetDoubleCoin.
+    /// </summary>
+    public static void GetTripleCoin()
+    {
+        ShowCoinPrivilege();
+    }
+
+    static void ShowCoinPrivilege()
+    {
+        if (PlayerController.Instance != null && ISingleton<GameController>.Instance.HasStartedGame)
+        {
+            PlayerController.Instance.AddGameEffect(eEffectType.ShiQuJinBi, SingletonOnAwake<EffectControl>.Instance.GetEffectLastTime(eEffectType.ShiQuJinBi), EffectBindPoint.SpineTran);
+        }
+    }
+}
