@@ -11,8 +11,8 @@ public class RunTests
     static bool s_bSceneBuilt;
 
     /// <summary>
-    /// The run's scene objects, as the Game scene holds them: camera, audio, pet, road, player and
-    /// the character loader.
+    /// The run's scene objects, as the Game scene holds them: camera, audio and its assets, pet and
+    /// its guide, effects, road, network, player and the character loader.
     /// </summary>
     static void BuildScene()
     {
@@ -23,9 +23,12 @@ public class RunTests
         s_bSceneBuilt = true;
         UnityEngine.Object.Instantiate(Resources.Load<CameraController>("Prefabs/Scene/CameraController"));
         UnityEngine.Object.Instantiate(Resources.Load<AudioManager>("Prefabs/Scene/AudioManager"));
+        UnityEngine.Object.Instantiate(Resources.Load<AssetsManager>("Prefabs/Scene/AssetsManager"));
         UnityEngine.Object.Instantiate(Resources.Load<NewGamePet>("Prefabs/Scene/NewGamePet"));
+        UnityEngine.Object.Instantiate(Resources.Load<NewGamePetGuide>("Prefabs/Scene/NewGamePetGuide"));
         UnityEngine.Object.Instantiate(Resources.Load<EffectControl>("Prefabs/Scene/EffectControl"));
         new GameObject("RoadController").AddComponent<RoadController>();
+        new GameObject("DatacontrollerMgr").AddComponent<DatacontrollerMgr>();
         UnityEngine.Object.Instantiate(Resources.Load<PlayerController>("Prefabs/Scene/PlayerController"));
         CharacterPreLoader kLoader = new GameObject("CharacterPreLoader").AddComponent<CharacterPreLoader>();
         kLoader.StartCoroutine(kLoader.LoadData());
@@ -44,7 +47,8 @@ public class RunTests
     {
         BuildScene();
         GameController kGame = ISingleton<GameController>.Instance;
-        kGame.ChangeMode(GAME_MODE_TYPE.PreGame);
+        // As the main page's start button and the result page's replay do it.
+        UIManager.CloseCurrentPage(() => kGame.ChangeMode(GAME_MODE_TYPE.PreGame));
         for (int i = 0; i < 60 && !kGame.IsCurrentModeType(GAME_MODE_TYPE.Running); i++)
         {
             Engine.Frame();
@@ -96,6 +100,41 @@ public class RunTests
         kGame.HandleSwipe(SwipeDir.Left, Vector3.zero);
         kGame.UnPauseGame();
         Assert.Equal(eTrack_X_State.Right, kPlayer.mTrack_X_State);
+    }
+
+    static GameObject Obstacle(Vector3 pos)
+    {
+        GameObject kObstacle = new GameObject("Obstacle");
+        kObstacle.transform.position = pos + Vector3.up;
+        kObstacle.AddComponent<BoxCollider>().size = new Vector3(1f, 2f, 1f);
+        kObstacle.AddComponent<ObstacleItem>();
+        return kObstacle;
+    }
+
+    [Fact]
+    public void AnObstacleHitWhileChangingLaneStumblesAndOneHitHeadOnKills()
+    {
+        GameController kGame = StartRun();
+        PlayerController kPlayer = PlayerController.Instance;
+        int iStumbles = 0;
+        Action kOnStumble = () => iStumbles++;
+        kPlayer.OnStumble += kOnStumble;
+
+        kGame.HandleSwipe(SwipeDir.Left, Vector3.zero);
+        GameObject kSide = Obstacle(kPlayer.mTranSelf.position);
+        Frames(2);
+        kPlayer.OnStumble -= kOnStumble;
+        Assert.Equal(1, iStumbles);
+        Assert.Equal(eTrack_X_State.Center, kPlayer.mTrack_X_State);
+        Assert.True(kGame.IsCurrentModeType(GAME_MODE_TYPE.Running));
+        UnityEngine.Object.Destroy(kSide);
+
+        Frames(10);
+        GameObject kAhead = Obstacle(kPlayer.mTranSelf.position + Vector3.forward * 3f);
+        Frames(15);
+        UnityEngine.Object.Destroy(kAhead);
+        Assert.True(kGame.IsCurrentModeType(GAME_MODE_TYPE.Death));
+        Assert.Equal(DEATH_TYPE.DeathBounce, DeathMode.mDeathType);
     }
 
     [Fact]
