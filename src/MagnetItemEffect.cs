@@ -16,7 +16,7 @@ public class MagnetItemEffect : BasePropItemEffect
 
     public override void OnStart()
     {
-        CharacterPickItemController kController = CharacterPickItemController.GetPickController(TriggerType.Gold);
+        CharacterPickItemController kController = CharacterPickItemController.GetPickController(TriggerType.CircleSearchGold);
         if (kController != null)
         {
             kController.UpdatePickRange(MAGNET_RANGE);
@@ -25,7 +25,7 @@ public class MagnetItemEffect : BasePropItemEffect
 
     public override void OnEnd()
     {
-        CharacterPickItemController kController = CharacterPickItemController.GetPickController(TriggerType.Gold);
+        CharacterPickItemController kController = CharacterPickItemController.GetPickController(TriggerType.CircleSearchGold);
         if (kController != null)
         {
             kController.ResetPickRange();

@@ -55,7 +55,7 @@ public class RoadPropItem : RoadBaseItem
     {
         if (m_kRotateObject != null)
         {
-            m_kRotateObject.Rotate(0, ROTATE_SPEED * Time.deltaTime, 0);
+            m_kRotateObject.localRotation *= Quaternion.Euler(0, ROTATE_SPEED * Time.deltaTime, 0);
         }
     }
 

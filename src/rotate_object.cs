@@ -10,6 +10,6 @@ public class rotate_object : MonoBehaviour
 
     void Update()
     {
-        transform.Rotate(new Vector3(0f, 0f, -m_dDegreesPerSecond * Time.deltaTime));
+        transform.localRotation *= Quaternion.Euler(0f, 0f, -m_dDegreesPerSecond * Time.deltaTime);
     }
 }
