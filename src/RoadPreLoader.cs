@@ -47,7 +47,6 @@ public class RoadPreLoader : PreLoadBase
     /// </summary>
     public void AddRoadData(RoadData kRoadData)
     {
-        instance = this;
         m_dicRoadData[kRoadData.name] = kRoadData;
         if (kRoadData.roads == null)
         {

@@ -5,7 +5,7 @@ using UnityEngine;
 /// <summary>
 /// A coin or prop lying on the road. Its model (m_kRotateObject) spins in place. Picking a prop
 /// starts its effect through OnAddPropItem for the prop's configured time, lengthened by the
-/// selected character's level in that prop and the selected pet's bonus; coins are RoadGoldItem.
+/// selected character's rate for it; coins are RoadGoldItem.
 /// </summary>
 public class RoadPropItem : RoadBaseItem
 {
@@ -76,9 +76,7 @@ public class RoadPropItem : RoadBaseItem
     }
 
     /// <summary>
-    /// Starts the prop for its time in this run: the configured time plus, per level of the
-    /// selected character in this prop (and per bonus level of the selected pet), the seconds the
-    /// character's config adds for it.
+    /// Starts the prop for its time in this run (GetPropLastTime).
     /// </summary>
     public static void OnAddPropItem(Cfg_PropConfig kConfig, RoadPropItem kItem, UsePropReason kReason)
     {
@@ -127,18 +125,19 @@ public class RoadPropItem : RoadBaseItem
         }
     }
 
+    /// <summary>
+    /// The prop's configured time, lengthened by the selected character's rate for the prop
+    /// (Cfg_CharacterConfig.PropDic): 10 s with a rate of 0.1 last 11 s.
+    /// </summary>
     public static float GetPropLastTime(Cfg_PropConfig kConfig)
     {
         float dTime = kConfig.PropLastTime;
-        int iCharId = GDM.getSaveAbleData<CharacterSaveData>().CurrentSelectedCharacterId;
         Cfg_CharacterConfig kCharConfig = null;
-        float dPerLevel = 0;
-        if (ConfigData.Instance.CharacterConfigDic.TryGetValue(iCharId, out kCharConfig)
-            && kCharConfig.PropDic != null && kCharConfig.PropDic.TryGetValue(kConfig.PropType, out dPerLevel))
+        float dRate = 0;
+        if (ConfigData.Instance.CharacterConfigDic.TryGetValue(GDM.getSaveAbleData<CharacterSaveData>().CurrentSelectedCharacterId, out kCharConfig)
+            && kCharConfig.PropDic != null && kCharConfig.PropDic.TryGetValue(kConfig.PropType, out dRate))
         {
-            int iLevel = kConfig.CharaacterPropIndex != 0 ? CharacterUtil.GetCharacterPropertyLevel(iCharId, kConfig.CharaacterPropIndex) : 0;
-            iLevel += PetUtil.GetAddPropAttribute(GDM.getSaveAbleData<PetSaveData>().CurrentSelectedPetId, kConfig.PropType);
-            dTime += iLevel * dPerLevel;
+            dTime *= 1f + dRate;
         }
         return dTime;
     }

@@ -1,0 +1,196 @@
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// The road of a run over engine frames: pieces laid ahead and taken back behind, a coin picked by
+/// the character's pick trigger, a magnet prop's time, and the boss mode of the boss road.
+/// </summary>
+public class RoadTests
+{
+    const string COIN = "Prefabs/Prop/GoldItem";
+    const float PIECE_LENGTH = 40f;
+    const float COIN_Z = 20f;
+
+    static bool s_bSceneBuilt;
+
+    /// <summary>
+    /// The run's scene objects (as RunTests builds them), the road's loader with a normal road data
+    /// (one straight piece, a coin in the middle lane) and the boss road data, and the character's
+    /// coin trigger.
+    /// </summary>
+    static void BuildScene()
+    {
+        if (s_bSceneBuilt)
+        {
+            return;
+        }
+        s_bSceneBuilt = true;
+        if (PlayerController.Instance == null)
+        {
+            UnityEngine.Object.Instantiate(Resources.Load<CameraController>("Prefabs/Scene/CameraController"));
+            UnityEngine.Object.Instantiate(Resources.Load<AudioManager>("Prefabs/Scene/AudioManager"));
+            UnityEngine.Object.Instantiate(Resources.Load<AssetsManager>("Prefabs/Scene/AssetsManager"));
+            UnityEngine.Object.Instantiate(Resources.Load<NewGamePet>("Prefabs/Scene/NewGamePet"));
+            UnityEngine.Object.Instantiate(Resources.Load<NewGamePetGuide>("Prefabs/Scene/NewGamePetGuide"));
+            UnityEngine.Object.Instantiate(Resources.Load<EffectControl>("Prefabs/Scene/EffectControl"));
+            new GameObject("RoadController").AddComponent<RoadController>();
+            new GameObject("DatacontrollerMgr").AddComponent<DatacontrollerMgr>();
+            UnityEngine.Object.Instantiate(Resources.Load<PlayerController>("Prefabs/Scene/PlayerController"));
+            CharacterPreLoader kCharLoader = new GameObject("CharacterPreLoader").AddComponent<CharacterPreLoader>();
+            kCharLoader.StartCoroutine(kCharLoader.LoadData());
+            Engine.Frame();
+        }
+
+        // The prefabs as the art has them: a straight piece, a coin with its trigger.
+        Resources.Load<TrackpieceDefinedData>(RoadPackage.EMPTY_ROAD).mLocalPaths = new[] { Vector3.zero, new Vector3(0, 0, PIECE_LENGTH) };
+        Resources.Load<RoadGoldItem>(COIN).gameObject.AddComponent<SphereCollider>();
+
+        RoadPreLoader kLoader = new GameObject("RoadPreLoader").AddComponent<RoadPreLoader>();
+        kLoader.StartCoroutine(kLoader.LoadData());
+        Engine.Frame();
+        kLoader.AddRoadData(NewRoadData("NormalRoad", Road_Base_Type.NormalRoad));
+        foreach (string strBoss in new[] { "BossStart", "BossLoop", "BossEnd" })
+        {
+            kLoader.AddRoadData(NewRoadData(strBoss, Road_Base_Type.Boss));
+        }
+
+        // The character's coin trigger, a child of the player as in its prefab.
+        GameObject kTemplate = new GameObject("CircleSearchGold");
+        kTemplate.SetActive(false);
+        kTemplate.AddComponent<SphereCollider>().radius = 1f;
+        CharacterPickItemController kPick = kTemplate.AddComponent<CharacterPickItemController>();
+        typeof(CharacterPickItemController).GetField("m_TriggerType", BindingFlags.Instance | BindingFlags.NonPublic)
+            .SetValue(kPick, TriggerType.CircleSearchGold);
+        GameObject kTrigger = UnityEngine.Object.Instantiate(kTemplate, PlayerController.Instance.transform);
+        kTrigger.SetActive(true);
+        kTrigger.transform.localPosition = Vector3.up;
+    }
+
+    static RoadData NewRoadData(string strName, Road_Base_Type kType)
+    {
+        RoadData kData = new GameObject(strName).AddComponent<RoadData>();
+        kData.m_kBaseType = kType;
+        kData.m_dProbability = 1;
+        kData.mMutexList = new List<int>();
+        Road kRoad = new Road();
+        kRoad.module = RoadPackage.EMPTY_ROAD;
+        kRoad.items = new List<Item>();
+        if (kType == Road_Base_Type.NormalRoad)
+        {
+            Item kCoin = new Item();
+            kCoin.module = COIN;
+            kCoin.position = new Vector3(0, 1, COIN_Z);
+            kCoin.rotation = Quaternion.identity;
+            kCoin.mMirrorIndex = 0;
+            kRoad.items.Add(kCoin);
+        }
+        kData.roads = new List<Road> { kRoad };
+        return kData;
+    }
+
+    static GameController StartRun()
+    {
+        BuildScene();
+        GameController kGame = ISingleton<GameController>.Instance;
+        UIManager.CloseCurrentPage(() => kGame.ChangeMode(GAME_MODE_TYPE.PreGame));
+        RunUntil(() => kGame.IsCurrentModeType(GAME_MODE_TYPE.Running), 60);
+        return kGame;
+    }
+
+    static void RunUntil(Func<bool> kDone, int iMaxFrames)
+    {
+        for (int i = 0; i < iMaxFrames && !kDone(); i++)
+        {
+            Engine.Frame();
+        }
+    }
+
+    static float PlayerZ
+    {
+        get { return PlayerController.Instance.mTranSelf.position.z; }
+    }
+
+    static float EndZ(TrackpieceDefinedData kPiece)
+    {
+        return kPiece.GetVecs(kPiece.mLocalPaths.Length - 1).z;
+    }
+
+    [Fact]
+    public void PiecesAreLaidAheadOfThePlayerAndTakenBackBehind()
+    {
+        StartRun();
+        List<TrackpieceDefinedData> kPieces = RoadController.Instance.TrackPieces;
+        Assert.True(EndZ(kPieces[kPieces.Count - 1]) >= PlayerZ + RoadController.GENERATE_AHEAD_DISTANCE);
+        TrackpieceDefinedData kFirst = kPieces[0];
+        float dClearZ = EndZ(kFirst) + RoadController.CLEAR_BEHIND_DISTANCE;
+
+        RunUntil(() => PlayerZ > dClearZ + 1f, 600);
+
+        Assert.True(PlayerZ > dClearZ + 1f);
+        Assert.DoesNotContain(kFirst, kPieces);
+        Assert.False(kFirst.gameObject.activeSelf);
+        Assert.True(EndZ(kPieces[kPieces.Count - 1]) >= PlayerZ + RoadController.GENERATE_AHEAD_DISTANCE);
+        TrackPiece kStay = RoadController.Instance.CurrentPlayerStayTrack;
+        Assert.True(kStay.transform.position.z <= PlayerZ && PlayerZ < EndZ((TrackpieceDefinedData)kStay));
+        Assert.Equal("NormalRoad", kStay.strRoadDataName);
+    }
+
+    [Fact]
+    public void ACoinInTheLaneIsPickedIntoTheRound()
+    {
+        StartRun();
+        RoadGoldItem kCoin = RoadController.Instance.TrackPieces[0].GetComponentInChildren<RoadGoldItem>();
+        float dCoinZ = kCoin.transform.position.z;
+        Assert.Equal(0, GameRoundInfo.GoldNum.Value);
+
+        RunUntil(() => PlayerZ > dCoinZ + 1f, 300);
+
+        Assert.Equal(1, GameRoundInfo.GoldNum.Value);
+        Assert.Equal(GameRoundInfo.GetGoldMulti(), GameRoundInfo.RealGoldNum.Value);
+        Assert.False(kCoin.gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void AMagnetWidensTheCoinTriggerForItsConfiguredTime()
+    {
+        StartRun();
+        Cfg_PropConfig kMagnet = PropUtil.GetPropConfigByPropType(PROP_TYPE.Magnet);
+        CharacterPickItemController kPick = CharacterPickItemController.GetPickController(TriggerType.CircleSearchGold);
+        SphereCollider kSphere = kPick.GetComponent<SphereCollider>();
+        bool bEnded = false;
+
+        // As the pet's magnet skill starts it.
+        RoadPropItem.OnAddPropItem(kMagnet, null, () => bEnded = true, kMagnet.PropLastTime, UsePropReason.PetSkill, null);
+        Assert.Equal(MagnetItemEffect.MAGNET_RANGE, kSphere.radius);
+
+        int iFrames = Mathf.RoundToInt(kMagnet.PropLastTime * 30);
+        RunUntil(() => false, iFrames - 3);
+        Assert.False(bEnded);
+        Assert.Equal(MagnetItemEffect.MAGNET_RANGE, kSphere.radius);
+        RunUntil(() => false, 6);
+        Assert.True(bEnded);
+        Assert.Equal(kPick.DefaultPickRange, kSphere.radius);
+    }
+
+    [Fact]
+    public void TheBossRoadTurnsTheBossModeOnAndOff()
+    {
+        GameController kGame = StartRun();
+
+        BossRoadController.TriggerGenerateBossStartRoad();
+        RunUntil(() => kGame.IsCurrentModeType(GAME_MODE_TYPE.BossMode), 900);
+        Assert.True(kGame.IsCurrentModeType(GAME_MODE_TYPE.BossMode));
+        Assert.Equal("BossStart", RoadController.Instance.CurrentPlayerStayTrack.strRoadDataName);
+        Assert.True(SingleTon<BossManager>.Instance.bBossActive);
+        Assert.Equal(1, BossRoadController.m_dCurrentBossNumOneRound);
+
+        BossRoadController.TriggerGenerateBossEndRoad();
+        RunUntil(() => kGame.IsCurrentModeType(GAME_MODE_TYPE.Running), 900);
+        Assert.True(kGame.IsCurrentModeType(GAME_MODE_TYPE.Running));
+        Assert.Equal("NormalRoad", RoadController.Instance.CurrentPlayerStayTrack.strRoadDataName);
+        Assert.False(SingleTon<BossManager>.Instance.bBossActive);
+    }
+}
