@@ -298,12 +298,13 @@ public static class UIManager
     }
 
     /// <summary>
-    /// Closes the pop-up and takes it off the stack; kOnCloseSuccess runs once it has closed.
+    /// Closes the pop-up and takes it off the stack, with its close animation unless force; kOnCloseSuccess
+    /// runs once it has closed.
     /// </summary>
-    public static void UnPop(BasePopUI kPop, Action kOnCloseSuccess = null, bool bShowCloseAnimation = false)
+    public static void UnPop(BasePopUI kPop, Action kOnCloseSuccess = null, bool force = false)
     {
         m_arrPopStack.Remove(kPop);
-        kPop.Close(bShowCloseAnimation, kOnCloseSuccess);
+        kPop.Close(!force, kOnCloseSuccess);
         RefreshMask();
     }
 
