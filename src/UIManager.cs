@@ -7,9 +7,9 @@ using Object = UnityEngine.Object;
 /// <summary>
 /// Loads pages and pop-ups from the prefab path in their enum member's Description, once each, under
 /// one UI root object, and keeps them. One page is current; opening another closes it and keeps it
-/// as the previous page for OpenPrePage. Pop-ups stack over the page. The shared mask (black
-/// sprite and full-screen collider), the top shop bar and the main score panel follow the
-/// BaseUISettingState flags of the UIs on screen.
+/// as the previous page for OpenPrePage. Pop-ups stack over the page and close when a page opens.
+/// The shared mask (black sprite and full-screen collider), the top shop bar and the main score
+/// panel follow the BaseUISettingState flags of the UIs on screen.
 /// </summary>
 public static class UIManager
 {
@@ -175,8 +175,22 @@ public static class UIManager
         }
     }
 
+    /// <summary>
+    /// The pop-ups open over the page close with it: a pop-up that sends the player to another
+    /// page (a notice's go button, an achievement's jump) does not stay over that page.
+    /// </summary>
     private static void OpenPage(BasePageUI kPage, Action kOnOpenSuccess)
     {
+        for (int i = m_arrPopStack.Count - 1; i >= 0; i--)
+        {
+            BasePopUI kPop = m_arrPopStack[i];
+            m_arrPopStack.RemoveAt(i);
+            if (kPop != null)
+            {
+                kPop.Close(false, null);
+            }
+        }
+
         if (m_kCurrentPageUI != null && m_kCurrentPageUI != kPage)
         {
             BasePageUI kClosing = m_kCurrentPageUI;
