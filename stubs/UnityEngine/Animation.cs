@@ -41,7 +41,7 @@ namespace UnityEngine
             set
             {
                 m_kEvents.Clear();
-                m_kEvents.AddRange(value);
+                if (value != null) m_kEvents.AddRange(value);
             }
         }
 
@@ -88,7 +88,19 @@ namespace UnityEngine
             return state;
         }
 
-        public AnimationState this[string name] { get { return State(name, null); } }
+        /// <summary>The state of a clip by name. With no art, a name the code asks for gets a blank
+        /// clip of length 0.</summary>
+        public AnimationState this[string name]
+        {
+            get
+            {
+                AnimationState s = State(name, null);
+                if (s != null) return s;
+                AnimationClip blank = new AnimationClip();
+                blank.name = name;
+                return State(name, blank);
+            }
+        }
 
         public AnimationClip GetClip(string name)
         {
@@ -198,7 +210,12 @@ namespace UnityEngine
         public RuntimeAnimatorController runtimeAnimatorController { get; set; }
         public float speed { get; set; }
 
-        public Animator() { speed = 1f; }
+        /// <summary>With no art, the controller is a blank one with no clips.</summary>
+        public Animator()
+        {
+            speed = 1f;
+            runtimeAnimatorController = new RuntimeAnimatorController();
+        }
 
         T Get<T>(string name)
         {
