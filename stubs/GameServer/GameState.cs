@@ -93,6 +93,16 @@ namespace GameServerStandIn
             new object[] { 40034, "极品月卡", "monthcard", new[] { new[] { 10041, 1, 0 }, new[] { 10002, 60, 0 }, new[] { 10002, 20, 1 } } },
         };
 
+        /// <summary>
+        /// Draw wheels: cost in points, then the prizes as item id, count, item id, count...
+        /// </summary>
+        static readonly int[][] LUCK_DRAW_WHEELS =
+        {
+            new[] { 10, 10001, 1000, 10002, 10, 10003, 1, 10004, 2, 10013, 2, 10001, 500 },
+            new[] { 30, 10001, 5000, 10002, 30, 10003, 3, 10004, 5, 10013, 5, 10006, 1 },
+            new[] { 100, 10001, 20000, 10002, 100, 10003, 10, 10014, 1, 10022, 1, 10006, 5 },
+        };
+
         static readonly object[][] GIFT_POPS =
         {
             new object[] { "MainPagePackageA", 100, 2, new[] { "40080", "40034" } },
@@ -265,6 +275,7 @@ namespace GameServerStandIn
                     case "pvp/logList": return Ok(player.pvpLog.Cast<object>().Reverse().ToList());
                     case "pvp/pvpShopping": return PvpShopping(player, request);
                     case "pvp/updatePvpDayAward": return PvpDayAward(player);
+                    case "pvp/getLuckDrawConfig": return GetLuckDrawConfig(player);
                     case "friend/getFriends": return GetFriends(player);
                     case "friend/getFriendsRank": return GetFriendsRank(player);
                     case "friend/makeFriend": return MakeFriend(player, request);
@@ -858,6 +869,26 @@ namespace GameServerStandIn
             player.pvpDayAwardDate = Today;
             player.dragonCoin += PVP_DAY_AWARD;
             return Ok(new Dictionary<string, object> { { "dragonCoin", player.dragonCoin }, { "award", PVP_DAY_AWARD } });
+        }
+
+        /// <summary>
+        /// The three draw wheels of the points shop (cost in points, prizes) and the player's
+        /// dragon coins.
+        /// </summary>
+        static Dictionary<string, object> GetLuckDrawConfig(Player player)
+        {
+            List<object> wheels = new List<object>();
+            for (int i = 0; i < LUCK_DRAW_WHEELS.Length; i++)
+            {
+                int[] wheel = LUCK_DRAW_WHEELS[i];
+                List<object> prizes = new List<object>();
+                for (int j = 1; j + 1 < wheel.Length; j += 2)
+                {
+                    prizes.Add(new Dictionary<string, object> { { "reward", wheel[j] }, { "count", wheel[j + 1] } });
+                }
+                wheels.Add(new Dictionary<string, object> { { "id", i + 1 }, { "cost", wheel[0] }, { "rewardList", prizes } });
+            }
+            return Ok(new Dictionary<string, object> { { "dragonCoin", player.dragonCoin }, { "config", wheels } });
         }
 
         Dictionary<string, object> UserEntry(Player other)
