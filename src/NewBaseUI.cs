@@ -19,7 +19,7 @@ public class NewBaseUI : MonoBehaviour
     protected bool m_bStopUIEvent = false;
 
     /// <summary>
-    /// Every tween of the UI, gathered by Init. Open plays the Open and Default ones forward; Close
+    /// Every tween of the UI, gathered by Open. Open plays the Open and Default ones forward; Close
     /// replays the Close ones and runs the Default ones backwards.
     /// </summary>
     protected UITweener[] tweens = new UITweener[0];
@@ -75,16 +75,6 @@ public class NewBaseUI : MonoBehaviour
         {
             arrSubUIs[i].ParentUI = this;
         }
-
-        tweens = GetComponentsInChildren<UITweener>(true);
-        TweenCloseDelay = 0f;
-        for (int i = 0; i < tweens.Length; i++)
-        {
-            if (tweens[i].tweenType == UITweener.TweenType.Close || tweens[i].tweenType == UITweener.TweenType.Default)
-            {
-                TweenCloseDelay = Mathf.Max(TweenCloseDelay, tweens[i].delay + tweens[i].duration);
-            }
-        }
     }
 
     /// <summary>
@@ -103,6 +93,18 @@ public class NewBaseUI : MonoBehaviour
             m_kCloseRoutine = null;
         }
         NGUITools.SetActive(gameObject, true);
+
+        // Gathered on each open, so the shared pieces UIManager has just put under the UI take part.
+        tweens = GetComponentsInChildren<UITweener>(true);
+        TweenCloseDelay = 0f;
+        for (int i = 0; i < tweens.Length; i++)
+        {
+            if (tweens[i].tweenType == UITweener.TweenType.Close || tweens[i].tweenType == UITweener.TweenType.Default)
+            {
+                TweenCloseDelay = Mathf.Max(TweenCloseDelay, tweens[i].delay + tweens[i].duration);
+            }
+        }
+
         if (bShowOpenAnimation)
         {
             float dOpenTime = 0f;
