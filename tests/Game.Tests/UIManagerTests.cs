@@ -32,7 +32,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void OpenedPageIsInitialisedAndItsCloseButtonBringsBackThePageBefore()
+        public void OpenedPageGetsItsSharedBarWhoseBackButtonBringsBackThePageBefore()
         {
             UIManager.Open(UIPage.CartoonPage);
             CartoonPage kCartoon = UIManager.Get<CartoonPage>(UIPage.CartoonPage);
@@ -40,21 +40,24 @@ namespace Game.Tests
             // CartoonPage.Open stops clicks until its slides have run.
             Assert.False(kCartoon.CanClick);
 
-            UIManager.Open(UIPage.LotteryPage);
-            LotteryPage kLottery = UIManager.Get<LotteryPage>(UIPage.LotteryPage);
-            Assert.Same(kLottery, UIManager.m_kCurrentPageUI);
+            UIManager.Open(UIPage.Friend);
+            FriendUIMgr kFriend = UIManager.Get<FriendUIMgr>(UIPage.Friend);
+            Assert.Same(kFriend, UIManager.m_kCurrentPageUI);
             Assert.Same(kCartoon, UIManager.m_kPrePageUI);
-            Assert.True(UIManager.IsPageActive(UIPage.LotteryPage));
+            Assert.True(UIManager.IsPageActive(UIPage.Friend));
+            // FriendUIMgr asks for the top shop bar and the black mask, without the collider.
+            ShopTabTop kShopTop = kFriend.GetComponentInChildren<ShopTabTop>();
+            Assert.Same(kFriend, kShopTop.Container);
+            Assert.True(Mask(kFriend).GetComponent<UISprite>().enabled);
+            Assert.False(Mask(kFriend).GetComponent<BoxCollider>().enabled);
+            Settle();
             Assert.False(UIManager.IsPageActive(UIPage.CartoonPage));
-            Assert.Equal("购买", kLottery.UILabel_ShopItemCostLab.text);
-            // Black mask and collider both, as LotteryPage asks.
-            Assert.True(Mask(kLottery).GetComponent<UISprite>().enabled);
 
-            Click(kLottery.UISprite_CloseButton);
+            Click(kShopTop.transform.Find("BackButton"));
 
             Assert.Same(kCartoon, UIManager.m_kCurrentPageUI);
             Assert.True(UIManager.IsPageActive(UIPage.CartoonPage));
-            Assert.False(UIManager.IsPageActive(UIPage.LotteryPage));
+            Assert.False(UIManager.IsPageActive(UIPage.Friend));
             // CartoonPage wants only the collider behind it.
             Assert.False(Mask(kCartoon).GetComponent<UISprite>().enabled);
             Assert.True(Mask(kCartoon).GetComponent<BoxCollider>().enabled);
