@@ -429,7 +429,7 @@ public class PlayerController : MonoBehaviour
             NewGamePet.Instance.OnJump();
         }
         m_bGrounded = false;
-        m_dVerticalSpeed = Mathf.Sqrt(2f * m_dGravity * fJumpHeight);
+        m_dVerticalSpeed = (float)System.Math.Sqrt(2f * m_dGravity * fJumpHeight);
         if (m_dSlideTime > 0)
         {
             m_dSlideTime = 0;
