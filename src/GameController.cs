@@ -26,6 +26,8 @@ public class GameController : ISingleton<GameController>
             new PreGameMode(),
             new RunningMode(GAME_MODE_TYPE.Running),
             new RunningMode(GAME_MODE_TYPE.MonsterMode),
+            new RunningMode(GAME_MODE_TYPE.MagicFly),
+            new RunningMode(GAME_MODE_TYPE.SpringJump),
             new BossMode(),
             new DeathMode(),
             new ReviveMode(),

@@ -301,7 +301,11 @@ public class PlayerController : MonoBehaviour
         mCharacterAnimModel.SetBool(CHARACTER_ANIMATOR_PARAMETER.BDeath, false);
         mCharacterAnimModel.SetFloat(CHARACTER_ANIMATOR_PARAMETER.RunningBlendThresholds, 0f);
         mCharacterAnimModel.SetTrigger(CHARACTER_ANIMATOR_PARAMETER.TIdle2Run);
-        StartCoroutine(NewGamePet.Instance.MovePetThread());
+        // Without a pet (id 0) there is no pet model to fly over.
+        if (GDM.getSaveAbleData<PetSaveData>().CurrentSelectedPetId > 0)
+        {
+            StartCoroutine(NewGamePet.Instance.MovePetThread());
+        }
     }
 
     /// <summary>

@@ -61,6 +61,9 @@ public class ReviveMode : BaseGameMode
         DailyQuestData.Instance.FinishQuest(DAILY_QUEST_TYPE.Addive_Revive, 1);
 
         PlayerController.Instance.Revive();
+        // Back on the road where it fell, the character flies out of harm's way on the MagicFly
+        // prop for its configured time.
+        InputController.Instance.TriggerReviveBuff();
         SingletonOnAwake<CameraController>.Instance.OnReviveBegin();
         if (mOnReviveAction != null)
         {

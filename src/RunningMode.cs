@@ -2,7 +2,9 @@ using UnityEngine;
 
 /// <summary>
 /// The run itself: the character moves forward each frame, a swipe left or right changes lane,
-/// up jumps and down slides. MonsterMode is the same run on the monster road.
+/// up jumps and down slides. MonsterMode is the same run on the monster road; MagicFly and
+/// SpringJump are the run while a prop carries the character through the air, where obstacles do
+/// not reach it.
 /// </summary>
 public class RunningMode : BaseGameMode
 {

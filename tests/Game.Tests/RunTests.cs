@@ -12,7 +12,7 @@ public class RunTests
 
     /// <summary>
     /// The run's scene objects, as the Game scene holds them: camera, audio and its assets, pet and
-    /// its guide, effects, road, network, player and the character loader.
+    /// its guide, effects, road, network, input, player and the character loader.
     /// </summary>
     static void BuildScene()
     {
@@ -29,6 +29,7 @@ public class RunTests
         UnityEngine.Object.Instantiate(Resources.Load<EffectControl>("Prefabs/Scene/EffectControl"));
         new GameObject("RoadController").AddComponent<RoadController>();
         new GameObject("DatacontrollerMgr").AddComponent<DatacontrollerMgr>();
+        new GameObject("InputController").AddComponent<InputController>();
         UnityEngine.Object.Instantiate(Resources.Load<PlayerController>("Prefabs/Scene/PlayerController"));
         CharacterPreLoader kLoader = new GameObject("CharacterPreLoader").AddComponent<CharacterPreLoader>();
         kLoader.StartCoroutine(kLoader.LoadData());
@@ -49,7 +50,8 @@ public class RunTests
         GameController kGame = ISingleton<GameController>.Instance;
         // As the main page's start button and the result page's replay do it.
         UIManager.CloseCurrentPage(() => kGame.ChangeMode(GAME_MODE_TYPE.PreGame));
-        for (int i = 0; i < 60 && !kGame.IsCurrentModeType(GAME_MODE_TYPE.Running); i++)
+        // The page closing may play its animation first.
+        for (int i = 0; i < 150 && !kGame.IsCurrentModeType(GAME_MODE_TYPE.Running); i++)
         {
             Engine.Frame();
         }
