@@ -163,8 +163,12 @@ public class RunTests
         Assert.True(kGame.IsCurrentModeType(GAME_MODE_TYPE.Revive));
         Assert.Equal(2 * iFirstCost, ReviveMode.GetCurrentReviveNeedGemNum());
         Frames(Mathf.CeilToInt(ReviveMode.REVIVE_TIME * 30) + 2);
-        Assert.True(kGame.IsCurrentModeType(GAME_MODE_TYPE.Running));
+        // The run goes on (on foot, or carried by the revive's MagicFly prop).
+        Assert.False(kGame.IsCurrentModeType(GAME_MODE_TYPE.Revive) || kGame.IsCurrentModeType(GAME_MODE_TYPE.Death));
         Assert.False(PlayerController.Instance.IsDead);
+        float dZ = PlayerController.Instance.mTranSelf.position.z;
+        Frames(5);
+        Assert.True(PlayerController.Instance.mTranSelf.position.z > dZ);
     }
 
     [Fact]
