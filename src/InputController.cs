@@ -23,6 +23,8 @@ public class InputController : MonoBehaviour {
         // The last instance to wake replaces any earlier one; Instance is null until some
         // InputController has run Awake.
         _instance = this;
+        // The back key goes to the UI: the top pop-up, else the current page.
+        m_kActOnEscape = UIManager.OnEscape;
     }
 
     public static InputController Instance
