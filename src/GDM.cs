@@ -22,23 +22,22 @@ public class GDM
             return (T)kData;
         }
 
-        T kSaveData = null;
+        // Kept before the file is read and before OnCreate/OnLoadFinish run: the setters that
+        // reading calls dispatch events (GameData.GoldNum...) whose handlers, like OnLoadFinish,
+        // ask GDM for this save again. While the file is read they get a new blank save.
+        T kSaveData = new T();
+        m_kSaveDataDic[eType] = kSaveData;
         string strPath = GetSavePath(eType);
-        if (File.Exists(strPath))
+        bool bCreated = !File.Exists(strPath);
+        if (!bCreated)
         {
             using (FileStream kStream = File.OpenRead(strPath))
             {
                 kSaveData = (T)new XmlSerializer(typeof(T)).Deserialize(kStream);
             }
+            m_kSaveDataDic[eType] = kSaveData;
         }
-        bool bCreated = kSaveData == null;
-        if (bCreated)
-        {
-            kSaveData = new T();
-        }
-        // Kept before OnCreate/OnLoadFinish run, because they read and save their own data through GDM.
-        m_kSaveDataDic[eType] = kSaveData;
-        if (bCreated)
+        else
         {
             kSaveData.OnCreate();
         }

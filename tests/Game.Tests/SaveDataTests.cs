@@ -50,6 +50,29 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void HandlerAskingForTheSaveWhileItIsReadGetsABlankOneThenTheLoadedOne()
+        {
+            DeleteSave(SAVE_DATA_TYPE.GameData);
+            FreshLoad();
+            GDM.getSaveAbleData<GameData>().GoldNum = 777;
+            GDM.Save(SAVE_DATA_TYPE.GameData);
+            FreshLoad();
+            // Reading the file sets GoldNum, which dispatches UPDATE_ITEM to pages that show it.
+            var seen = new List<int>();
+            MyEventHandler handler = objs => { seen.Add(GDM.getSaveAbleData<GameData>().GoldNum); return null; };
+            EventDispatcher.GameWorld.Regist("UPDATE_ITEM", handler);
+            try
+            {
+                Assert.Equal(777, GDM.getSaveAbleData<GameData>().GoldNum);
+            }
+            finally
+            {
+                EventDispatcher.GameWorld.UnRegist("UPDATE_ITEM", handler);
+            }
+            Assert.Equal(5500, seen[0]);
+        }
+
+        [Fact]
         public void NewSceneSaveOwnsTheFreeSceneAndKeepsBuildingLevelsAcrossLoads()
         {
             DeleteSave(SAVE_DATA_TYPE.SceneUnlockSaveData);
