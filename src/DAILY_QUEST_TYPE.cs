@@ -52,7 +52,7 @@ public enum DAILY_QUEST_TYPE
     Addive_Own_Pet = 37,                            //累计拥有x个宠物
     Addive_Update_Pet = 38,                         //累计升级宠物x次
     Addive_Daily_Upgrade_Building = 39,             //每日升级建筑物x次
-    COLLECT_LETTER_WORD = 40,
+    COLLECT_LETTER_WORD = 29,                       //收集字母(每日任务的字母任务, CollectLetterSaveData 读 29)
     FIRST_RECHARGE = 41,
     WIN_TIMES = 42,
     /// <summary>
