@@ -174,6 +174,23 @@ public class NetworkTests : IClassFixture<NetworkFixture>
     }
 
     [Fact]
+    public void UploadedRunScoreComesBackAsThePlayersSeasonRank()
+    {
+        bool uploaded = false;
+        RankNetwork.s_Instance.UploadRankScore(4321, () => uploaded = true, 800, 60, 120, 2, 1);
+        RunUntil(() => uploaded);
+        bool? haveNet = null;
+        RankNetwork.s_Instance.ReqRankList(0, 50, 1, ok => haveNet = ok, false, true);
+        RunUntil(() => haveNet.HasValue);
+
+        Assert.True(haveNet.Value);
+        Assert.Equal(1, RankDataMgr.s_Instance.MyRankData.rank);
+        Assert.Equal(4321, RankDataMgr.s_Instance.MyRankData.score);
+        Assert.Contains(RankDataMgr.s_Instance.NormalRankDataList, r => r.score == 4321);
+        Assert.True(RankDataMgr.s_Instance.SeasonEndTime > ServerTime.Instance.CurrentTimeStamp);
+    }
+
+    [Fact]
     public void DailySignInIsTakenOnceADay()
     {
         NewSignNet.LoadSignConfig();
