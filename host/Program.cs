@@ -13,6 +13,7 @@ using System.Linq;
 using System.Text;
 using GameServerStandIn;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using Object = UnityEngine.Object;
 
 public static class Program
@@ -107,7 +108,7 @@ public static class Program
                     return Fail("no button " + strButton + " on screen");
                 }
                 Console.WriteLine("click: " + strButton);
-                kButton.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+                kButton.SendMessage("OnClick");
                 RunFrames(FRAMES_AFTER_CLICK);
             }
         }
@@ -161,7 +162,12 @@ public static class Program
     /// </summary>
     static List<NewBaseUI> OnScreen()
     {
-        return Object.FindObjectsOfType<NewBaseUI>().Where(ui => ui.gameObject.activeInHierarchy && ui.transform.parent != null && ui.transform.parent.parent == null).ToList();
+        GameObject kRoot = GameObject.Find("UIRoot");
+        if (kRoot == null)
+        {
+            return new List<NewBaseUI>();
+        }
+        return kRoot.GetComponentsInChildren<NewBaseUI>().Where(ui => ui.transform.parent == kRoot.transform).ToList();
     }
 
     static GameObject FindOnScreen(string strName)
