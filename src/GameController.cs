@@ -77,6 +77,14 @@ public class GameController : ISingleton<GameController>
     }
 
     /// <summary>
+    /// Scene "Game" starts in the town, on the main page.
+    /// </summary>
+    void Start()
+    {
+        ChangeMode(GAME_MODE_TYPE.MainPaging);
+    }
+
+    /// <summary>
     /// Leaves the current mode and enters kType; None leaves every mode. A mode may change the mode
     /// again from its OnEnter.
     /// </summary>

@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// Outside a run: the road is cleared, the camera goes back to the town and the character stands
-/// idle in front of the main page.
+/// idle in front of the main page, which opens.
 /// </summary>
 public class MainPagingMode : BaseGameMode
 {
@@ -16,5 +16,6 @@ public class MainPagingMode : BaseGameMode
         RoadController.Instance.OnEndGame();
         SingletonOnAwake<CameraController>.Instance.OnEndGame();
         PlayerController.Instance.InitIdlePlayer();
+        UIManager.Open(UIPage.MainPage);
     }
 }

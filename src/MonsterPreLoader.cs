@@ -22,6 +22,7 @@ public class MonsterPreLoader : PreLoadBase
     {
         instance = this;
         yield return LoadPetItemToPool();
+        m_dProgress = 1;
     }
     /// <summary>
     /// 获取模型
