@@ -35,7 +35,7 @@ public static class Program
     {
         typeof(SkyNetSDKController), typeof(DatacontrollerMgr), typeof(UICamera), typeof(AudioManager),
         typeof(CameraController), typeof(StartSceneController), typeof(RoadController), typeof(PlayerController),
-        typeof(InputController), typeof(GameController),
+        typeof(InputController), typeof(NewGamePet), typeof(GameController),
     };
 
     const int MAX_FRAMES = 3000;
@@ -88,12 +88,12 @@ public static class Program
             {
                 if (ePage != UIPage.MainPage)
                 {
-                    UIManager.Open(ePage);
+                    Call(() => UIManager.Open(ePage));
                 }
             }
             else if (Enum.TryParse(args[0], out ePop))
             {
-                UIManager.Pop(ePop);
+                Call(() => UIManager.Pop(ePop));
             }
             else
             {
@@ -108,7 +108,7 @@ public static class Program
                     return Fail("no button " + strButton + " on screen");
                 }
                 Console.WriteLine("click: " + strButton);
-                kButton.SendMessage("OnClick");
+                Call(() => kButton.SendMessage("OnClick"));
                 RunFrames(FRAMES_AFTER_CLICK);
             }
         }
@@ -134,6 +134,21 @@ public static class Program
         }
         kPreLoad.transform.parent = null;
         return kPreLoad;
+    }
+
+    /// <summary>
+    /// What the player's input starts: an exception is printed and the frames go on, as in the engine.
+    /// </summary>
+    static void Call(Action kAction)
+    {
+        try
+        {
+            kAction();
+        }
+        catch (Exception ex)
+        {
+            Console.WriteLine("exception: " + ex.GetType().Name + ": " + ex.Message + " " + ex.StackTrace.Split('\n')[0].Trim());
+        }
     }
 
     static bool RunUntil(Func<bool> bDone)
