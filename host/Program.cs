@@ -35,6 +35,7 @@ public static class Program
     {
         typeof(SkyNetSDKController), typeof(DatacontrollerMgr), typeof(UICamera), typeof(AudioManager),
         typeof(CameraController), typeof(StartSceneController), typeof(RoadController), typeof(PlayerController),
+        typeof(AssetsManager), typeof(EffectControl), typeof(NewGamePetGuide),
         typeof(InputController), typeof(NewGamePet), typeof(GameController),
     };
 

@@ -73,7 +73,22 @@ namespace UnityEngine
         readonly List<AnimationState> m_kStates = new List<AnimationState>();
         AnimationClip m_kClip;
 
-        public AnimationClip clip { get { return m_kClip; } set { m_kClip = value; if (value != null) State(value.name, value); } }
+        /// <summary>The default clip. With no art, an Animation that has none gets a blank clip of
+        /// length 0 named after its object, as the prefabs give each one a clip.</summary>
+        public AnimationClip clip
+        {
+            get
+            {
+                if (m_kClip == null)
+                {
+                    AnimationClip blank = new AnimationClip();
+                    blank.name = name;
+                    clip = blank;
+                }
+                return m_kClip;
+            }
+            set { m_kClip = value; if (value != null) State(value.name, value); }
+        }
         public WrapMode wrapMode { get; set; }
 
         AnimationState State(string name, AnimationClip clip)
@@ -125,7 +140,7 @@ namespace UnityEngine
             return s != null && s.Playing(wrapMode);
         }
 
-        public bool Play() { return m_kClip != null && Play(m_kClip.name); }
+        public bool Play() { return Play(clip.name); }
 
         public bool Play(PlayMode mode) { return Play(); }
 
