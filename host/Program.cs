@@ -5,7 +5,7 @@
 // the code has opened the main page. Then it opens the page or pop-up named on its command line,
 // clicks the buttons named after it, runs frames, and prints what is on screen.
 //
-//   dotnet run --project host -- [PageOrPopUp] [Button ...]
+//   dotnet run --project host -- [PageOrPopUp] [Button | Parent/Button | Input=text ...]
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -103,6 +103,19 @@ public static class Program
             RunFrames(FRAMES_AFTER_CLICK);
             foreach (string strButton in args.Skip(1))
             {
+                if (strButton.Contains("="))
+                {
+                    // "Input=text": what the player types into the input of that name.
+                    string[] arrTyped = strButton.Split(new[] { '=' }, 2);
+                    GameObject kInput = FindOnScreen(arrTyped[0]);
+                    if (kInput == null || kInput.GetComponent<UIInput>() == null)
+                    {
+                        return Fail("no input " + arrTyped[0] + " on screen");
+                    }
+                    Console.WriteLine("type: " + strButton);
+                    kInput.GetComponent<UIInput>().value = arrTyped[1];
+                    continue;
+                }
                 GameObject kButton = FindOnScreen(strButton);
                 if (kButton == null)
                 {
@@ -186,13 +199,21 @@ public static class Program
         return kRoot.GetComponentsInChildren<NewBaseUI>().Where(ui => ui.transform.parent == kRoot.transform).ToList();
     }
 
+    /// <summary>
+    /// The first shown object of that name on the top UI that has one; "Item2/Button" names a
+    /// Button under the shown Item2.
+    /// </summary>
     static GameObject FindOnScreen(string strName)
     {
         List<NewBaseUI> arrUI = OnScreen();
         for (int i = arrUI.Count - 1; i >= 0; i--)
         {
-            GameObject go = NGUIUtils.FindGameObject(arrUI[i].gameObject, strName);
-            if (go != null && go.activeInHierarchy)
+            GameObject go = arrUI[i].gameObject;
+            foreach (string strPart in strName.Split('/'))
+            {
+                go = go == null ? null : go.GetComponentsInChildren<Transform>().Where(t => t.name == strPart).Select(t => t.gameObject).FirstOrDefault();
+            }
+            if (go != null)
             {
                 return go;
             }

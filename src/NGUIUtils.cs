@@ -43,11 +43,14 @@ public static class NGUIUtils
     }
 
     /// <summary>
-    /// A copy of prefab under parent, as NGUITools.AddChild makes it.
+    /// A copy of prefab under parent, as NGUITools.AddChild makes it, shown: the pages hide the
+    /// item they copy (UpgradeBuildingPage, SignPopUp) and hide a copy themselves when they want it hidden.
     /// </summary>
     public static GameObject AddChild(GameObject parent, GameObject prefab)
     {
-        return NGUITools.AddChild(parent, prefab);
+        GameObject go = NGUITools.AddChild(parent, prefab);
+        go.SetActive(true);
+        return go;
     }
 
     /// <summary>
