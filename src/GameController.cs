@@ -77,11 +77,14 @@ public class GameController : ISingleton<GameController>
     }
 
     /// <summary>
-    /// Scene "Game" starts in the town, on the main page.
+    /// Scene "Game" starts in the town, on the main page, unless a mode was entered before.
     /// </summary>
     void Start()
     {
-        ChangeMode(GAME_MODE_TYPE.MainPaging);
+        if (m_kCurrentModeType == GAME_MODE_TYPE.None)
+        {
+            ChangeMode(GAME_MODE_TYPE.MainPaging);
+        }
     }
 
     /// <summary>
