@@ -35,7 +35,7 @@ public static class Program
     {
         typeof(SkyNetSDKController), typeof(DatacontrollerMgr), typeof(UICamera), typeof(AudioManager),
         typeof(CameraController), typeof(StartSceneController), typeof(RoadController), typeof(PlayerController),
-        typeof(InputController), typeof(NewGamePet), typeof(GameController),
+        typeof(InputController), typeof(NewGamePet), typeof(GameController), typeof(EffectControl),
     };
 
     const int MAX_FRAMES = 3000;
@@ -110,6 +110,12 @@ public static class Program
                 Console.WriteLine("click: " + strButton);
                 Call(() => kButton.SendMessage("OnClick"));
                 RunFrames(FRAMES_AFTER_CLICK);
+                string strProduct = SkyNetPhone.AnswerPendingPurchase();
+                if (strProduct != null)
+                {
+                    Console.WriteLine("store: " + strProduct + " not paid");
+                    RunFrames(FRAMES_AFTER_CLICK);
+                }
             }
         }
         PrintScreen();
@@ -185,15 +191,24 @@ public static class Program
         return kRoot.GetComponentsInChildren<NewBaseUI>().Where(ui => ui.transform.parent == kRoot.transform).ToList();
     }
 
+    /// <summary>
+    /// The first active object of that name on the top UI that has one; "Name#2" takes the second.
+    /// </summary>
     static GameObject FindOnScreen(string strName)
     {
+        int iNth = 1;
+        int iHash = strName.LastIndexOf('#');
+        if (iHash > 0 && int.TryParse(strName.Substring(iHash + 1), out iNth))
+        {
+            strName = strName.Substring(0, iHash);
+        }
         List<NewBaseUI> arrUI = OnScreen();
         for (int i = arrUI.Count - 1; i >= 0; i--)
         {
-            GameObject go = NGUIUtils.FindGameObject(arrUI[i].gameObject, strName);
-            if (go != null && go.activeInHierarchy)
+            List<Transform> arrFound = arrUI[i].GetComponentsInChildren<Transform>().Where(t => t.name == strName).ToList();
+            if (arrFound.Count >= iNth)
             {
-                return go;
+                return arrFound[iNth - 1].gameObject;
             }
         }
         return null;

@@ -71,6 +71,7 @@ public class NewShopItem : NewShopItemDetail
             {
                 rewardConfig = ConfigData.Instance.RewardConfigDic[config.CostId];
             }
+            ConfigData.Instance.ProductInfoConfigDic.TryGetValue(config.CostId, out productConfig);
         }
 
         if (rewardConfig == null)

@@ -5,6 +5,7 @@
 // purchases, shares and ads get the answers of a phone with no store, no share target, no ads.
 using System;
 using System.Net.Http;
+using System.Reflection;
 using UnityEngine;
 
 public class SkyNetPhone
@@ -50,6 +51,59 @@ public class SkyNetPhone
     public static void AnswerPurchase(string productId)
     {
         Send("OnPurchasedFail", productId);
+    }
+
+    /// <summary>
+    /// Answers the purchase the game waits for, the product of the handler it put on
+    /// SkyNetSDKController.PurchaseFailedEvent, as the plug-in would after SkyNet.PurchaseProduct:
+    /// never paid. Returns that product id, or null when no purchase waits.
+    /// </summary>
+    public static string AnswerPendingPurchase()
+    {
+        FieldInfo field = typeof(SkyNetSDKController).GetField("PurchaseFailedEvent", BindingFlags.Static | BindingFlags.NonPublic);
+        Delegate waiting = (Delegate)field.GetValue(null);
+        if (waiting == null)
+        {
+            return null;
+        }
+        foreach (Delegate handler in waiting.GetInvocationList())
+        {
+            Cfg_ProductInfoConfig product = FindProduct(handler.Target, 3);
+            if (product != null)
+            {
+                AnswerPurchase(product.ProductID);
+                return product.ProductID;
+            }
+        }
+        return null;
+    }
+
+    /// <summary>
+    /// The product a handler's captured values (or the object it belongs to) hold.
+    /// </summary>
+    static Cfg_ProductInfoConfig FindProduct(object target, int depth)
+    {
+        if (target == null || depth == 0)
+        {
+            return null;
+        }
+        foreach (FieldInfo f in target.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+        {
+            object value = f.GetValue(target);
+            if (value is Cfg_ProductInfoConfig)
+            {
+                return (Cfg_ProductInfoConfig)value;
+            }
+            if (value != null && !(value is Delegate) && (f.Name.Contains("<>") || f.FieldType.Name.Contains("<>")))
+            {
+                Cfg_ProductInfoConfig found = FindProduct(value, depth - 1);
+                if (found != null)
+                {
+                    return found;
+                }
+            }
+        }
+        return null;
     }
 
     /// <summary>
