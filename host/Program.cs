@@ -124,6 +124,12 @@ public static class Program
                 Console.WriteLine("click: " + strButton);
                 Call(() => kButton.SendMessage("OnClick"));
                 RunFrames(FRAMES_AFTER_CLICK);
+                string strProduct = SkyNetPhone.AnswerPendingPurchase();
+                if (strProduct != null)
+                {
+                    Console.WriteLine("store: " + strProduct + " not paid");
+                    RunFrames(FRAMES_AFTER_CLICK);
+                }
             }
         }
         PrintScreen();
@@ -200,22 +206,23 @@ public static class Program
     }
 
     /// <summary>
-    /// The first shown object of that name on the top UI that has one; "Item2/Button" names a
-    /// Button under the shown Item2.
+    /// The first active object of that name on the top UI that has one; "Name#2" takes the second.
     /// </summary>
     static GameObject FindOnScreen(string strName)
     {
+        int iNth = 1;
+        int iHash = strName.LastIndexOf('#');
+        if (iHash > 0 && int.TryParse(strName.Substring(iHash + 1), out iNth))
+        {
+            strName = strName.Substring(0, iHash);
+        }
         List<NewBaseUI> arrUI = OnScreen();
         for (int i = arrUI.Count - 1; i >= 0; i--)
         {
-            GameObject go = arrUI[i].gameObject;
-            foreach (string strPart in strName.Split('/'))
+            List<Transform> arrFound = arrUI[i].GetComponentsInChildren<Transform>().Where(t => t.name == strName).ToList();
+            if (arrFound.Count >= iNth)
             {
-                go = go == null ? null : go.GetComponentsInChildren<Transform>().Where(t => t.name == strPart).Select(t => t.gameObject).FirstOrDefault();
-            }
-            if (go != null)
-            {
-                return go;
+                return arrFound[iNth - 1].gameObject;
             }
         }
         return null;
