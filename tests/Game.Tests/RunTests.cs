@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
@@ -8,32 +9,48 @@ using Xunit;
 /// </summary>
 public class RunTests
 {
-    static bool s_bSceneBuilt;
-
     /// <summary>
-    /// The run's scene objects, as the Game scene holds them: camera, audio and its assets, pet and
-    /// its guide, effects, road, network, input, player and the character loader.
+    /// The run's scene objects, as the Game scene holds them (unless RoadTests built them already):
+    /// camera, audio and its assets, pet and its guide, effects, road, network, input, player and
+    /// the character loader; and a road to run on, one straight piece after another.
     /// </summary>
     static void BuildScene()
     {
-        if (s_bSceneBuilt)
+        if (PlayerController.Instance == null)
         {
-            return;
+            UnityEngine.Object.Instantiate(Resources.Load<CameraController>("Prefabs/Scene/CameraController"));
+            UnityEngine.Object.Instantiate(Resources.Load<AudioManager>("Prefabs/Scene/AudioManager"));
+            UnityEngine.Object.Instantiate(Resources.Load<AssetsManager>("Prefabs/Scene/AssetsManager"));
+            UnityEngine.Object.Instantiate(Resources.Load<NewGamePet>("Prefabs/Scene/NewGamePet"));
+            UnityEngine.Object.Instantiate(Resources.Load<NewGamePetGuide>("Prefabs/Scene/NewGamePetGuide"));
+            UnityEngine.Object.Instantiate(Resources.Load<EffectControl>("Prefabs/Scene/EffectControl"));
+            new GameObject("RoadController").AddComponent<RoadController>();
+            new GameObject("DatacontrollerMgr").AddComponent<DatacontrollerMgr>();
+            UnityEngine.Object.Instantiate(Resources.Load<PlayerController>("Prefabs/Scene/PlayerController"));
+            CharacterPreLoader kCharLoader = new GameObject("CharacterPreLoader").AddComponent<CharacterPreLoader>();
+            kCharLoader.StartCoroutine(kCharLoader.LoadData());
+            Engine.Frame();
         }
-        s_bSceneBuilt = true;
-        UnityEngine.Object.Instantiate(Resources.Load<CameraController>("Prefabs/Scene/CameraController"));
-        UnityEngine.Object.Instantiate(Resources.Load<AudioManager>("Prefabs/Scene/AudioManager"));
-        UnityEngine.Object.Instantiate(Resources.Load<AssetsManager>("Prefabs/Scene/AssetsManager"));
-        UnityEngine.Object.Instantiate(Resources.Load<NewGamePet>("Prefabs/Scene/NewGamePet"));
-        UnityEngine.Object.Instantiate(Resources.Load<NewGamePetGuide>("Prefabs/Scene/NewGamePetGuide"));
-        UnityEngine.Object.Instantiate(Resources.Load<EffectControl>("Prefabs/Scene/EffectControl"));
-        new GameObject("RoadController").AddComponent<RoadController>();
-        new GameObject("DatacontrollerMgr").AddComponent<DatacontrollerMgr>();
-        new GameObject("InputController").AddComponent<InputController>();
-        UnityEngine.Object.Instantiate(Resources.Load<PlayerController>("Prefabs/Scene/PlayerController"));
-        CharacterPreLoader kLoader = new GameObject("CharacterPreLoader").AddComponent<CharacterPreLoader>();
-        kLoader.StartCoroutine(kLoader.LoadData());
-        Engine.Frame();
+        if (InputController.Instance == null)
+        {
+            new GameObject("InputController").AddComponent<InputController>();
+        }
+        if (RoadPreLoader.Instance == null)
+        {
+            Resources.Load<TrackpieceDefinedData>(RoadPackage.EMPTY_ROAD).mLocalPaths = new[] { Vector3.zero, new Vector3(0, 0, 40f) };
+            RoadPreLoader kLoader = new GameObject("RoadPreLoader").AddComponent<RoadPreLoader>();
+            kLoader.StartCoroutine(kLoader.LoadData());
+            Engine.Frame();
+            RoadData kData = new GameObject("NormalRoad").AddComponent<RoadData>();
+            kData.m_kBaseType = Road_Base_Type.NormalRoad;
+            kData.m_dProbability = 1;
+            kData.mMutexList = new List<int>();
+            Road kRoad = new Road();
+            kRoad.module = RoadPackage.EMPTY_ROAD;
+            kRoad.items = new List<Item>();
+            kData.roads = new List<Road> { kRoad };
+            kLoader.AddRoadData(kData);
+        }
     }
 
     static void Frames(int iCount)
