@@ -77,6 +77,17 @@ public class GameController : ISingleton<GameController>
     }
 
     /// <summary>
+    /// Scene "Game" starts in the town, on the main page, unless a mode was entered before.
+    /// </summary>
+    void Start()
+    {
+        if (m_kCurrentModeType == GAME_MODE_TYPE.None)
+        {
+            ChangeMode(GAME_MODE_TYPE.MainPaging);
+        }
+    }
+
+    /// <summary>
     /// Leaves the current mode and enters kType; None leaves every mode. A mode may change the mode
     /// again from its OnEnter.
     /// </summary>
