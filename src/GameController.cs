@@ -84,6 +84,7 @@ public class GameController : ISingleton<GameController>
         if (m_kCurrentModeType == GAME_MODE_TYPE.None)
         {
             ChangeMode(GAME_MODE_TYPE.MainPaging);
+            UIManager.Open(UIPage.MainPage);
         }
     }
 

@@ -2,7 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// Outside a run: the road is cleared, the camera goes back to the town and the character stands
-/// idle in front of the main page, which opens.
+/// idle. The page shown is the one the player goes to (the result page's buttons open the main page,
+/// the shop, the boxes...), so the mode opens none.
 /// </summary>
 public class MainPagingMode : BaseGameMode
 {
@@ -16,6 +17,5 @@ public class MainPagingMode : BaseGameMode
         RoadController.Instance.OnEndGame();
         SingletonOnAwake<CameraController>.Instance.OnEndGame();
         PlayerController.Instance.InitIdlePlayer();
-        UIManager.Open(UIPage.MainPage);
     }
 }

@@ -206,4 +206,27 @@ public class RunTests
         Assert.False(ISingleton<GameController>.Instance.HasStartedGame);
         Assert.Equal(iGoldBefore + iExpected, PlayerItemManager.getItemNumById(kGold.ID));
     }
+
+    [Fact]
+    public void ClosingTheResultPageEndsTheRunInTheTown()
+    {
+        StartRun();
+        PlayerController.Instance.Death(DEATH_TYPE.DeathBounce);
+        ReviveUI.OnGameOver(false);
+        Frames(2);
+
+        // As the result page's buttons leave it for another page; it closes after its animation.
+        UIManager.CloseCurrentPage();
+        GameController kGame = ISingleton<GameController>.Instance;
+        for (int i = 0; i < 150 && !kGame.IsCurrentModeType(GAME_MODE_TYPE.MainPaging); i++)
+        {
+            Engine.Frame();
+        }
+
+        Assert.True(kGame.IsCurrentModeType(GAME_MODE_TYPE.MainPaging));
+        Assert.False(kGame.HasStartedGame);
+        Assert.False(PlayerController.Instance.IsDead);
+        Assert.Equal(PlayerController.Instance.IdlePlayerPos, PlayerController.Instance.mTranSelf.position);
+        Assert.Equal(eTrack_X_State.Center, PlayerController.Instance.mTrack_X_State);
+    }
 }
