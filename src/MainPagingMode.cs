@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Outside a run: the road is cleared, the camera goes back to the town and the character stands
-/// idle. The page shown is the one the player goes to (the result page's buttons open the main page,
+/// Outside a run: the road is cleared, the camera goes back to the town and the character and the
+/// selected pet stand idle. The page shown is the one the player goes to (the result page's buttons open the main page,
 /// the shop, the boxes...), so the mode opens none.
 /// </summary>
 public class MainPagingMode : BaseGameMode
@@ -17,5 +17,6 @@ public class MainPagingMode : BaseGameMode
         RoadController.Instance.OnEndGame();
         SingletonOnAwake<CameraController>.Instance.OnEndGame();
         PlayerController.Instance.InitIdlePlayer();
+        NewGamePet.Instance.InitIdlePet();
     }
 }
