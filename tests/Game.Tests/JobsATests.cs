@@ -1,0 +1,254 @@
+using System;
+using System.Collections;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using GameServerStandIn;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+/// <summary>
+/// Jobs 2 (town and buildings), 6 (characters), 7 (pets), 21 (cartoon and guide) and 22 (item test
+/// page), driven from the start as host/Program.cs drives them: the Loading scene, scene "Game",
+/// sign-in, the main page, then the player's clicks.
+/// </summary>
+public class JobsATests
+{
+    static GameServer s_kServer;
+
+    /// <summary>
+    /// The run guide and the box guide done, as after the first runs.
+    /// </summary>
+    const string GUIDE_DONE = "<m_bExcutedOperateGuide>true</m_bExcutedOperateGuide><m_bExcutedBoxGuide>true</m_bExcutedBoxGuide>";
+
+    /// <summary>
+    /// The start, once a process (host/Program.cs's steps); each call then takes a fresh save that
+    /// holds the given guide fields and opens the main page on it.
+    /// </summary>
+    static MainPage Start(string strGuide)
+    {
+        if (s_kServer != null)
+        {
+            // Back to the town on the earlier test's save; the town's pet goes with that save.
+            UIManager.Open(UIPage.MainPage);
+            Frames(30);
+            typeof(NewGamePet).GetField("m_kCurrentPetModel", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(NewGamePet.Instance, null);
+        }
+        string strDir = Path.Combine(Path.GetTempPath(), "jobsA-" + Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(strDir);
+        Environment.SetEnvironmentVariable("GAME_DATA_DIR", strDir);
+        File.WriteAllText(Path.Combine(strDir, "NewGuideSaveData.xml"), "<NewGuideSaveData>" + strGuide + "</NewGuideSaveData>");
+        ((IDictionary)typeof(GDM).GetField("m_kSaveDataDic", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Clear();
+        if (s_kServer == null)
+        {
+            s_kServer = new GameServer(0);
+            s_kServer.Start();
+            bool bGameAsked = false;
+            SceneManager.sceneRequested = delegate (string strScene) { bGameAsked = strScene == "Game"; };
+            GameObject kHolder = new GameObject("Loading");
+            kHolder.SetActive(false);
+            PreLoadData kPreLoad = UnityEngine.Object.Instantiate(Resources.Load<PreLoadData>("Scenes/Loading/PreLoadData"), kHolder.transform);
+            foreach (Type t in new[] { typeof(BundleVersionPreLoader), typeof(ImagePreLoader), typeof(UIPreLoader), typeof(CharacterPreLoader),
+                typeof(PetPreLoader), typeof(NewPetPreLoader), typeof(MonsterPreLoader), typeof(BulletPreLoader), typeof(RoadPreLoader) })
+            {
+                UnityEngine.Object.Instantiate(Resources.Load("Scenes/Loading/" + t.Name, t), kPreLoad.transform).name = t.Name;
+            }
+            kPreLoad.transform.parent = null;
+            for (int i = 0; i < 3000 && !bGameAsked; i++)
+            {
+                Engine.Frame();
+            }
+            foreach (Type t in new[] { typeof(SkyNetSDKController), typeof(DatacontrollerMgr), typeof(UICamera), typeof(AudioManager),
+                typeof(CameraController), typeof(StartSceneController), typeof(RoadController), typeof(PlayerController),
+                typeof(AssetsManager), typeof(EffectControl), typeof(NewGamePetGuide), typeof(InputController), typeof(NewGamePet), typeof(GameController) })
+            {
+                UnityEngine.Object.Instantiate(Resources.Load("Scenes/Game/" + t.Name, t)).name = t.Name;
+            }
+        }
+        GlobalConfig.server_base_url = s_kServer.BaseUrl;
+        Engine.Frame();
+        Assert.True(SkyNetPhone.SignIn(s_kServer.BaseUrl));
+        UIManager.Open(UIPage.MainPage);
+        Frames(60);
+        Assert.True(UIManager.IsPageActive(UIPage.MainPage));
+        return UIManager.Get<MainPage>(UIPage.MainPage);
+    }
+
+    static void Frames(int iCount)
+    {
+        for (int i = 0; i < iCount; i++)
+        {
+            Engine.Frame();
+        }
+    }
+
+    /// <summary>
+    /// The player's tap on the shown object at the path ("BuildItem2/UISprite_CanUpLevelButton"),
+    /// then the seconds the page takes to answer.
+    /// </summary>
+    static void Click(Component kUI, string strPath, float dSeconds = 1f)
+    {
+        GameObject go = kUI.gameObject;
+        foreach (string strName in strPath.Split('/'))
+        {
+            go = go.GetComponentsInChildren<Transform>().First(t => t.name == strName).gameObject;
+        }
+        go.SendMessage("OnClick");
+        Frames((int)(dSeconds * 30));
+    }
+
+    static GameData Game
+    {
+        get { return GDM.getSaveAbleData<GameData>(); }
+    }
+
+    [Fact]
+    public void ArrowsShowLockedScenesAndLevellingEveryBuildingUnlocksTheNextScene()
+    {
+        MainPage kMain = Start(GUIDE_DONE);
+        Transform kUnlocked = kMain.transform.Find("UnLockedMainPage");
+        Transform kLocked = kMain.transform.Find("LockedMainPage");
+        Assert.Equal(200001, MainPage.m_iCurrentSceneId);
+        Assert.True(kUnlocked.gameObject.activeSelf);
+
+        Click(kMain, "UISprite_RightArrow");
+        Assert.Equal(200002, MainPage.m_iCurrentSceneId);
+        Assert.True(kLocked.gameObject.activeSelf);
+        Assert.False(kUnlocked.gameObject.activeSelf);
+        Click(kMain, "UISprite_LeftArrow");
+        Assert.Equal(200001, MainPage.m_iCurrentSceneId);
+        Assert.True(kUnlocked.gameObject.activeSelf);
+
+        Game.GoldNum = 12000;
+        Game.DiamondNum = 60;
+        Click(kMain, "UIWidget_BuildButton");
+        UpgradeBuildingPage kBuild = UIManager.Get<UpgradeBuildingPage>(UIPage.UpgradeBuildingPage);
+        Assert.Same(kBuild, UIManager.m_kCurrentPageUI);
+        Assert.Equal("你有12000", kBuild.transform.Find("UIGrid_Grid/BuildItem2").GetComponentsInChildren<UILabel>().First(l => l.name == "UILabel_OwnNum").text);
+
+        // The house and the altar are built to the top for free by the guide, the third building
+        // step by step for 1000, 2000, 3000, 5000 gold and 50 diamonds.
+        Click(kBuild, "BuildItem0/UISprite_CanUpLevelButton", 9f);
+        Assert.Equal(5, SceneUtil.GetSceneLevel(200001, 0));
+        Assert.True(NewGuideSaveData.HasExcutedBuildHouseGuide);
+        Click(kBuild, "BuildItem1/UISprite_CanUpLevelButton", 9f);
+        for (int i = 0; i < 5; i++)
+        {
+            Click(kBuild, "BuildItem2/UISprite_CanUpLevelButton", 9f);
+        }
+        Frames(60);
+
+        Assert.Equal(1000, Game.GoldNum);
+        Assert.Equal(10, Game.DiamondNum);
+        Assert.True(SceneUtil.IsSceneUnLocked(200002));
+        Assert.True(UIManager.IsPageActive(UIPage.MainPage));
+        // The unlock pop-up closes by itself and ends the altar guide; the town shows the new scene.
+        Assert.True(NewGuideSaveData.HasExcutedBuildAltarGuide);
+        Assert.Equal(200002, MainPage.m_iCurrentSceneId);
+        Assert.True(kUnlocked.gameObject.activeSelf);
+        Click(kMain, "UISprite_LeftArrow");
+        Assert.Equal(200001, GDM.getSaveAbleData<SceneUnlockSaveData>().CurrentSelectedSceneId);
+    }
+
+    [Fact]
+    public void CharacterPageBrowsesUnlocksSelectsAndUpgradesAProperty()
+    {
+        MainPage kMain = Start(GUIDE_DONE);
+        Game.GoldNum = 25000;
+        PlayerItemManager.AddItem(10013, 100);
+
+        Click(kMain, "UIWidget_CharacterButton");
+        CharacterPage kPage = UIManager.Get<CharacterPage>(UIPage.NewCharacterPage);
+        Assert.Same(kPage, UIManager.m_kCurrentPageUI);
+        Assert.Equal("小龙", kPage.UILabel_CharacterName.text);
+
+        Click(kPage, "UISprite_RightPageButton");
+        Assert.Equal("小飞", kPage.UILabel_CharacterName.text);
+        // A locked character is bought, not chosen.
+        Assert.False(kPage.UIButton_SelectButton.gameObject.activeInHierarchy);
+        Click(kPage, "UIButton_UnlockButton");
+        Assert.Equal(5000, Game.GoldNum);
+        Click(kPage, "UIButton_SelectButton");
+        Assert.Equal(100002, GDM.getSaveAbleData<CharacterSaveData>().CurrentSelectedCharacterId);
+
+        int iLevel = CharacterUtil.GetCharacterPropertyLevel(100002, 1);
+        Click(kPage, "m_kGrid/UISprite_CanUpLevelButton");
+        Assert.Equal(iLevel + 1, CharacterUtil.GetCharacterPropertyLevel(100002, 1));
+        Assert.Equal(100 - (20 + iLevel * 10), PlayerItemManager.getItemNumById(10013));
+    }
+
+    [Fact]
+    public void FirstPetHatchesFromTheEggThenThePetPageLevelsUnlocksAndSelects()
+    {
+        // After the second run the egg was laid; its hatch time has passed.
+        MainPage kMain = Start(GUIDE_DONE + "<m_iEndGameCount>2</m_iEndGameCount><m_iGeneratePetTimeStamp>1</m_iGeneratePetTimeStamp>");
+        Game.GoldNum = 1000;
+        Game.DiamondNum = 250;
+
+        Click(kMain, "UIWidget_PetCharacterButton");
+        Assert.Equal(70001, GDM.getSaveAbleData<PetSaveData>().CurrentSelectedPetId);
+        Click(kMain, "UIWidget_PetCharacterButton");
+        NewPetPage kPage = UIManager.Get<NewPetPage>(UIPage.PetPage);
+        Assert.Same(kPage, UIManager.m_kCurrentPageUI);
+
+        Click(kPage, "UIButtonScale_LevelUpButton");
+        Assert.Equal(1, PetUtil.GetPetStrengLevel(70001));
+        Assert.Equal(500, Game.GoldNum);
+        Click(kPage, "UISprite_RightPageButton");
+        Assert.Equal("冰龙", kPage.UILabel_PetName.text);
+        Click(kPage, "UIButton_UnlockButton");
+        Assert.Equal(50, Game.DiamondNum);
+        Click(kPage, "UIButton_SelectButton");
+        Assert.Equal(70002, GDM.getSaveAbleData<PetSaveData>().CurrentSelectedPetId);
+
+        // The boss mode's attack pets: a chain after the player, the last one takes the hits.
+        PetManager kPets = ISingleton<PetManager>.Instance;
+        kPets.StartBossMode();
+        Assert.Equal(2, kPets.PetControllerList.Count);
+        Assert.Same(kPets.PetControllerList[0].transform, kPets.PetControllerList[1].FollowObj);
+        Assert.True(kPets.GetHurt(1));
+        Assert.Equal(2, kPets.PetControllerList[1].Life);
+        kPets.EndBossMode();
+    }
+
+    [Fact]
+    public void CartoonGoesToTheMainPageWhereTheNewPlayerIsGuidedToStart()
+    {
+        Start(string.Empty);
+        UIManager.Open(UIPage.CartoonPage);
+        CartoonPage kCartoon = UIManager.Get<CartoonPage>(UIPage.CartoonPage);
+        // A tap during the slides only skips a step.
+        Click(kCartoon, "UISprite_GoButton");
+        Assert.Same(kCartoon, UIManager.m_kCurrentPageUI);
+        Frames(120);
+        Click(kCartoon, "UISprite_GoButton", 5f);
+
+        MainPage kMain = UIManager.Get<MainPage>(UIPage.MainPage);
+        Assert.Same(kMain, UIManager.m_kCurrentPageUI);
+        UnLockedMainPage kTown = kMain.GetComponentInChildren<UnLockedMainPage>();
+        Assert.True(kTown.UISprite_GuideFinger.enabled);
+        Assert.True(kTown.UIButtonScale_StartButton.gameObject.activeSelf);
+        Assert.False(kTown.UIWidget_BuildButton.gameObject.activeSelf);
+        Assert.False(kTown.UIWidget_ASettingButton.gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void ItemTestPageAddsTheTypedItemOrAsksForBothFields()
+    {
+        Start(GUIDE_DONE);
+        long lGold = Game.GoldNum;
+        UIManager.Pop(UIPop.AddItemPopUp);
+        AddIemTestPage kTest = UIManager.Get<AddIemTestPage>(UIPop.AddItemPopUp);
+        kTest.UIInput_InputID.value = "10001";
+        Click(kTest, "UISprite_ShureButton");
+        Assert.Equal("输入不能为空", UIManager.Get<DialogPage>(UIPop.DialogPage).UILabel_Content.text);
+        Assert.Equal(lGold, Game.GoldNum);
+
+        kTest.UIInput_InputNum.value = "1200";
+        Click(kTest, "UISprite_ShureButton");
+        Assert.Equal(lGold + 1200, Game.GoldNum);
+        Assert.Equal("添加成功", UIManager.Get<DialogPage>(UIPop.DialogPage).UILabel_Content.text);
+        Assert.Contains("<GoldNum>" + (lGold + 1200) + "</GoldNum>", File.ReadAllText(Path.Combine(Application.persistentDataPath, "GameData.xml")));
+    }
+}
