@@ -32,6 +32,8 @@ public class RunTests
         UnityEngine.Object.Instantiate(Resources.Load<PlayerController>("Prefabs/Scene/PlayerController"));
         CharacterPreLoader kLoader = new GameObject("CharacterPreLoader").AddComponent<CharacterPreLoader>();
         kLoader.StartCoroutine(kLoader.LoadData());
+        RoadPreLoader kRoadLoader = new GameObject("RoadPreLoader").AddComponent<RoadPreLoader>();
+        kRoadLoader.StartCoroutine(kRoadLoader.LoadData());
         Engine.Frame();
     }
 
