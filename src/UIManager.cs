@@ -313,11 +313,15 @@ public static class UIManager
 
     /// <summary>
     /// Closes the pop-up and takes it off the stack, with its close animation unless force; kOnCloseSuccess
-    /// runs once it has closed.
+    /// runs once it has closed. A pop-up no longer on the stack is left as it is: the pop-ups whose
+    /// Close calls UnPop(this) come back here from that Close.
     /// </summary>
     public static void UnPop(BasePopUI kPop, Action kOnCloseSuccess = null, bool force = false)
     {
-        m_arrPopStack.Remove(kPop);
+        if (!m_arrPopStack.Remove(kPop))
+        {
+            return;
+        }
         kPop.Close(!force, kOnCloseSuccess);
         RefreshMask();
     }

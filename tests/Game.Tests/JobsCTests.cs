@@ -1,0 +1,163 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using GameServerStandIn;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+/// <summary>
+/// Jobs 11, 12, 18 and 19 from the start, as host/Program.cs drives them: quests, tasks and
+/// achievements; sign-in, next-day gift and mail; settings; notices, update, web page and share.
+/// </summary>
+public class JobsCTests : IDisposable
+{
+    static GameServer s_kServer;
+    static string s_strPlayerId;
+
+    // Other tests' server and player, given back after each test here.
+    readonly string m_strServerUrl = GlobalConfig.server_base_url;
+    readonly string m_strResourceUrl = GlobalConfig.SERVER_RESOURCE_URL;
+    readonly string m_strPlayerId = SkyNetSDKController.PlayerId;
+
+    public void Dispose()
+    {
+        GlobalConfig.server_base_url = m_strServerUrl;
+        GlobalConfig.SERVER_RESOURCE_URL = m_strResourceUrl;
+        SkyNetSDKController.PlayerId = m_strPlayerId;
+        NewSignNet.signInfo = new SignInfo();
+    }
+
+    /// <summary>
+    /// The host's steps, once: a fresh save folder, the server stand-in, the Loading scene until it
+    /// asks for scene "Game", that scene's root objects, the sign-in, and the main page.
+    /// </summary>
+    static void Start()
+    {
+        if (s_kServer != null)
+        {
+            GlobalConfig.server_base_url = s_kServer.BaseUrl;
+            GlobalConfig.SERVER_RESOURCE_URL = s_kServer.BaseUrl;
+            SkyNetSDKController.PlayerId = s_strPlayerId;
+            // Back to the main page alone: the pop-ups an earlier test left open close.
+            foreach (BasePopUI kPop in GameObject.Find("UIRoot").GetComponentsInChildren<BasePopUI>())
+            {
+                UIManager.UnPop(kPop, null, true);
+            }
+            Frames(60);
+            return;
+        }
+        string strDir = Path.Combine(Path.GetTempPath(), "jobsC-" + Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(strDir);
+        Environment.SetEnvironmentVariable("GAME_DATA_DIR", strDir);
+        ((System.Collections.IDictionary)typeof(GDM).GetField("m_kSaveDataDic", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null)).Clear();
+        s_kServer = new GameServer(0);
+        s_kServer.Start();
+        GlobalConfig.server_base_url = s_kServer.BaseUrl;
+        GlobalConfig.SERVER_RESOURCE_URL = s_kServer.BaseUrl;
+
+        bool bGameAsked = false;
+        SceneManager.sceneRequested = delegate (string strScene) { bGameAsked |= strScene == "Game"; };
+        GameObject kHolder = new GameObject("Loading");
+        kHolder.SetActive(false);
+        PreLoadData kPreLoad = UnityEngine.Object.Instantiate(Resources.Load<PreLoadData>("Scenes/Loading/PreLoadData"), kHolder.transform);
+        foreach (Type t in new[] { typeof(BundleVersionPreLoader), typeof(ImagePreLoader), typeof(UIPreLoader), typeof(CharacterPreLoader), typeof(PetPreLoader), typeof(NewPetPreLoader), typeof(MonsterPreLoader), typeof(BulletPreLoader), typeof(RoadPreLoader) })
+        {
+            UnityEngine.Object.Instantiate(Resources.Load("Scenes/Loading/" + t.Name, t), kPreLoad.transform).name = t.Name;
+        }
+        kPreLoad.transform.parent = null;
+        RunUntil(() => bGameAsked);
+        foreach (Type t in new[] { typeof(SkyNetSDKController), typeof(DatacontrollerMgr), typeof(UICamera), typeof(AudioManager), typeof(CameraController), typeof(StartSceneController), typeof(RoadController), typeof(PlayerController), typeof(InputController), typeof(NewGamePet), typeof(GameController), typeof(AndroidVersionManager), typeof(EffectControl), typeof(AssetsManager) })
+        {
+            UnityEngine.Object.Instantiate(Resources.Load("Scenes/Game/" + t.Name, t)).name = t.Name;
+        }
+        Engine.Frame();
+        Assert.True(SkyNetPhone.SignIn(s_kServer.BaseUrl));
+        RunUntil(() => UIManager.m_kCurrentPageUI != null && UIManager.IsPageActive(UIPage.MainPage));
+        s_strPlayerId = SkyNetSDKController.PlayerId;
+    }
+
+    static void Frames(int iCount)
+    {
+        for (int i = 0; i < iCount; i++)
+        {
+            Engine.Frame();
+        }
+    }
+
+    /// <summary>
+    /// Frames until done holds; the server stand-in answers on its own thread.
+    /// </summary>
+    static void RunUntil(Func<bool> done)
+    {
+        DateTime end = DateTime.UtcNow.AddSeconds(20);
+        while (!done())
+        {
+            Assert.True(DateTime.UtcNow < end, "timed out");
+            Engine.Frame();
+            Thread.Sleep(1);
+        }
+    }
+
+    static T Pop<T>(UIPop ePop) where T : BasePopUI
+    {
+        UIManager.Pop(ePop);
+        Frames(60);
+        return UIManager.Get<T>(ePop);
+    }
+
+    /// <summary>
+    /// The player's click: the kit's OnClick message to the object, then frames.
+    /// </summary>
+    static void Click(Component kButton)
+    {
+        kButton.gameObject.SendMessage("OnClick");
+        Frames(60);
+    }
+
+    static int Gold
+    {
+        get { return PlayerItemManager.getCurrentItemNumByType(PLAYER_ITEM_TYPE.Gold); }
+    }
+
+    [Fact]
+    public void AchievementClaimPaysTheRewardAndMovesToTheNextStep()
+    {
+        Start();
+        for (int i = 0; i < 5; i++)
+        {
+            AchievementMgr.Instance.FinishAchv(ACHV_TYPE.Addive_Open_Box);
+        }
+        AchievementPopUp kPop = Pop<AchievementPopUp>(UIPop.AchvPopUp);
+        AchievementItem kItem = kPop.GetComponentsInChildren<AchievementItem>().First(a => a.UISprite_AchvBtnUnreceived.gameObject.activeInHierarchy);
+        int iBefore = Gold;
+
+        Click(kItem.UISprite_AchvBtnUnreceived);
+
+        Assert.Equal(iBefore + 500, Gold);
+        // The group moves on to its next step.
+        Assert.Contains(GDM.getSaveAbleData<NewAchievementSaveData>().mNewAchvList, a => a.achvId == 17102);
+    }
+    [Fact]
+    public void SignInPaysTodayAndItsDialogLeadsToTomorrowsGift()
+    {
+        Start();
+        // What UIShowOrderManager's sign-in step asks through ShouldPopupSignPage.
+        NewSignNet.LoadSignConfig();
+        RunUntil(() => NewSignNet.bIsActive);
+        SignPopUp kSign = Pop<SignPopUp>(UIPop.SignPopUp);
+        int iBefore = Gold;
+
+        Click(kSign.UIWidget_SignButton);
+        RunUntil(() => NewSignNet.signInfo.mSignData.canGet == 0);
+        Frames(60);
+
+        Assert.Equal(iBefore + 500, Gold);
+        GainItemDialog kDialog = UIManager.Get<GainItemDialog>(UIPop.GainItemDialog);
+        Click(NGUIUtils.FindGameObject(kDialog.gameObject, "mClickButton").transform);
+        MorrowPop kMorrow = UIManager.Get<MorrowPop>(UIPop.MorrowPop);
+        Assert.True(kMorrow.gameObject.activeInHierarchy);
+        Assert.Equal("第2天登录领取", kMorrow.UILabel_Title.text);
+    }
+}
