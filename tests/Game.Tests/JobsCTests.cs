@@ -160,4 +160,40 @@ public class JobsCTests : IDisposable
         Assert.True(kMorrow.gameObject.activeInHierarchy);
         Assert.Equal("第2天登录领取", kMorrow.UILabel_Title.text);
     }
+    [Fact]
+    public void ADailyQuestFinishedInARunPaysOnItsClaim()
+    {
+        Start();
+        // Past the three days of the new-player camp, runs count for the daily quests.
+        GDM.getSaveAbleData<NewDailyQuestSaveData>().m_newTrainTaskDay = 4;
+        DailyQuestItemSaveData kQuest = DailyQuestData.Instance.CurQuestList.First(q => q.questType != 29);
+        Cfg_DailyQuestConfig kCfg = DailyQuestData.GetConfigTaskById(kQuest.questId);
+        DailyQuestData.Instance.FinishQuest((DAILY_QUEST_TYPE)kQuest.questType, int.Parse(kCfg.ConditionValue));
+        ActivityUIManager kPage = Pop<ActivityUIManager>(UIPop.ActivityPage);
+        DailyQuestItem kItem = kPage.GetComponentsInChildren<DailyQuestItem>().Single(q => q.UISprite_GetPrizeButton.gameObject.activeInHierarchy);
+        int iBefore = PlayerItemManager.getItemNumById(kCfg.TaskItemId);
+
+        Click(kItem.UISprite_GetPrizeButton);
+
+        Assert.Equal(iBefore + kCfg.TaskItemNum, PlayerItemManager.getItemNumById(kCfg.TaskItemId));
+        Assert.True(kQuest.hasGotPrize);
+        Assert.True(kItem.UILabel_GottedPrizeLabel.gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void ANewPlayerTaskFinishedInRunsPaysOnItsClaim()
+    {
+        Start();
+        GDM.getSaveAbleData<NewDailyQuestSaveData>().m_newTrainTaskDay = 1;
+        DailyQuestData.Instance.FinishQuest(DAILY_QUEST_TYPE.Addive_Run_Distance, 1200);
+        DailyQuestData.Instance.FinishQuest(DAILY_QUEST_TYPE.Addive_Run_Distance, 800);
+        NewPlayerTaskPopUp kPop = Pop<NewPlayerTaskPopUp>(UIPop.NewPlayerTaskPopUp);
+        NewPlayerTaskItem kItem = kPop.GetComponentsInChildren<NewPlayerTaskItem>().Single(t => t.UISprite_TaskBtnUnreceived.gameObject.activeInHierarchy);
+        int iBefore = Gold;
+
+        Click(kItem.UISprite_TaskBtnUnreceived);
+
+        Assert.True(Gold > iBefore);
+        Assert.Contains(DailyQuestData.Instance.CurTaskList, t => t.taskType == (int)DAILY_QUEST_TYPE.Addive_Run_Distance && t.taskStatus == (int)TASK_STATUS.BLOCK);
+    }
 }
