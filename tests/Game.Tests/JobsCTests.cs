@@ -196,4 +196,32 @@ public class JobsCTests : IDisposable
         Assert.True(Gold > iBefore);
         Assert.Contains(DailyQuestData.Instance.CurTaskList, t => t.taskType == (int)DAILY_QUEST_TYPE.Addive_Run_Distance && t.taskStatus == (int)TASK_STATUS.BLOCK);
     }
+    static T Field<T>(object kObject, string strName)
+    {
+        return (T)kObject.GetType().GetField(strName, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(kObject);
+    }
+
+    [Fact]
+    public void SettingsSwitchTheMusicOffAndRenameThePlayer()
+    {
+        Start();
+        SettingUI kSetting = Pop<SettingUI>(UIPop.Setting);
+        bool bEffects = GDM.getSaveAbleData<GameData>().isOpenGameEffectsMusic;
+
+        Click(Field<CustomTroggle>(kSetting, "mGameMusicTog"));
+        Assert.Equal(!bEffects, GDM.getSaveAbleData<GameData>().isOpenGameEffectsMusic);
+
+        // The rename button's handler, as the prefab wires it.
+        kSetting.OnClickRename();
+        Frames(60);
+        InputDialogPage kInput = UIManager.Get<InputDialogPage>(UIPop.InputDialogPage);
+        kInput.UIInput_Inputbox.value = "Runner";
+        Click(kInput.UIButtonScale_YesButton);
+        RunUntil(() => GDM.getSaveAbleData<GameData>().bIsRename);
+        Frames(60);
+
+        Assert.Equal("Runner", GDM.getSaveAbleData<GameData>().m_strLocalNickName);
+        Assert.Equal("Runner", Field<UILabel>(kSetting, "mNickNameLab").text);
+        Assert.False(Field<UIButton>(kSetting, "mRenameBtn").gameObject.activeSelf);
+    }
 }
