@@ -374,7 +374,7 @@ namespace GameServerStandIn
             {
                 { "id", WeekId }, { "title", "公告" }, { "content", "欢迎来到游戏！" },
                 { "startTime", Stamp(WeekStart) }, { "endTime", Stamp(WeekStart.AddDays(7)) - 1 },
-                { "imgOperate", string.Empty }, { "imgUrl", string.Empty }, { "operateType", "close" },
+                { "imgOperate", string.Empty }, { "imgUrl", "notice/banner.png" }, { "operateType", "close" },
                 { "buttonDesc", "确定" }, { "hotArea", "0" },
             };
             return Ok(new Dictionary<string, object> { { "config", config } });

@@ -224,4 +224,23 @@ public class JobsCTests : IDisposable
         Assert.Equal("Runner", Field<UILabel>(kSetting, "mNickNameLab").text);
         Assert.False(Field<UIButton>(kSetting, "mRenameBtn").gameObject.activeSelf);
     }
+    [Fact]
+    public void TheWeeksNoticeShowsItsBannerAndItsButtonClosesIt()
+    {
+        Start();
+        NoticeMessageData.Instance.Init();
+        RunUntil(() => NoticeManager.Activitying && NoticeMessageData.Instance.IsBackgroundTextureReady);
+        // The start-up order's notice step.
+        NoticeDialogPopUp kNotice = UIManager.Get<NoticeDialogPopUp>(UIPop.NoticeDialogPopUp);
+        Assert.True(kNotice.CanOpen());
+        UIManager.Pop(UIPop.NoticeDialogPopUp);
+        Frames(60);
+        Assert.NotNull(kNotice.t_Bg.mainTexture);
+        Assert.Equal("确定", kNotice.l_GotoLabel.text);
+
+        Click(kNotice.b_GoTo);
+
+        Assert.False(kNotice.gameObject.activeSelf);
+        Assert.False(kNotice.CanOpen());
+    }
 }
