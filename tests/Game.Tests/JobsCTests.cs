@@ -68,7 +68,7 @@ public class JobsCTests : IDisposable
         }
         kPreLoad.transform.parent = null;
         RunUntil(() => bGameAsked);
-        foreach (Type t in new[] { typeof(SkyNetSDKController), typeof(DatacontrollerMgr), typeof(UICamera), typeof(AudioManager), typeof(CameraController), typeof(StartSceneController), typeof(RoadController), typeof(PlayerController), typeof(InputController), typeof(NewGamePet), typeof(GameController), typeof(AndroidVersionManager), typeof(EffectControl), typeof(AssetsManager) })
+        foreach (Type t in new[] { typeof(SkyNetSDKController), typeof(DatacontrollerMgr), typeof(UICamera), typeof(AudioManager), typeof(CameraController), typeof(StartSceneController), typeof(RoadController), typeof(PlayerController), typeof(InputController), typeof(NewGamePet), typeof(GameController), typeof(AssetsManager), typeof(NewGamePetGuide), typeof(EffectControl), typeof(AndroidVersionManager) })
         {
             UnityEngine.Object.Instantiate(Resources.Load("Scenes/Game/" + t.Name, t)).name = t.Name;
         }
