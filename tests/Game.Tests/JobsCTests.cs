@@ -159,6 +159,10 @@ public class JobsCTests : IDisposable
         MorrowPop kMorrow = UIManager.Get<MorrowPop>(UIPop.MorrowPop);
         Assert.True(kMorrow.gameObject.activeInHierarchy);
         Assert.Equal("第2天登录领取", kMorrow.UILabel_Title.text);
+
+        // Its Close takes it off the stack through UIManager.UnPop, which closes it once.
+        Click(kMorrow.UISprite_GetBtn);
+        Assert.False(kMorrow.gameObject.activeSelf);
     }
     [Fact]
     public void ADailyQuestFinishedInARunPaysOnItsClaim()
