@@ -8,8 +8,8 @@ using UnityEngine.SceneManagement;
 using Xunit;
 
 /// <summary>
-/// Jobs 11, 12, 18 and 19 from the start, as host/Program.cs drives them: quests, tasks and
-/// achievements; sign-in, next-day gift and mail; settings; notices, update, web page and share.
+/// Jobs 11, 12, 18 and 19 from the start, as host/Program.cs drives them: daily quests, new-player
+/// tasks and achievements paid on their claim; sign-in to the next-day gift; settings; the notice.
 /// </summary>
 public class JobsCTests : IDisposable
 {
