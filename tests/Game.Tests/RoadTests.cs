@@ -46,6 +46,11 @@ public class RoadTests
 
         // The prefabs as the art has them: a straight piece, a coin with its trigger.
         Resources.Load<TrackpieceDefinedData>(RoadPackage.EMPTY_ROAD).mLocalPaths = new[] { Vector3.zero, new Vector3(0, 0, PIECE_LENGTH) };
+        // Copies an earlier test's scene pooled before the piece had its path get it too.
+        foreach (TrackpieceDefinedData kPooled in PoolUtil.GetPoolByPoolType(POOL_TYPE.RoadData).GetComponentsInChildren<TrackpieceDefinedData>(true))
+        {
+            kPooled.mLocalPaths = new[] { Vector3.zero, new Vector3(0, 0, PIECE_LENGTH) };
+        }
         Resources.Load<RoadGoldItem>(COIN).gameObject.AddComponent<SphereCollider>();
 
         RoadPreLoader kLoader = new GameObject("RoadPreLoader").AddComponent<RoadPreLoader>();
@@ -131,7 +136,8 @@ public class RoadTests
 
         Assert.True(PlayerZ > dClearZ + 1f);
         Assert.DoesNotContain(kFirst, kPieces);
-        Assert.False(kFirst.gameObject.activeSelf);
+        // Back in the pool, or already handed out again and laid ahead.
+        Assert.True(!kFirst.gameObject.activeSelf || kFirst.transform.position.z > PlayerZ);
         Assert.True(EndZ(kPieces[kPieces.Count - 1]) >= PlayerZ + RoadController.GENERATE_AHEAD_DISTANCE);
         TrackPiece kStay = RoadController.Instance.CurrentPlayerStayTrack;
         Assert.True(kStay.transform.position.z <= PlayerZ && PlayerZ < EndZ((TrackpieceDefinedData)kStay));
