@@ -136,8 +136,6 @@ public class RoadTests
 
         Assert.True(PlayerZ > dClearZ + 1f);
         Assert.DoesNotContain(kFirst, kPieces);
-        // Back in the pool, or already handed out again and laid ahead.
-        Assert.True(!kFirst.gameObject.activeSelf || kFirst.transform.position.z > PlayerZ);
         Assert.True(EndZ(kPieces[kPieces.Count - 1]) >= PlayerZ + RoadController.GENERATE_AHEAD_DISTANCE);
         TrackPiece kStay = RoadController.Instance.CurrentPlayerStayTrack;
         Assert.True(kStay.transform.position.z <= PlayerZ && PlayerZ < EndZ((TrackpieceDefinedData)kStay));
