@@ -116,7 +116,9 @@ public static class Program
                     kInput.GetComponent<UIInput>().value = arrTyped[1];
                     continue;
                 }
-                GameObject kButton = FindOnScreen(strButton);
+                // A button not on screen yet is waited for, as a player waits for the next page.
+                GameObject kButton = null;
+                RunUntil(() => (kButton = FindOnScreen(strButton)) != null);
                 if (kButton == null)
                 {
                     return Fail("no button " + strButton + " on screen");

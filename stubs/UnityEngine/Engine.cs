@@ -654,7 +654,7 @@ namespace UnityEngine
 
         /// <summary>As Unity's serializer leaves a new script: serialized strings, arrays, lists and
         /// [Serializable] class fields that are still null start blank.</summary>
-        static void InitSerialized(object target, int depth)
+        internal static void InitSerialized(object target, int depth)
         {
             for (Type t = target.GetType(); t != null && t != typeof(object) && !IsEngineType(t); t = t.BaseType)
             {
