@@ -439,6 +439,8 @@ namespace UnityEngine
             s_kContacts = now;
             foreach (ValueTuple<Collider, Collider> pair in entered)
             {
+                // A collider that an earlier contact of this frame switched off (a picked coin) touches no more.
+                if (!pair.Item1.enabled || !pair.Item1.gameObject.activeInHierarchy || !pair.Item2.enabled || !pair.Item2.gameObject.activeInHierarchy) continue;
                 SendTrigger(pair.Item1, pair.Item2, "OnTriggerEnter");
                 SendTrigger(pair.Item2, pair.Item1, "OnTriggerEnter");
             }

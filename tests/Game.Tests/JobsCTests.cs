@@ -33,7 +33,7 @@ public class JobsCTests : IDisposable
     /// The host's steps, once: a fresh save folder, the server stand-in, the Loading scene until it
     /// asks for scene "Game", that scene's root objects, the sign-in, and the main page.
     /// </summary>
-    static void Start()
+    internal static void Start()
     {
         if (s_kServer != null)
         {

@@ -44,22 +44,20 @@ public class RoadTests
             Engine.Frame();
         }
 
-        // The prefabs as the art has them: a straight piece, a coin with its trigger.
+        // The prefabs as the art has them: a straight piece (the coin's trigger is in prefabs.txt).
         Resources.Load<TrackpieceDefinedData>(RoadPackage.EMPTY_ROAD).mLocalPaths = new[] { Vector3.zero, new Vector3(0, 0, PIECE_LENGTH) };
         // Copies an earlier test's scene pooled before the piece had its path get it too.
         foreach (TrackpieceDefinedData kPooled in PoolUtil.GetPoolByPoolType(POOL_TYPE.RoadData).GetComponentsInChildren<TrackpieceDefinedData>(true))
         {
             kPooled.mLocalPaths = new[] { Vector3.zero, new Vector3(0, 0, PIECE_LENGTH) };
         }
-        Resources.Load<RoadGoldItem>(COIN).gameObject.AddComponent<SphereCollider>();
 
         RoadPreLoader kLoader = new GameObject("RoadPreLoader").AddComponent<RoadPreLoader>();
         kLoader.StartCoroutine(kLoader.LoadData());
         Engine.Frame();
-        kLoader.AddRoadData(NewRoadData("NormalRoad", Road_Base_Type.NormalRoad));
-        foreach (string strBoss in new[] { "BossStart", "BossLoop", "BossEnd" })
+        if (PlayerController.Instance.GetComponentsInChildren<CharacterPickItemController>(true).Length > 0)
         {
-            kLoader.AddRoadData(NewRoadData(strBoss, Road_Base_Type.Boss));
+            return;
         }
 
         // The character's coin trigger, a child of the player as in its prefab.
@@ -99,6 +97,12 @@ public class RoadTests
     static GameController StartRun()
     {
         BuildScene();
+        // In the road loader of the scene now, in place of the shipped road data of that name.
+        RoadPreLoader.Instance.AddRoadData(NewRoadData("NormalRoad", Road_Base_Type.NormalRoad));
+        foreach (string strBoss in new[] { "BossStart", "BossLoop", "BossEnd" })
+        {
+            RoadPreLoader.Instance.AddRoadData(NewRoadData(strBoss, Road_Base_Type.Boss));
+        }
         GameController kGame = ISingleton<GameController>.Instance;
         UIManager.CloseCurrentPage(() => kGame.ChangeMode(GAME_MODE_TYPE.PreGame));
         RunUntil(() => kGame.IsCurrentModeType(GAME_MODE_TYPE.Running), 60);

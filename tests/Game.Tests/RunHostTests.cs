@@ -1,0 +1,49 @@
+using System;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// Issue 12's run from the start, as the host drives it: the main page's start button, a run on the
+/// shipped road data until the block kills, the revive page declined, the result page.
+/// </summary>
+public class RunHostTests
+{
+    static GameObject OnPage(Component kUI, string strName)
+    {
+        Transform kButton = kUI.GetComponentsInChildren<Transform>().FirstOrDefault(t => t.name == strName);
+        return kButton == null ? null : kButton.gameObject;
+    }
+
+    static void RunUntil(Func<bool> kDone)
+    {
+        for (int i = 0; i < 3000 && !kDone(); i++)
+        {
+            Engine.Frame();
+        }
+    }
+
+    [Fact]
+    public void ARunOnTheShippedRoadEndsOnTheResultPageWithItsGoldSaved()
+    {
+        JobsCTests.Start();
+        int iGoldBefore = GDM.getSaveAbleData<GameData>().GoldNum;
+
+        OnPage(UIManager.m_kCurrentPageUI, "UIButtonScale_StartButton").SendMessage("OnClick");
+        RunUntil(() => UIManager.IsPageActive(UIPage.ReviveUI));
+        Assert.True(UIManager.IsPageActive(UIPage.ReviveUI));
+        Assert.Equal(DEATH_TYPE.DeathBounce, DeathMode.mDeathType);
+        Assert.True(GameRoundInfo.GoldNum.Value > 0);
+        float dMulti = SingleTon<PetSkillManager>.Instance.GoldMultiply + GDM.getSaveAbleData<GameData>().ItemSocreMulti;
+        int iExpected = Mathf.FloorToInt(GameRoundInfo.RealGoldNum.Value * (1 + dMulti));
+
+        // The player waits for the give-up button to show, as the host does.
+        ReviveUI kRevive = GameObject.Find("UIRoot").GetComponentInChildren<ReviveUI>();
+        RunUntil(() => OnPage(kRevive, "mCloseBtn") != null);
+        OnPage(kRevive, "mCloseBtn").SendMessage("OnClick");
+        RunUntil(() => UIManager.IsPageActive(UIPage.GameResultUI));
+
+        Assert.True(UIManager.IsPageActive(UIPage.GameResultUI));
+        Assert.Equal(iGoldBefore + iExpected, GDM.getSaveAbleData<GameData>().GoldNum);
+    }
+}
