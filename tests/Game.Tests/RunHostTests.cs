@@ -45,5 +45,9 @@ public class RunHostTests
 
         Assert.True(UIManager.IsPageActive(UIPage.GameResultUI));
         Assert.Equal(iGoldBefore + iExpected, GDM.getSaveAbleData<GameData>().GoldNum);
+
+        // Back to the town for the tests that share this start.
+        UIManager.CloseCurrentPage();
+        RunUntil(() => UIManager.IsPageActive(UIPage.MainPage));
     }
 }
