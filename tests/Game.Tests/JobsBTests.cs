@@ -1,0 +1,79 @@
+using System;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// Jobs 8, 9, 10 and 20 as a player drives them: shop and flash sale, mystery boxes, lottery and
+/// the operators' payment pop-ups, on prefab placeholders, a fresh save and the SDK stand-in.
+/// </summary>
+public class JobsBTests
+{
+    /// <summary>
+    /// A fresh player: an empty save folder and no save in GDM's cache, the scene objects the pages
+    /// reach (as host/Program.cs builds them), and no purchase waiting from an earlier test.
+    /// </summary>
+    static void FreshPlayer()
+    {
+        string strDir = Path.Combine(Path.GetTempPath(), "jobsB-" + Guid.NewGuid().ToString("N"));
+        Environment.SetEnvironmentVariable("GAME_DATA_DIR", strDir);
+        ((System.Collections.IDictionary)typeof(GDM).GetField("m_kSaveDataDic", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null)).Clear();
+        if (PlayerController.Instance == null)
+        {
+            // The sounds play on the player and load through AssetsManager.
+            foreach (Type t in new[] { typeof(SkyNetSDKController), typeof(AudioManager), typeof(AssetsManager), typeof(EffectControl), typeof(PlayerController) })
+            {
+                UnityEngine.Object.Instantiate(Resources.Load("Scenes/Game/" + t.Name, t)).name = t.Name;
+            }
+        }
+        SkyNetSDKController.ClearPurchseCallBack();
+        Frames(1);
+    }
+
+    static void Frames(int iCount)
+    {
+        for (int i = 0; i < iCount; i++)
+        {
+            Engine.Frame();
+        }
+    }
+
+    /// <summary>
+    /// The kit's click on the active object of that name under ui (the nth one), then frames.
+    /// </summary>
+    static void Click(Component kUI, string strName, int iNth = 1)
+    {
+        Transform kButton = kUI.GetComponentsInChildren<Transform>().Where(t => t.name == strName).ElementAt(iNth - 1);
+        kButton.gameObject.SendMessage("OnClick");
+        Frames(90);
+    }
+
+    static GameData Player
+    {
+        get { return GDM.getSaveAbleData<GameData>(); }
+    }
+
+    [Fact]
+    public void SilverBoxOpenedWithDiamondsGivesItsPrizes()
+    {
+        FreshPlayer();
+        // Past the box guide (which gives its own first reward), with one silver box.
+        GDM.getSaveAbleData<NewGuideSaveData>().m_bExcutedBoxGuide = true;
+        GDM.getSaveAbleData<BoxSaveData>().OwnBoxNum = 1;
+        UIManager.Open(UIPage.MysteryBoxPage);
+        Frames(60);
+        CollectedBoxPanel kSilver = UIManager.Get<MysteryBoxPage>(UIPage.MysteryBoxPage).GetComponentInChildren<CollectedBoxPanel>();
+        int iDiamond = Player.DiamondNum;
+
+        Click(kSilver, "UIWidget_OpenButton");
+        Assert.True(GDM.getSaveAbleData<BoxSaveData>().m_uiSilverBoxOpenTime > ServerTime.Instance.CurrentTimeStamp);
+        Click(kSilver, "UIWidget_DiamondOpenButton");
+
+        BoxSaveData kBox = GDM.getSaveAbleData<BoxSaveData>();
+        Assert.Equal(0, kBox.OwnBoxNum);
+        Assert.Equal(0L, kBox.m_uiSilverBoxOpenTime);
+        // 20 diamonds to skip the wait; one of the two prizes may be 10 diamonds.
+        Assert.Contains(Player.DiamondNum, new[] { iDiamond - 20, iDiamond - 10 });
+    }
+}
