@@ -76,4 +76,49 @@ public class JobsBTests
         // 20 diamonds to skip the wait; one of the two prizes may be 10 diamonds.
         Assert.Contains(Player.DiamondNum, new[] { iDiamond - 20, iDiamond - 10 });
     }
+
+    [Fact]
+    public void LotteryDrawSpendsATicketGivesTheSlotsPrizeAndOffersTheRest()
+    {
+        FreshPlayer();
+        Player.TicketNum = 1;
+        UIManager.Open(UIPage.LotteryPage);
+        Frames(60);
+        LotteryPage kPage = UIManager.Get<LotteryPage>(UIPage.LotteryPage);
+        LotteryMgr kLottery = ISingleton<LotteryMgr>.Instance;
+
+        Click(kPage, "m_kRollButton");
+        Frames(600);
+
+        Assert.Equal(0, Player.TicketNum);
+        Assert.False(kPage.mLotteryRoller.bRolling);
+        Cfg_LotteryConfig kWon = ConfigData.Instance.LotteryConfigDic[kLottery.GetLotteryID(kLottery.GetLastDrawLotteryIndex())];
+        Assert.Equal(kWon.ItemNum, kLottery.itemResult.Value);
+        Assert.True(UIManager.Get<LotteryAwardPopUp>(UIPop.LotteryAwardPopUp).gameObject.activeInHierarchy);
+    }
+
+    [Fact]
+    public void ShopSellsGoodsForGoldAndLeavesAPaidItemUnpaid()
+    {
+        FreshPlayer();
+        UIManager.Open(UIPage.ShopPage);
+        Frames(60);
+        NewShopPage kShop = UIManager.Get<NewShopPage>(UIPage.ShopPage);
+        int iGold = Player.GoldNum, iGems = Player.ReviveGemNum, iDiamond = Player.DiamondNum;
+
+        // The gold tab's second item: 3 revive gems for 3000 gold.
+        Click(kShop, "UIButton_ShopTabGold");
+        Click(kShop, "UIButton_ShopItemButton", 2);
+        Assert.Equal(iGold - 3000, Player.GoldNum);
+        Assert.Equal(iGems + 3, Player.ReviveGemNum);
+
+        // The diamond tab's first item: 60 diamonds for 6 yuan, confirmed, and the store refuses.
+        Click(kShop, "UIButton_ShopTabDiamond");
+        Click(kShop, "UIButton_ShopItemButton");
+        Click(UIManager.Get<DialogPage>(UIPop.DialogPage), "UISprite_YesButton");
+        Assert.Equal("com.game.diamond60", SkyNetPhone.AnswerPendingPurchase());
+        Frames(10);
+        Assert.Null(SkyNetPhone.AnswerPendingPurchase());
+        Assert.Equal(iDiamond, Player.DiamondNum);
+    }
 }
