@@ -19,15 +19,33 @@ public class JobsBTests
         string strDir = Path.Combine(Path.GetTempPath(), "jobsB-" + Guid.NewGuid().ToString("N"));
         Environment.SetEnvironmentVariable("GAME_DATA_DIR", strDir);
         ((System.Collections.IDictionary)typeof(GDM).GetField("m_kSaveDataDic", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null)).Clear();
+        if (GameObject.Find("SkyNetSDKController") == null)
+        {
+            new GameObject("SkyNetSDKController").AddComponent<SkyNetSDKController>();
+        }
         if (PlayerController.Instance == null)
         {
-            // The sounds play on the player and load through AssetsManager.
-            foreach (Type t in new[] { typeof(SkyNetSDKController), typeof(AudioManager), typeof(AssetsManager), typeof(EffectControl), typeof(PlayerController) })
-            {
-                UnityEngine.Object.Instantiate(Resources.Load("Scenes/Game/" + t.Name, t)).name = t.Name;
-            }
+            // The run's scene as RoadTests builds it (the sounds play on the player and load
+            // through AssetsManager), so a run test after these finds it whole.
+            UnityEngine.Object.Instantiate(Resources.Load<CameraController>("Prefabs/Scene/CameraController"));
+            UnityEngine.Object.Instantiate(Resources.Load<AudioManager>("Prefabs/Scene/AudioManager"));
+            UnityEngine.Object.Instantiate(Resources.Load<AssetsManager>("Prefabs/Scene/AssetsManager"));
+            UnityEngine.Object.Instantiate(Resources.Load<NewGamePet>("Prefabs/Scene/NewGamePet"));
+            UnityEngine.Object.Instantiate(Resources.Load<NewGamePetGuide>("Prefabs/Scene/NewGamePetGuide"));
+            UnityEngine.Object.Instantiate(Resources.Load<EffectControl>("Prefabs/Scene/EffectControl"));
+            new GameObject("RoadController").AddComponent<RoadController>();
+            new GameObject("DatacontrollerMgr").AddComponent<DatacontrollerMgr>();
+            UnityEngine.Object.Instantiate(Resources.Load<PlayerController>("Prefabs/Scene/PlayerController"));
+            CharacterPreLoader kCharLoader = new GameObject("CharacterPreLoader").AddComponent<CharacterPreLoader>();
+            kCharLoader.StartCoroutine(kCharLoader.LoadData());
         }
         SkyNetSDKController.ClearPurchseCallBack();
+        // A run left by another test would open its own pages over these.
+        GameController kGame = UnityEngine.Object.FindObjectOfType<GameController>();
+        if (kGame != null)
+        {
+            kGame.ChangeMode(GAME_MODE_TYPE.None);
+        }
         Frames(1);
     }
 
