@@ -40,13 +40,11 @@ public class JobsBTests
             kCharLoader.StartCoroutine(kCharLoader.LoadData());
         }
         SkyNetSDKController.ClearPurchseCallBack();
-        // A run left by another test would open its own pages over these.
-        GameController kGame = UnityEngine.Object.FindObjectOfType<GameController>();
-        if (kGame != null)
-        {
-            kGame.ChangeMode(GAME_MODE_TYPE.None);
-        }
+        // The game controller opens the main page when it starts, and a run left by another test
+        // would open its own pages: started, then out of every mode.
+        GameController kGame = ISingleton<GameController>.Instance;
         Frames(1);
+        kGame.ChangeMode(GAME_MODE_TYPE.None);
     }
 
     static void Frames(int iCount)
@@ -138,5 +136,30 @@ public class JobsBTests
         Frames(10);
         Assert.Null(SkyNetPhone.AnswerPendingPurchase());
         Assert.Equal(iDiamond, Player.DiamondNum);
+    }
+
+    [Fact]
+    public void OperatorPaymentPopUpsEndInTheStoresRefusal()
+    {
+        FreshPlayer();
+        Cfg_ProductInfoConfig kProduct = ConfigData.Instance.ProductInfoConfigDic[40001];
+        bool? bPaid = null;
+        // As PurchaseUtil opens it on a vivo build: the vivo pay goes to the store, which refuses.
+        VivoPaymentPopup.PurchaseProduct(kProduct, b => bPaid = b);
+        Frames(30);
+        VivoPaymentPopup kVivo = UIManager.Get<VivoPaymentPopup>(UIPop.VivoPaymentPop);
+        Click(kVivo, "UISprite_VivoPayment");
+        Assert.Equal(kProduct.ProductID, SkyNetPhone.AnswerPendingPurchase());
+        Frames(60);
+        Assert.False(bPaid.Value);
+        Assert.False(kVivo.gameObject.activeInHierarchy);
+
+        // The telecom pop-up shows the price and hands the player's choice on to the purchase.
+        CTCCPaymentPopup.Show(kProduct.ProductName, kProduct.CostPrice, b => bPaid = b);
+        Frames(30);
+        CTCCPaymentPopup kCtcc = UIManager.Get<CTCCPaymentPopup>(UIPop.CTCCPaymentPopup);
+        Assert.Equal("¥6元/次", kCtcc.UILabel_ProductPrice.text);
+        Click(kCtcc, "UISprite_NormalPayment");
+        Assert.True(bPaid.Value);
     }
 }
