@@ -79,6 +79,13 @@ public static class Program
             return Fail("the main page did not open");
         }
         Console.WriteLine("player: " + SkyNetSDKController.PlayerId);
+        // The player looks at the main page while the answers to the requests sent since sign-in
+        // come in (gift bags and the like), at most 10 s.
+        System.Collections.IList arrPosts = (System.Collections.IList)typeof(DatacontrollerMgr).GetField("mPostList", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(DatacontrollerMgr.ShareInstance);
+        for (DateTime end = DateTime.UtcNow.AddSeconds(10); arrPosts.Count > 0 && DateTime.UtcNow < end; System.Threading.Thread.Sleep(1))
+        {
+            Engine.Frame();
+        }
 
         Dictionary<string, string> dicSaveBefore = ReadSaves();
         if (args.Length > 0)

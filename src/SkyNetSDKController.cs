@@ -76,6 +76,7 @@ public class SkyNetSDKController : MonoBehaviour {
             OnLoginSuccess();
         }
         m_bLogined = true;
+        GiftBagMgr.Instance.Init();
     }
 
     public void OnPurchaseSuccessWithChannel(string channelType)

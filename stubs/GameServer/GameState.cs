@@ -108,6 +108,7 @@ namespace GameServerStandIn
             new object[] { "MainPagePackageA", 100, 2, new[] { "40080", "40034" } },
             new object[] { "ShopGift", 100, 2, new[] { "40034", "40080" } },
             new object[] { "OverGift", 30, 4, new[] { "40080", "40034" } },
+            new object[] { "SupermarketPage", 100, 2, new[] { "40080", "40034" } },
         };
 
         /// <summary>

@@ -103,13 +103,19 @@ public class JobsBTests
         LotteryPage kPage = UIManager.Get<LotteryPage>(UIPage.LotteryPage);
         LotteryMgr kLottery = ISingleton<LotteryMgr>.Instance;
 
+        // The first draw of a day in the free days after the first login costs no ticket.
+        bool bFree = LotteryMgr.FreeActivitying && !Player.bUseTodayLottery;
+
         Click(kPage, "m_kRollButton");
         Frames(600);
 
-        Assert.Equal(0, Player.TicketNum);
         Assert.False(kPage.mLotteryRoller.bRolling);
         Cfg_LotteryConfig kWon = ConfigData.Instance.LotteryConfigDic[kLottery.GetLotteryID(kLottery.GetLastDrawLotteryIndex())];
-        Assert.Equal(kWon.ItemNum, kLottery.itemResult.Value);
+        // A pet or character the player has already comes as diamonds.
+        Assert.Contains(kLottery.itemResult.Key, new[] { kWon.ItemID, -1 });
+        Assert.Equal(kLottery.itemResult.Key == -1 ? kWon.ReplaceDiamondNum : kWon.ItemNum, kLottery.itemResult.Value);
+        int iTicketsWon = kWon.ItemID == ItemUtil.GetItemByType(PLAYER_ITEM_TYPE.Ticket).ID ? kWon.ItemNum : 0;
+        Assert.Equal((bFree ? 1 : 0) + iTicketsWon, Player.TicketNum);
         Assert.True(UIManager.Get<LotteryAwardPopUp>(UIPop.LotteryAwardPopUp).gameObject.activeInHierarchy);
     }
 
