@@ -1,4 +1,5 @@
 using System;
+using GameServerStandIn;
 using System.IO;
 using System.Linq;
 using UnityEngine;
@@ -167,5 +168,43 @@ public class JobsBTests
         Assert.Equal("¥6元/次", kCtcc.UILabel_ProductPrice.text);
         Click(kCtcc, "UISprite_NormalPayment");
         Assert.True(bPaid.Value);
+    }
+
+    [Fact]
+    public void GiftBagFromTheServerOpensItsPopUpAndStaysUnpaid()
+    {
+        FreshPlayer();
+        string strServer = GlobalConfig.server_base_url, strResource = GlobalConfig.SERVER_RESOURCE_URL;
+        using (GameServer kServer = new GameServer(0))
+        {
+            kServer.Start();
+            GlobalConfig.server_base_url = GlobalConfig.SERVER_RESOURCE_URL = kServer.BaseUrl;
+            if (GameObject.Find("ImagePreLoader") == null)
+            {
+                new GameObject("ImagePreLoader").AddComponent<ImagePreLoader>();
+            }
+            // Sign-in starts the gift bags: their server configs, then their images.
+            Assert.True(SkyNetPhone.SignIn(kServer.BaseUrl));
+            Cfg_ShopConfig kNovice = ConfigData.Instance.ShopConfigDic[30030];
+            DateTime end = DateTime.UtcNow.AddSeconds(10);
+            while (DateTime.UtcNow < end && (GiftBagMgr.Instance.GetGiftBagServerConfigByID(kNovice.CostId) == null || !GiftBagMgr.Instance.GetGiftBagServerConfigByID(kNovice.CostId).IsBackgroundTextureReady))
+            {
+                Frames(1);
+                System.Threading.Thread.Sleep(1);
+            }
+
+            NewGiftBagPopUp kGift = UIManager.Get<NewGiftBagPopUp>(UIPop.GiftBagPage);
+            Assert.True(kGift.CanOpen(kNovice, COMMERCIAL_BUY_SCENE.PagePush));
+            UIManager.Pop(UIPop.GiftBagPage);
+            Frames(30);
+            Assert.Equal("1元购买", kGift.UILabel_BuyLabel.text);
+            Click(kGift, "UIButton_Buy");
+            Click(UIManager.Get<DialogPage>(UIPop.DialogPage), "UISprite_YesButton");
+            Assert.Equal("com.game.novicegift", SkyNetPhone.AnswerPendingPurchase());
+            Frames(10);
+            Assert.DoesNotContain(kNovice.ID, GDM.getSaveAbleData<GiftBagSaveData>().AlreadyBuyGiftBagIDList);
+            GlobalConfig.server_base_url = strServer;
+            GlobalConfig.SERVER_RESOURCE_URL = strResource;
+        }
     }
 }
