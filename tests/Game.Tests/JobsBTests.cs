@@ -170,10 +170,11 @@ public class JobsBTests
         Assert.True(bPaid.Value);
     }
 
-    [Fact]
-    public void GiftBagFromTheServerOpensItsPopUpAndStaysUnpaid()
+    /// <summary>
+    /// Runs kAction signed in on a game server stand-in of its own, as the host starts one.
+    /// </summary>
+    static void WithServer(Action kAction)
     {
-        FreshPlayer();
         string strServer = GlobalConfig.server_base_url, strResource = GlobalConfig.SERVER_RESOURCE_URL;
         using (GameServer kServer = new GameServer(0))
         {
@@ -183,15 +184,39 @@ public class JobsBTests
             {
                 new GameObject("ImagePreLoader").AddComponent<ImagePreLoader>();
             }
-            // Sign-in starts the gift bags: their server configs, then their images.
-            Assert.True(SkyNetPhone.SignIn(kServer.BaseUrl));
-            Cfg_ShopConfig kNovice = ConfigData.Instance.ShopConfigDic[30030];
-            DateTime end = DateTime.UtcNow.AddSeconds(10);
-            while (DateTime.UtcNow < end && (GiftBagMgr.Instance.GetGiftBagServerConfigByID(kNovice.CostId) == null || !GiftBagMgr.Instance.GetGiftBagServerConfigByID(kNovice.CostId).IsBackgroundTextureReady))
+            try
             {
-                Frames(1);
-                System.Threading.Thread.Sleep(1);
+                Assert.True(SkyNetPhone.SignIn(kServer.BaseUrl));
+                kAction();
             }
+            finally
+            {
+                GlobalConfig.server_base_url = strServer;
+                GlobalConfig.SERVER_RESOURCE_URL = strResource;
+            }
+        }
+    }
+
+    /// <summary>
+    /// Frames until bDone holds (a server's answer came), at most 10 s.
+    /// </summary>
+    static void FramesUntil(Func<bool> bDone)
+    {
+        for (DateTime end = DateTime.UtcNow.AddSeconds(10); !bDone() && DateTime.UtcNow < end; System.Threading.Thread.Sleep(1))
+        {
+            Engine.Frame();
+        }
+    }
+
+    [Fact]
+    public void GiftBagFromTheServerOpensItsPopUpAndStaysUnpaid()
+    {
+        FreshPlayer();
+        // Sign-in starts the gift bags: their server configs, then their images.
+        WithServer(() =>
+        {
+            Cfg_ShopConfig kNovice = ConfigData.Instance.ShopConfigDic[30030];
+            FramesUntil(() => GiftBagMgr.Instance.GetGiftBagServerConfigByID(kNovice.CostId) != null && GiftBagMgr.Instance.GetGiftBagServerConfigByID(kNovice.CostId).IsBackgroundTextureReady);
 
             NewGiftBagPopUp kGift = UIManager.Get<NewGiftBagPopUp>(UIPop.GiftBagPage);
             Assert.True(kGift.CanOpen(kNovice, COMMERCIAL_BUY_SCENE.PagePush));
@@ -203,8 +228,32 @@ public class JobsBTests
             Assert.Equal("com.game.novicegift", SkyNetPhone.AnswerPendingPurchase());
             Frames(10);
             Assert.DoesNotContain(kNovice.ID, GDM.getSaveAbleData<GiftBagSaveData>().AlreadyBuyGiftBagIDList);
-            GlobalConfig.server_base_url = strServer;
-            GlobalConfig.SERVER_RESOURCE_URL = strResource;
-        }
+        });
+    }
+
+    [Fact]
+    public void RechargeRewardAsksTheSamePhoneNumberTwiceAndTheServerHasNoPaidOrder()
+    {
+        FreshPlayer();
+        WithServer(() =>
+        {
+            UIManager.Pop(UIPop.RechargeInputPhonePop, () => UIManager.Get<RechargeInputPhonePop>(UIPop.RechargeInputPhonePop).Show(new RechargeAwardConfig { orderId = "1", productId = 40001 }));
+            Frames(30);
+            RechargeInputPhonePop kPop = UIManager.Get<RechargeInputPhonePop>(UIPop.RechargeInputPhonePop);
+            kPop.UIInput_InputItem1.value = "1380013800";
+            Click(kPop, "UISprite_YesButton");
+            Assert.Equal("请输入11位手机号码", kPop.UILabel_WrongTips.text);
+            kPop.UIInput_InputItem1.value = "13800138000";
+            kPop.UIInput_InputItem2.value = "13800138001";
+            Click(kPop, "UISprite_YesButton");
+            Assert.Equal("两次输入的手机号码不一致", kPop.UILabel_WrongTips.text);
+
+            // No order was ever paid: the billing stand-in never pays.
+            kPop.UIInput_InputItem2.value = "13800138000";
+            kPop.UILabel_WrongTips.text = string.Empty;
+            Click(kPop, "UISprite_YesButton");
+            FramesUntil(() => kPop.UILabel_WrongTips.text.Length > 0);
+            Assert.Equal("领取失败，错误码：7014", kPop.UILabel_WrongTips.text);
+        });
     }
 }
