@@ -5,7 +5,7 @@
 // the code has opened the main page. Then it opens the page or pop-up named on its command line,
 // clicks the buttons named after it, runs frames, and prints what is on screen.
 //
-//   dotnet run --project host -- [PageOrPopUp] [Button ...]
+//   dotnet run --project host -- [PageOrPopUp] [Button | Parent/Button | Input=text ...]
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -36,7 +36,7 @@ public static class Program
         typeof(SkyNetSDKController), typeof(DatacontrollerMgr), typeof(UICamera), typeof(AudioManager),
         typeof(CameraController), typeof(StartSceneController), typeof(RoadController), typeof(PlayerController),
         typeof(InputController), typeof(NewGamePet), typeof(GameController), typeof(AssetsManager),
-        typeof(NewGamePetGuide), typeof(EffectControl),
+        typeof(NewGamePetGuide), typeof(EffectControl), typeof(AndroidVersionManager),
     };
 
     const int MAX_FRAMES = 3000;
@@ -110,6 +110,19 @@ public static class Program
             RunFrames(FRAMES_AFTER_CLICK);
             foreach (string strButton in args.Skip(1))
             {
+                if (strButton.Contains("="))
+                {
+                    // "Input=text": what the player types into the input of that name.
+                    string[] arrTyped = strButton.Split(new[] { '=' }, 2);
+                    GameObject kInput = FindOnScreen(arrTyped[0]);
+                    if (kInput == null || kInput.GetComponent<UIInput>() == null)
+                    {
+                        return Fail("no input " + arrTyped[0] + " on screen");
+                    }
+                    Console.WriteLine("type: " + strButton);
+                    kInput.GetComponent<UIInput>().value = arrTyped[1];
+                    continue;
+                }
                 GameObject kButton = FindOnScreen(strButton);
                 if (kButton == null)
                 {
