@@ -24,22 +24,7 @@ public class JobsBTests
         {
             new GameObject("SkyNetSDKController").AddComponent<SkyNetSDKController>();
         }
-        if (PlayerController.Instance == null)
-        {
-            // The run's scene as RoadTests builds it (the sounds play on the player and load
-            // through AssetsManager), so a run test after these finds it whole.
-            UnityEngine.Object.Instantiate(Resources.Load<CameraController>("Prefabs/Scene/CameraController"));
-            UnityEngine.Object.Instantiate(Resources.Load<AudioManager>("Prefabs/Scene/AudioManager"));
-            UnityEngine.Object.Instantiate(Resources.Load<AssetsManager>("Prefabs/Scene/AssetsManager"));
-            UnityEngine.Object.Instantiate(Resources.Load<NewGamePet>("Prefabs/Scene/NewGamePet"));
-            UnityEngine.Object.Instantiate(Resources.Load<NewGamePetGuide>("Prefabs/Scene/NewGamePetGuide"));
-            UnityEngine.Object.Instantiate(Resources.Load<EffectControl>("Prefabs/Scene/EffectControl"));
-            new GameObject("RoadController").AddComponent<RoadController>();
-            new GameObject("DatacontrollerMgr").AddComponent<DatacontrollerMgr>();
-            UnityEngine.Object.Instantiate(Resources.Load<PlayerController>("Prefabs/Scene/PlayerController"));
-            CharacterPreLoader kCharLoader = new GameObject("CharacterPreLoader").AddComponent<CharacterPreLoader>();
-            kCharLoader.StartCoroutine(kCharLoader.LoadData());
-        }
+        RunScene.Build();
         SkyNetSDKController.ClearPurchseCallBack();
         // The game controller opens the main page when it starts, and a run left by another test
         // would open its own pages: started, then out of every mode.

@@ -28,21 +28,7 @@ public class RoadTests
             return;
         }
         s_bSceneBuilt = true;
-        if (PlayerController.Instance == null)
-        {
-            UnityEngine.Object.Instantiate(Resources.Load<CameraController>("Prefabs/Scene/CameraController"));
-            UnityEngine.Object.Instantiate(Resources.Load<AudioManager>("Prefabs/Scene/AudioManager"));
-            UnityEngine.Object.Instantiate(Resources.Load<AssetsManager>("Prefabs/Scene/AssetsManager"));
-            UnityEngine.Object.Instantiate(Resources.Load<NewGamePet>("Prefabs/Scene/NewGamePet"));
-            UnityEngine.Object.Instantiate(Resources.Load<NewGamePetGuide>("Prefabs/Scene/NewGamePetGuide"));
-            UnityEngine.Object.Instantiate(Resources.Load<EffectControl>("Prefabs/Scene/EffectControl"));
-            new GameObject("RoadController").AddComponent<RoadController>();
-            new GameObject("DatacontrollerMgr").AddComponent<DatacontrollerMgr>();
-            UnityEngine.Object.Instantiate(Resources.Load<PlayerController>("Prefabs/Scene/PlayerController"));
-            CharacterPreLoader kCharLoader = new GameObject("CharacterPreLoader").AddComponent<CharacterPreLoader>();
-            kCharLoader.StartCoroutine(kCharLoader.LoadData());
-            Engine.Frame();
-        }
+        RunScene.Build();
 
         // The prefabs as the art has them: a straight piece, a coin with its trigger.
         Resources.Load<TrackpieceDefinedData>(RoadPackage.EMPTY_ROAD).mLocalPaths = new[] { Vector3.zero, new Vector3(0, 0, PIECE_LENGTH) };

@@ -16,21 +16,7 @@ public class RunTests
     /// </summary>
     static void BuildScene()
     {
-        if (PlayerController.Instance == null)
-        {
-            UnityEngine.Object.Instantiate(Resources.Load<CameraController>("Prefabs/Scene/CameraController"));
-            UnityEngine.Object.Instantiate(Resources.Load<AudioManager>("Prefabs/Scene/AudioManager"));
-            UnityEngine.Object.Instantiate(Resources.Load<AssetsManager>("Prefabs/Scene/AssetsManager"));
-            UnityEngine.Object.Instantiate(Resources.Load<NewGamePet>("Prefabs/Scene/NewGamePet"));
-            UnityEngine.Object.Instantiate(Resources.Load<NewGamePetGuide>("Prefabs/Scene/NewGamePetGuide"));
-            UnityEngine.Object.Instantiate(Resources.Load<EffectControl>("Prefabs/Scene/EffectControl"));
-            new GameObject("RoadController").AddComponent<RoadController>();
-            new GameObject("DatacontrollerMgr").AddComponent<DatacontrollerMgr>();
-            UnityEngine.Object.Instantiate(Resources.Load<PlayerController>("Prefabs/Scene/PlayerController"));
-            CharacterPreLoader kCharLoader = new GameObject("CharacterPreLoader").AddComponent<CharacterPreLoader>();
-            kCharLoader.StartCoroutine(kCharLoader.LoadData());
-            Engine.Frame();
-        }
+        RunScene.Build();
         if (InputController.Instance == null)
         {
             new GameObject("InputController").AddComponent<InputController>();
