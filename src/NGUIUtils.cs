@@ -27,7 +27,8 @@ public static class NGUIUtils
 
     private static Transform FindTransform(Transform kTrans, string strName, System.Type kType)
     {
-        if (kTrans.name == strName && (kType == null || kTrans.GetComponent(kType) != null))
+        // A blank placeholder child is named after its field, Type_ObjectName, so it answers to ObjectName too.
+        if ((kTrans.name == strName || kTrans.name.EndsWith("_" + strName)) && (kType == null || kTrans.GetComponent(kType) != null))
         {
             return kTrans;
         }

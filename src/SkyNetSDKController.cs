@@ -53,6 +53,10 @@ public class SkyNetSDKController : MonoBehaviour {
     {
         Instance = this;
         DontDestroyOnLoad(gameObject);
+        // 登录后拉取服务器配置、竞技和话费兑换的数据
+        OnLoginSuccess += SingleTon<ServerConfig>.Instance.LoadConfig;
+        OnLoginSuccess += PVPManager.LoadData;
+        OnLoginSuccess += CollectExchangeNet.LoadCollectExchangeConfig;
 
        
         SkyNet.Init();

@@ -1,0 +1,110 @@
+using System;
+using System.Collections;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using GameServerStandIn;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+/// <summary>
+/// Jobs 13-17 (friends, ranks, duels, letters, activities) driven from the start, as the host does
+/// it: the Loading scene, scene "Game", sign-in on the server stand-in, the main page, then the page.
+/// </summary>
+public class JobsDTests
+{
+    static GameServer s_kServer;
+
+    static void Start()
+    {
+        if (s_kServer != null)
+        {
+            return;
+        }
+        string strDir = Path.Combine(Path.GetTempPath(), "jobsD-" + Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(strDir);
+        Environment.SetEnvironmentVariable("GAME_DATA_DIR", strDir);
+        ((IDictionary)typeof(GDM).GetField("m_kSaveDataDic", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null)).Clear();
+        s_kServer = new GameServer(0);
+        s_kServer.Start();
+        GlobalConfig.server_base_url = GlobalConfig.SERVER_RESOURCE_URL = s_kServer.BaseUrl;
+
+        bool bGameAsked = false;
+        SceneManager.sceneRequested = delegate (string strScene) { bGameAsked |= strScene == "Game"; };
+        GameObject kHolder = new GameObject("Loading");
+        kHolder.SetActive(false);
+        PreLoadData kPreLoad = UnityEngine.Object.Instantiate(Resources.Load<PreLoadData>("Scenes/Loading/PreLoadData"), kHolder.transform);
+        foreach (Type t in new[] { typeof(BundleVersionPreLoader), typeof(ImagePreLoader), typeof(UIPreLoader), typeof(CharacterPreLoader),
+            typeof(PetPreLoader), typeof(NewPetPreLoader), typeof(MonsterPreLoader), typeof(BulletPreLoader), typeof(RoadPreLoader) })
+        {
+            UnityEngine.Object.Instantiate(Resources.Load("Scenes/Loading/" + t.Name, t), kPreLoad.transform).name = t.Name;
+        }
+        kPreLoad.transform.parent = null;
+        RunUntil(() => bGameAsked);
+        foreach (Type t in new[] { typeof(SkyNetSDKController), typeof(DatacontrollerMgr), typeof(UICamera), typeof(AudioManager),
+            typeof(CameraController), typeof(StartSceneController), typeof(RoadController), typeof(PlayerController),
+            typeof(InputController), typeof(NewGamePet), typeof(GameController) })
+        {
+            UnityEngine.Object.Instantiate(Resources.Load("Scenes/Game/" + t.Name, t)).name = t.Name;
+        }
+        Engine.Frame();
+        Assert.True(SkyNetPhone.SignIn(s_kServer.BaseUrl));
+        RunUntil(() => UIManager.m_kCurrentPageUI != null && UIManager.IsPageActive(UIPage.MainPage));
+    }
+
+    /// <summary>
+    /// Frames (the server answers between them) until bDone holds, at most 20 s.
+    /// </summary>
+    static void RunUntil(Func<bool> bDone)
+    {
+        DateTime end = DateTime.UtcNow.AddSeconds(20);
+        while (!bDone())
+        {
+            Assert.True(DateTime.UtcNow < end, "timed out");
+            Engine.Frame();
+            Thread.Sleep(1);
+        }
+    }
+
+    static void Frames(int iCount)
+    {
+        for (int i = 0; i < iCount; i++)
+        {
+            Engine.Frame();
+            Thread.Sleep(1);
+        }
+    }
+
+    static string[] Labels(Component ui)
+    {
+        return ui.GetComponentsInChildren<UILabel>(true).Select(l => l.text).Where(s => !string.IsNullOrEmpty(s)).ToArray();
+    }
+
+    [Fact]
+    public void DuelShopsListTheirGoods()
+    {
+        Start();
+        UIManager.Open(UIPage.PvpShopPage);
+        Frames(5);
+        PvpShopPage kShop = UIManager.Get<PvpShopPage>(UIPage.PvpShopPage);
+        Assert.Equal(ConfigData.Instance.PvpShopConfigDic.Count, kShop.GetComponentsInChildren<PvpRewardItem>(true).Length);
+        Assert.Contains("X" + ConfigData.Instance.PvpShopConfigDic.Values.First().Num, Labels(kShop));
+
+        UIManager.Open(UIPage.PointShopPage);
+        Frames(5);
+        PointShopPage kPoints = UIManager.Get<PointShopPage>(UIPage.PointShopPage);
+        Assert.Equal(ConfigData.Instance.PointShopConfigList.Count, kPoints.GetComponentsInChildren<PointRewardItem>(true).Length);
+    }
+
+    [Fact]
+    public void DuelLobbyOpensOnTheServersRooms()
+    {
+        Start();
+        RunUntil(() => PVPManager.Syned);
+        UIManager.Open(UIPage.PvpPage);
+        Frames(30);
+        Assert.True(UIManager.IsPageActive(UIPage.PvpPage));
+        Assert.Equal(PVPManager.RoomInfo.roomList[0].roomId, PVPManager.CursorRoomId);
+    }
+}
