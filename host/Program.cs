@@ -35,7 +35,7 @@ public static class Program
     {
         typeof(SkyNetSDKController), typeof(DatacontrollerMgr), typeof(UICamera), typeof(AudioManager),
         typeof(CameraController), typeof(StartSceneController), typeof(RoadController), typeof(PlayerController),
-        typeof(InputController), typeof(NewGamePet), typeof(GameController),
+        typeof(InputController), typeof(NewGamePet), typeof(GameController), typeof(EffectControl),
     };
 
     const int MAX_FRAMES = 3000;
