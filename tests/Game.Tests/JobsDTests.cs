@@ -107,4 +107,41 @@ public class JobsDTests
         Assert.True(UIManager.IsPageActive(UIPage.PvpPage));
         Assert.Equal(PVPManager.RoomInfo.roomList[0].roomId, PVPManager.CursorRoomId);
     }
+
+    static void Click(Component ui, string strName)
+    {
+        GameObject go = NGUIUtils.FindGameObject(ui.gameObject, strName);
+        Assert.True(go != null && go.activeInHierarchy, strName);
+        go.SendMessage("OnClick");
+        Frames(3);
+    }
+
+    [Fact]
+    public void FriendInviteShowsAsANoticeAndAcceptingMakesAFriend()
+    {
+        Start();
+        string strMe = SkyNetSDKController.PlayerId;
+        string strOther = s_kServer.State.Login("jobsD-friend");
+        SkyNetSDKController.PlayerId = strOther;
+        bool bInvited = false;
+        FriendSysNetwork.Instance.Invite(strMe, () => bInvited = true);
+        RunUntil(() => bInvited);
+        SkyNetSDKController.PlayerId = strMe;
+
+        UnityEngine.Object.FindObjectOfType<UnLockedMainPage>().OnClickFriend(null);
+        RunUntil(() => UIManager.IsPageActive(UIPage.Friend));
+        Frames(30);
+        FriendUIMgr kFriends = UIManager.Get<FriendUIMgr>(UIPage.Friend);
+        Assert.Contains("1", Labels(kFriends));
+        foreach (UIToggle kTab in kFriends.GetComponentsInChildren<UIToggle>(true))
+        {
+            kTab.group = 1; // the prefab's three tabs are one group
+        }
+        Click(kFriends, "mFriendNoticeTgl");
+        FriendItemUI kInvite = kFriends.GetComponentsInChildren<FriendItemUI>().Single();
+        Click(kInvite, "UISprite_AgreeFriend");
+        RunUntil(() => FriendDataManager.Instance.FriendDataList.Any(f => f.userId == strOther));
+        Click(kFriends, "mMyFriendTgl");
+        Assert.Contains(kFriends.GetComponentsInChildren<FriendItemUI>(), f => Labels(f).Contains(strOther) || Labels(f).Any(l => l.Contains(strOther)));
+    }
 }
