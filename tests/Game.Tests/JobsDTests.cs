@@ -20,6 +20,12 @@ public class JobsDTests
     {
         if (s_kServer != null)
         {
+            // Each job starts from the main page.
+            if (!UIManager.IsPageActive(UIPage.MainPage))
+            {
+                UIManager.Open(UIPage.MainPage);
+                Frames(30);
+            }
             return;
         }
         string strDir = Path.Combine(Path.GetTempPath(), "jobsD-" + Guid.NewGuid().ToString("N"));
@@ -143,5 +149,23 @@ public class JobsDTests
         RunUntil(() => FriendDataManager.Instance.FriendDataList.Any(f => f.userId == strOther));
         Click(kFriends, "mMyFriendTgl");
         Assert.Contains(kFriends.GetComponentsInChildren<FriendItemUI>(), f => Labels(f).Contains(strOther) || Labels(f).Any(l => l.Contains(strOther)));
+    }
+
+    [Fact]
+    public void RankPopUpsListTheUploadedRunScore()
+    {
+        Start();
+        bool bUploaded = false;
+        RankNetwork.s_Instance.UploadRankScore(7654, () => bUploaded = true, 900, 60, 120, 2, 1);
+        RunUntil(() => bUploaded);
+
+        UIManager.Pop(UIPop.GradingRank);
+        GradingRankPopUp kGrading = UnityEngine.Object.FindObjectOfType<GradingRankPopUp>();
+        RunUntil(() => Labels(kGrading).Contains("7654"));
+        UIManager.UnPop(kGrading);
+
+        UIManager.Pop(UIPop.RankUI);
+        NewRankPopUp kSeason = UnityEngine.Object.FindObjectOfType<NewRankPopUp>();
+        RunUntil(() => Labels(kSeason).Contains("7654"));
     }
 }
