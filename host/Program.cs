@@ -5,7 +5,7 @@
 // the code has opened the main page. Then it opens the page or pop-up named on its command line,
 // clicks the buttons named after it, runs frames, and prints what is on screen.
 //
-//   dotnet run --project host -- [PageOrPopUp] [Button ...]
+//   dotnet run --project host -- [PageOrPopUp] [Button | Parent/Button | Input=text ...]
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -35,7 +35,8 @@ public static class Program
     {
         typeof(SkyNetSDKController), typeof(DatacontrollerMgr), typeof(UICamera), typeof(AudioManager),
         typeof(CameraController), typeof(StartSceneController), typeof(RoadController), typeof(PlayerController),
-        typeof(InputController), typeof(NewGamePet), typeof(GameController), typeof(EffectControl),
+        typeof(AssetsManager), typeof(EffectControl), typeof(NewGamePetGuide),
+        typeof(InputController), typeof(NewGamePet), typeof(GameController), typeof(AndroidVersionManager),
     };
 
     const int MAX_FRAMES = 3000;
@@ -102,6 +103,19 @@ public static class Program
             RunFrames(FRAMES_AFTER_CLICK);
             foreach (string strButton in args.Skip(1))
             {
+                if (strButton.Contains("="))
+                {
+                    // "Input=text": what the player types into the input of that name.
+                    string[] arrTyped = strButton.Split(new[] { '=' }, 2);
+                    GameObject kInput = FindOnScreen(arrTyped[0]);
+                    if (kInput == null || kInput.GetComponent<UIInput>() == null)
+                    {
+                        return Fail("no input " + arrTyped[0] + " on screen");
+                    }
+                    Console.WriteLine("type: " + strButton);
+                    kInput.GetComponent<UIInput>().value = arrTyped[1];
+                    continue;
+                }
                 GameObject kButton = FindOnScreen(strButton);
                 if (kButton == null)
                 {
@@ -110,6 +124,12 @@ public static class Program
                 Console.WriteLine("click: " + strButton);
                 Call(() => kButton.SendMessage("OnClick"));
                 RunFrames(FRAMES_AFTER_CLICK);
+                string strProduct = SkyNetPhone.AnswerPendingPurchase();
+                if (strProduct != null)
+                {
+                    Console.WriteLine("store: " + strProduct + " not paid");
+                    RunFrames(FRAMES_AFTER_CLICK);
+                }
             }
         }
         PrintScreen();
@@ -185,15 +205,24 @@ public static class Program
         return kRoot.GetComponentsInChildren<NewBaseUI>().Where(ui => ui.transform.parent == kRoot.transform).ToList();
     }
 
+    /// <summary>
+    /// The first active object of that name on the top UI that has one; "Name#2" takes the second.
+    /// </summary>
     static GameObject FindOnScreen(string strName)
     {
+        int iNth = 1;
+        int iHash = strName.LastIndexOf('#');
+        if (iHash > 0 && int.TryParse(strName.Substring(iHash + 1), out iNth))
+        {
+            strName = strName.Substring(0, iHash);
+        }
         List<NewBaseUI> arrUI = OnScreen();
         for (int i = arrUI.Count - 1; i >= 0; i--)
         {
-            GameObject go = NGUIUtils.FindGameObject(arrUI[i].gameObject, strName);
-            if (go != null && go.activeInHierarchy)
+            List<Transform> arrFound = arrUI[i].GetComponentsInChildren<Transform>().Where(t => t.name == strName).ToList();
+            if (arrFound.Count >= iNth)
             {
-                return go;
+                return arrFound[iNth - 1].gameObject;
             }
         }
         return null;
