@@ -16,7 +16,7 @@ namespace Game.Tests
             Cfg_ItemConfig golden = Cfg_ItemConfig.GetItemConfigById(10123);
             Assert.Equal(BOX_TYPE.Golden, ConfigData.Instance.BoxConfigDic[golden.ItemValue].BoxType);
             Assert.Null(Cfg_ItemConfig.GetItemConfigById(99999));
-            Assert.Same(ConfigData.Instance.CharacterConfigList[2], Cfg_CharacterConfig.GetCharacterConfigById(100003));
+            Assert.Same(ConfigData.Instance.CharacterConfigList[2], Cfg_CharacterConfig.GetCharacterConfigById(60003));
         }
 
         [Fact]

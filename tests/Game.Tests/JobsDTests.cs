@@ -50,7 +50,8 @@ public class JobsDTests
         RunUntil(() => bGameAsked);
         foreach (Type t in new[] { typeof(SkyNetSDKController), typeof(DatacontrollerMgr), typeof(UICamera), typeof(AudioManager),
             typeof(CameraController), typeof(StartSceneController), typeof(RoadController), typeof(PlayerController),
-            typeof(InputController), typeof(NewGamePet), typeof(GameController), typeof(EffectControl) })
+            typeof(AssetsManager), typeof(EffectControl), typeof(NewGamePetGuide),
+            typeof(InputController), typeof(NewGamePet), typeof(GameController), typeof(AndroidVersionManager) })
         {
             UnityEngine.Object.Instantiate(Resources.Load("Scenes/Game/" + t.Name, t)).name = t.Name;
         }
