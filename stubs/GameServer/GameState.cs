@@ -254,7 +254,7 @@ namespace GameServerStandIn
                     case "game/readGiftConfig": return ReadGiftConfig();
                     case "game/getGiftPopConf": return GetGiftPopConf();
                     case "game/getNormalActConfig": return GetNormalActConfig();
-                    case "game/readPvpStyleConfig": return Ok("0");
+                    case "game/readPvpStyleConfig": return Ok("1");
                     case "game/getPvpRoomConfig": return GetPvpRoomConfig();
                     case "game/getLeagueConfig": return GetLeagueConfig();
                     case "exchange/readCollectExchangeAct": return ReadCollectExchangeAct(player);

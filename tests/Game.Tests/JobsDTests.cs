@@ -105,14 +105,23 @@ public class JobsDTests
     }
 
     [Fact]
-    public void DuelLobbyOpensOnTheServersRooms()
+    public void DuelLobbyOpensFromTheMainPageAndMatchesAnOpponent()
     {
         Start();
         RunUntil(() => PVPManager.Syned);
-        UIManager.Open(UIPage.PvpPage);
+        GDM.getSaveAbleData<NewGuideSaveData>().m_bExcutedOperateGuide = true; // a player past the guide
+        UnLockedMainPage kMain = UnityEngine.Object.FindObjectOfType<UnLockedMainPage>();
+        kMain.Open();
+        Click(kMain, "UIButtonScale_APVPButton");
         Frames(30);
         Assert.True(UIManager.IsPageActive(UIPage.PvpPage));
         Assert.Equal(PVPManager.RoomInfo.roomList[0].roomId, PVPManager.CursorRoomId);
+
+        PvpPage kLobby = UIManager.Get<PvpPage>(UIPage.PvpPage);
+        Click(kLobby, "UIButton_PlayButton");
+        RunUntil(() => PVPManager.MatchInfo != null);
+        Frames(30);
+        Assert.Contains(PVPManager.MatchInfo.nick, Labels(kLobby));
     }
 
     static void Click(Component ui, string strName)
