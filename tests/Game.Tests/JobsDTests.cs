@@ -178,4 +178,27 @@ public class JobsDTests
         NewRankPopUp kSeason = UnityEngine.Object.FindObjectOfType<NewRankPopUp>();
         RunUntil(() => Labels(kSeason).Contains("7654"));
     }
+
+    [Fact]
+    public void LettersFromARunAreExchangedForGold()
+    {
+        Start();
+        RunUntil(() => CollectExchangeNet.Activitying);
+        bool bSubmitted = false;
+        CollectExchangeNet.SubmitExchange(45, ExchangeUpdateSource.GameCollect, "run", ok => bSubmitted = ok);
+        RunUntil(() => bSubmitted);
+
+        UIManager.Pop(UIPop.CollectExchangePopUp);
+        CollectExchangePopUp kExchange = UnityEngine.Object.FindObjectOfType<CollectExchangePopUp>();
+        RunUntil(() => Labels(kExchange).Contains("我的话费券：4.5"));
+        int iGold = GDM.getSaveAbleData<GameData>().GoldNum;
+        CollectExchangeItem kGoldOffer = kExchange.GetComponentsInChildren<CollectExchangeItem>().First(i => Labels(i).Contains("金币X1000"));
+        Click(kGoldOffer, "UISprite_ExchangeButton");
+        RunUntil(() => GDM.getSaveAbleData<GameData>().GoldNum == iGold + 1000);
+        Assert.Equal(15, CollectExchangeNet.m_dOwnCollectNum.Value);
+        Assert.Equal("金币X1000", GDM.getSaveAbleData<CollectExchangeData>().mExchangeRecord.Last().exItemInfo);
+        Click(kExchange, "UILabel_PrizeRecord");
+        Frames(30);
+        Assert.Contains("金币X1000", Labels(UnityEngine.Object.FindObjectOfType<CollectExchangeRecordPopUp>()));
+    }
 }
