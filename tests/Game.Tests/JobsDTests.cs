@@ -58,6 +58,7 @@ public class JobsDTests
         Engine.Frame();
         Assert.True(SkyNetPhone.SignIn(s_kServer.BaseUrl));
         RunUntil(() => UIManager.m_kCurrentPageUI != null && UIManager.IsPageActive(UIPage.MainPage));
+        GDM.getSaveAbleData<NewGuideSaveData>().m_bExcutedOperateGuide = true; // a player past the guide
     }
 
     /// <summary>
@@ -109,7 +110,6 @@ public class JobsDTests
     {
         Start();
         RunUntil(() => PVPManager.Syned);
-        GDM.getSaveAbleData<NewGuideSaveData>().m_bExcutedOperateGuide = true; // a player past the guide
         UnLockedMainPage kMain = UnityEngine.Object.FindObjectOfType<UnLockedMainPage>();
         kMain.Open();
         Click(kMain, "UIButtonScale_APVPButton");
@@ -200,5 +200,28 @@ public class JobsDTests
         Click(kExchange, "UILabel_PrizeRecord");
         Frames(30);
         Assert.Contains("金币X1000", Labels(UnityEngine.Object.FindObjectOfType<CollectExchangeRecordPopUp>()));
+    }
+
+    [Fact]
+    public void ActivityPageShowsTheDailyQuestsAndTheLettersToCollect()
+    {
+        Start();
+        UIManager.Pop(UIPop.ActivityPage); // the main page's task button, shown after the new-player days
+        Frames(30);
+        ActivityUIManager kActivity = UnityEngine.Object.FindObjectOfType<ActivityUIManager>();
+        Assert.Equal(3, kActivity.GetComponentsInChildren<DailyQuestItem>().Length);
+        string strWord = Cfg_CharacterConfig.GetCharacterConfigById(GDM.getSaveAbleData<CharacterSaveData>().CurrentSelectedCharacterId).Letters;
+        Assert.Contains(Labels(kActivity), l => l.Replace(" ", "").Contains(strWord));
+    }
+
+    [Fact]
+    public void ChampionshipTabShowsTheServersLeague()
+    {
+        Start();
+        RaceRankUI kRace = UnityEngine.Object.Instantiate(Resources.Load<RaceRankUI>("Prefabs/UI/Rank/RaceRankUI"));
+        kRace.OpenUI();
+        RunUntil(() => ChampionshipMgr.CurrentActivityState != LEAGUE_STATE.NONE);
+        Frames(5);
+        Assert.Contains(ChampionshipMgr.m_activityType == 1 ? "魔晶争霸赛" : "魔晶收集赛", Labels(kRace));
     }
 }
