@@ -122,6 +122,10 @@ public class JobsDTests
         RunUntil(() => PVPManager.MatchInfo != null);
         Frames(30);
         Assert.Contains(PVPManager.MatchInfo.nick, Labels(kLobby));
+        // The duel run belongs to the run's tests: leave the match before its countdown starts one.
+        UIManager.Open(UIPage.MainPage);
+        PVPManager.Instance.ToState(PVPManager.PvpState.Null);
+        PVPManager.IsPvpMode = false;
     }
 
     static void Click(Component ui, string strName)

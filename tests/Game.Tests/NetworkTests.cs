@@ -164,8 +164,11 @@ public class NetworkTests : IClassFixture<NetworkFixture>
         {
             new GameObject("ImagePreLoader").AddComponent<ImagePreLoader>();
         }
+        // Sign-in has loaded it once already, so wait for this load's own reply.
+        bool loaded = false;
+        ServerConfig.OnLoad += () => loaded = true;
         SingleTon<ServerConfig>.Instance.LoadConfig();
-        RunUntil(() => ServerConfig.Syned);
+        RunUntil(() => loaded);
 
         Assert.Equal("2", ServerConfig.GetConfig(ServerConfigType.PvpMatchInv));
         Assert.True(ShareNet.Instance.bShowShare);
