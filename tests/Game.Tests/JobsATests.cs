@@ -170,11 +170,11 @@ public class JobsATests
         Click(kPage, "UIButton_UnlockButton");
         Assert.Equal(5000, Game.GoldNum);
         Click(kPage, "UIButton_SelectButton");
-        Assert.Equal(100002, GDM.getSaveAbleData<CharacterSaveData>().CurrentSelectedCharacterId);
+        Assert.Equal(60002, GDM.getSaveAbleData<CharacterSaveData>().CurrentSelectedCharacterId);
 
-        int iLevel = CharacterUtil.GetCharacterPropertyLevel(100002, 1);
+        int iLevel = CharacterUtil.GetCharacterPropertyLevel(60002, 1);
         Click(kPage, "m_kGrid/UISprite_CanUpLevelButton");
-        Assert.Equal(iLevel + 1, CharacterUtil.GetCharacterPropertyLevel(100002, 1));
+        Assert.Equal(iLevel + 1, CharacterUtil.GetCharacterPropertyLevel(60002, 1));
         Assert.Equal(100 - (20 + iLevel * 10), PlayerItemManager.getItemNumById(10013));
     }
 
