@@ -118,6 +118,10 @@ public class JobsDTests
         Assert.Equal(PVPManager.RoomInfo.roomList[0].roomId, PVPManager.CursorRoomId);
 
         PvpPage kLobby = UIManager.Get<PvpPage>(UIPage.PvpPage);
+        Click(kLobby, "UIButton_PlayRecordButton");
+        RunUntil(() => UnityEngine.Object.FindObjectOfType<PvpRecordPage>() != null);
+        UIManager.UnPop(UnityEngine.Object.FindObjectOfType<PvpRecordPage>());
+        Frames(5);
         Click(kLobby, "UIButton_PlayButton");
         RunUntil(() => PVPManager.MatchInfo != null);
         Frames(30);
