@@ -15,7 +15,6 @@ using Xunit;
 /// </summary>
 public class JobsATests
 {
-    static GameServer s_kServer;
 
     /// <summary>
     /// The run guide and the box guide done, as after the first runs.
@@ -28,7 +27,7 @@ public class JobsATests
     /// </summary>
     static MainPage Start(string strGuide)
     {
-        if (s_kServer != null)
+        if (GameStart.Server != null)
         {
             // Back to the town on the earlier test's save; the town's pet goes with that save.
             UIManager.Open(UIPage.MainPage);
@@ -40,35 +39,10 @@ public class JobsATests
         Environment.SetEnvironmentVariable("GAME_DATA_DIR", strDir);
         File.WriteAllText(Path.Combine(strDir, "NewGuideSaveData.xml"), "<NewGuideSaveData>" + strGuide + "</NewGuideSaveData>");
         ((IDictionary)typeof(GDM).GetField("m_kSaveDataDic", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Clear();
-        if (s_kServer == null)
-        {
-            s_kServer = new GameServer(0);
-            s_kServer.Start();
-            bool bGameAsked = false;
-            SceneManager.sceneRequested = delegate (string strScene) { bGameAsked = strScene == "Game"; };
-            GameObject kHolder = new GameObject("Loading");
-            kHolder.SetActive(false);
-            PreLoadData kPreLoad = UnityEngine.Object.Instantiate(Resources.Load<PreLoadData>("Scenes/Loading/PreLoadData"), kHolder.transform);
-            foreach (Type t in new[] { typeof(BundleVersionPreLoader), typeof(ImagePreLoader), typeof(UIPreLoader), typeof(CharacterPreLoader),
-                typeof(PetPreLoader), typeof(NewPetPreLoader), typeof(MonsterPreLoader), typeof(BulletPreLoader), typeof(RoadPreLoader) })
-            {
-                UnityEngine.Object.Instantiate(Resources.Load("Scenes/Loading/" + t.Name, t), kPreLoad.transform).name = t.Name;
-            }
-            kPreLoad.transform.parent = null;
-            for (int i = 0; i < 3000 && !bGameAsked; i++)
-            {
-                Engine.Frame();
-            }
-            foreach (Type t in new[] { typeof(SkyNetSDKController), typeof(DatacontrollerMgr), typeof(UICamera), typeof(AudioManager),
-                typeof(CameraController), typeof(StartSceneController), typeof(RoadController), typeof(PlayerController),
-                typeof(AssetsManager), typeof(EffectControl), typeof(NewGamePetGuide), typeof(InputController), typeof(NewGamePet), typeof(GameController) })
-            {
-                UnityEngine.Object.Instantiate(Resources.Load("Scenes/Game/" + t.Name, t)).name = t.Name;
-            }
-        }
-        GlobalConfig.server_base_url = s_kServer.BaseUrl;
+        GameStart.Run();
+        GlobalConfig.server_base_url = GameStart.Server.BaseUrl;
         Engine.Frame();
-        Assert.True(SkyNetPhone.SignIn(s_kServer.BaseUrl));
+        Assert.True(SkyNetPhone.SignIn(GameStart.Server.BaseUrl));
         UIManager.Open(UIPage.MainPage);
         Frames(60);
         Assert.True(UIManager.IsPageActive(UIPage.MainPage));

@@ -13,8 +13,6 @@ using Xunit;
 /// </summary>
 public class JobsCTests : IDisposable
 {
-    static GameServer s_kServer;
-    static string s_strPlayerId;
 
     // Other tests' server and player, given back after each test here.
     readonly string m_strServerUrl = GlobalConfig.server_base_url;
@@ -29,53 +27,32 @@ public class JobsCTests : IDisposable
         NewSignNet.signInfo = new SignInfo();
     }
 
+    static bool s_bStarted;
+
     /// <summary>
-    /// The host's steps, once: a fresh save folder, the server stand-in, the Loading scene until it
-    /// asks for scene "Game", that scene's root objects, the sign-in, and the main page.
+    /// The start (GameStart), on a fresh save folder the first time; then back to the main page
+    /// alone, with this class's server and player.
     /// </summary>
     static void Start()
     {
-        if (s_kServer != null)
+        if (!s_bStarted)
         {
-            GlobalConfig.server_base_url = s_kServer.BaseUrl;
-            GlobalConfig.SERVER_RESOURCE_URL = s_kServer.BaseUrl;
-            SkyNetSDKController.PlayerId = s_strPlayerId;
-            // Back to the main page alone: the pop-ups an earlier test left open close.
-            foreach (BasePopUI kPop in GameObject.Find("UIRoot").GetComponentsInChildren<BasePopUI>())
-            {
-                UIManager.UnPop(kPop, null, true);
-            }
-            Frames(60);
-            return;
+            s_bStarted = true;
+            string strDir = Path.Combine(Path.GetTempPath(), "jobsC-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(strDir);
+            Environment.SetEnvironmentVariable("GAME_DATA_DIR", strDir);
+            ((System.Collections.IDictionary)typeof(GDM).GetField("m_kSaveDataDic", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null)).Clear();
+            GameStart.Run();
         }
-        string strDir = Path.Combine(Path.GetTempPath(), "jobsC-" + Guid.NewGuid().ToString("N"));
-        Directory.CreateDirectory(strDir);
-        Environment.SetEnvironmentVariable("GAME_DATA_DIR", strDir);
-        ((System.Collections.IDictionary)typeof(GDM).GetField("m_kSaveDataDic", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null)).Clear();
-        s_kServer = new GameServer(0);
-        s_kServer.Start();
-        GlobalConfig.server_base_url = s_kServer.BaseUrl;
-        GlobalConfig.SERVER_RESOURCE_URL = s_kServer.BaseUrl;
-
-        bool bGameAsked = false;
-        SceneManager.sceneRequested = delegate (string strScene) { bGameAsked |= strScene == "Game"; };
-        GameObject kHolder = new GameObject("Loading");
-        kHolder.SetActive(false);
-        PreLoadData kPreLoad = UnityEngine.Object.Instantiate(Resources.Load<PreLoadData>("Scenes/Loading/PreLoadData"), kHolder.transform);
-        foreach (Type t in new[] { typeof(BundleVersionPreLoader), typeof(ImagePreLoader), typeof(UIPreLoader), typeof(CharacterPreLoader), typeof(PetPreLoader), typeof(NewPetPreLoader), typeof(MonsterPreLoader), typeof(BulletPreLoader), typeof(RoadPreLoader) })
+        GlobalConfig.server_base_url = GameStart.Server.BaseUrl;
+        GlobalConfig.SERVER_RESOURCE_URL = GameStart.Server.BaseUrl;
+        SkyNetSDKController.PlayerId = GameStart.PlayerId;
+        // The pop-ups an earlier test left open close.
+        foreach (BasePopUI kPop in GameObject.Find("UIRoot").GetComponentsInChildren<BasePopUI>())
         {
-            UnityEngine.Object.Instantiate(Resources.Load("Scenes/Loading/" + t.Name, t), kPreLoad.transform).name = t.Name;
+            UIManager.UnPop(kPop, null, true);
         }
-        kPreLoad.transform.parent = null;
-        RunUntil(() => bGameAsked);
-        foreach (Type t in new[] { typeof(SkyNetSDKController), typeof(DatacontrollerMgr), typeof(UICamera), typeof(AudioManager), typeof(CameraController), typeof(StartSceneController), typeof(RoadController), typeof(PlayerController), typeof(InputController), typeof(NewGamePet), typeof(GameController), typeof(AssetsManager), typeof(NewGamePetGuide), typeof(EffectControl), typeof(AndroidVersionManager) })
-        {
-            UnityEngine.Object.Instantiate(Resources.Load("Scenes/Game/" + t.Name, t)).name = t.Name;
-        }
-        Engine.Frame();
-        Assert.True(SkyNetPhone.SignIn(s_kServer.BaseUrl));
-        RunUntil(() => UIManager.m_kCurrentPageUI != null && UIManager.IsPageActive(UIPage.MainPage));
-        s_strPlayerId = SkyNetSDKController.PlayerId;
+        Frames(60);
     }
 
     static void Frames(int iCount)

@@ -14,51 +14,32 @@ using Xunit;
 /// </summary>
 public class JobsDTests
 {
-    static GameServer s_kServer;
 
+    static bool s_bStarted;
+
+    /// <summary>
+    /// The start (GameStart) on a fresh save of a player past the guide, the first time; each job
+    /// then starts from the main page.
+    /// </summary>
     static void Start()
     {
-        if (s_kServer != null)
+        if (!s_bStarted)
         {
-            // Each job starts from the main page.
-            if (!UIManager.IsPageActive(UIPage.MainPage))
-            {
-                UIManager.Open(UIPage.MainPage);
-                Frames(30);
-            }
-            return;
+            s_bStarted = true;
+            string strDir = Path.Combine(Path.GetTempPath(), "jobsD-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(strDir);
+            Environment.SetEnvironmentVariable("GAME_DATA_DIR", strDir);
+            ((IDictionary)typeof(GDM).GetField("m_kSaveDataDic", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null)).Clear();
+            GameStart.Run();
+            GDM.getSaveAbleData<NewGuideSaveData>().m_bExcutedOperateGuide = true; // a player past the guide
         }
-        string strDir = Path.Combine(Path.GetTempPath(), "jobsD-" + Guid.NewGuid().ToString("N"));
-        Directory.CreateDirectory(strDir);
-        Environment.SetEnvironmentVariable("GAME_DATA_DIR", strDir);
-        ((IDictionary)typeof(GDM).GetField("m_kSaveDataDic", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null)).Clear();
-        s_kServer = new GameServer(0);
-        s_kServer.Start();
-        GlobalConfig.server_base_url = GlobalConfig.SERVER_RESOURCE_URL = s_kServer.BaseUrl;
-
-        bool bGameAsked = false;
-        SceneManager.sceneRequested = delegate (string strScene) { bGameAsked |= strScene == "Game"; };
-        GameObject kHolder = new GameObject("Loading");
-        kHolder.SetActive(false);
-        PreLoadData kPreLoad = UnityEngine.Object.Instantiate(Resources.Load<PreLoadData>("Scenes/Loading/PreLoadData"), kHolder.transform);
-        foreach (Type t in new[] { typeof(BundleVersionPreLoader), typeof(ImagePreLoader), typeof(UIPreLoader), typeof(CharacterPreLoader),
-            typeof(PetPreLoader), typeof(NewPetPreLoader), typeof(MonsterPreLoader), typeof(BulletPreLoader), typeof(RoadPreLoader) })
+        GlobalConfig.server_base_url = GlobalConfig.SERVER_RESOURCE_URL = GameStart.Server.BaseUrl;
+        SkyNetSDKController.PlayerId = GameStart.PlayerId;
+        if (!UIManager.IsPageActive(UIPage.MainPage))
         {
-            UnityEngine.Object.Instantiate(Resources.Load("Scenes/Loading/" + t.Name, t), kPreLoad.transform).name = t.Name;
+            UIManager.Open(UIPage.MainPage);
+            Frames(30);
         }
-        kPreLoad.transform.parent = null;
-        RunUntil(() => bGameAsked);
-        foreach (Type t in new[] { typeof(SkyNetSDKController), typeof(DatacontrollerMgr), typeof(UICamera), typeof(AudioManager),
-            typeof(CameraController), typeof(StartSceneController), typeof(RoadController), typeof(PlayerController),
-            typeof(AssetsManager), typeof(EffectControl), typeof(NewGamePetGuide),
-            typeof(InputController), typeof(NewGamePet), typeof(GameController), typeof(AndroidVersionManager) })
-        {
-            UnityEngine.Object.Instantiate(Resources.Load("Scenes/Game/" + t.Name, t)).name = t.Name;
-        }
-        Engine.Frame();
-        Assert.True(SkyNetPhone.SignIn(s_kServer.BaseUrl));
-        RunUntil(() => UIManager.m_kCurrentPageUI != null && UIManager.IsPageActive(UIPage.MainPage));
-        GDM.getSaveAbleData<NewGuideSaveData>().m_bExcutedOperateGuide = true; // a player past the guide
     }
 
     /// <summary>
@@ -145,7 +126,7 @@ public class JobsDTests
     {
         Start();
         string strMe = SkyNetSDKController.PlayerId;
-        string strOther = s_kServer.State.Login("jobsD-friend");
+        string strOther = GameStart.Server.State.Login("jobsD-friend");
         SkyNetSDKController.PlayerId = strOther;
         bool bInvited = false;
         FriendSysNetwork.Instance.Invite(strMe, () => bInvited = true);
