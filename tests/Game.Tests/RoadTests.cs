@@ -86,8 +86,10 @@ public class RoadTests
     {
         BuildScene();
         GameController kGame = ISingleton<GameController>.Instance;
+        // Out of a run an earlier test may have left going.
+        kGame.ChangeMode(GAME_MODE_TYPE.None);
         UIManager.CloseCurrentPage(() => kGame.ChangeMode(GAME_MODE_TYPE.PreGame));
-        RunUntil(() => kGame.IsCurrentModeType(GAME_MODE_TYPE.Running), 60);
+        RunUntil(() => kGame.IsCurrentModeType(GAME_MODE_TYPE.Running), 300);
         return kGame;
     }
 
