@@ -53,6 +53,10 @@ public class SkyNetSDKController : MonoBehaviour {
     {
         Instance = this;
         DontDestroyOnLoad(gameObject);
+        // 登录后拉取服务器配置、竞技和话费兑换的数据
+        OnLoginSuccess += SingleTon<ServerConfig>.Instance.LoadConfig;
+        OnLoginSuccess += PVPManager.LoadData;
+        OnLoginSuccess += CollectExchangeNet.LoadCollectExchangeConfig;
 
        
         SkyNet.Init();
@@ -76,6 +80,7 @@ public class SkyNetSDKController : MonoBehaviour {
             OnLoginSuccess();
         }
         m_bLogined = true;
+        GiftBagMgr.Instance.Init();
     }
 
     public void OnPurchaseSuccessWithChannel(string channelType)

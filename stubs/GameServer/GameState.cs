@@ -108,6 +108,7 @@ namespace GameServerStandIn
             new object[] { "MainPagePackageA", 100, 2, new[] { "40080", "40034" } },
             new object[] { "ShopGift", 100, 2, new[] { "40034", "40080" } },
             new object[] { "OverGift", 30, 4, new[] { "40080", "40034" } },
+            new object[] { "SupermarketPage", 100, 2, new[] { "40080", "40034" } },
         };
 
         /// <summary>
@@ -254,7 +255,7 @@ namespace GameServerStandIn
                     case "game/readGiftConfig": return ReadGiftConfig();
                     case "game/getGiftPopConf": return GetGiftPopConf();
                     case "game/getNormalActConfig": return GetNormalActConfig();
-                    case "game/readPvpStyleConfig": return Ok("0");
+                    case "game/readPvpStyleConfig": return Ok("1");
                     case "game/getPvpRoomConfig": return GetPvpRoomConfig();
                     case "game/getLeagueConfig": return GetLeagueConfig();
                     case "exchange/readCollectExchangeAct": return ReadCollectExchangeAct(player);

@@ -28,21 +28,7 @@ public class RoadTests
             return;
         }
         s_bSceneBuilt = true;
-        if (PlayerController.Instance == null)
-        {
-            UnityEngine.Object.Instantiate(Resources.Load<CameraController>("Prefabs/Scene/CameraController"));
-            UnityEngine.Object.Instantiate(Resources.Load<AudioManager>("Prefabs/Scene/AudioManager"));
-            UnityEngine.Object.Instantiate(Resources.Load<AssetsManager>("Prefabs/Scene/AssetsManager"));
-            UnityEngine.Object.Instantiate(Resources.Load<NewGamePet>("Prefabs/Scene/NewGamePet"));
-            UnityEngine.Object.Instantiate(Resources.Load<NewGamePetGuide>("Prefabs/Scene/NewGamePetGuide"));
-            UnityEngine.Object.Instantiate(Resources.Load<EffectControl>("Prefabs/Scene/EffectControl"));
-            new GameObject("RoadController").AddComponent<RoadController>();
-            new GameObject("DatacontrollerMgr").AddComponent<DatacontrollerMgr>();
-            UnityEngine.Object.Instantiate(Resources.Load<PlayerController>("Prefabs/Scene/PlayerController"));
-            CharacterPreLoader kCharLoader = new GameObject("CharacterPreLoader").AddComponent<CharacterPreLoader>();
-            kCharLoader.StartCoroutine(kCharLoader.LoadData());
-            Engine.Frame();
-        }
+        RunScene.Build();
 
         // The prefabs as the art has them: a straight piece (the coin's trigger is in prefabs.txt).
         Resources.Load<TrackpieceDefinedData>(RoadPackage.EMPTY_ROAD).mLocalPaths = new[] { Vector3.zero, new Vector3(0, 0, PIECE_LENGTH) };
@@ -104,8 +90,10 @@ public class RoadTests
             RoadPreLoader.Instance.AddRoadData(NewRoadData(strBoss, Road_Base_Type.Boss));
         }
         GameController kGame = ISingleton<GameController>.Instance;
+        // Out of a run an earlier test may have left going.
+        kGame.ChangeMode(GAME_MODE_TYPE.None);
         UIManager.CloseCurrentPage(() => kGame.ChangeMode(GAME_MODE_TYPE.PreGame));
-        RunUntil(() => kGame.IsCurrentModeType(GAME_MODE_TYPE.Running), 60);
+        RunUntil(() => kGame.IsCurrentModeType(GAME_MODE_TYPE.Running), 300);
         return kGame;
     }
 

@@ -16,21 +16,7 @@ public class RunTests
     /// </summary>
     static void BuildScene()
     {
-        if (PlayerController.Instance == null)
-        {
-            UnityEngine.Object.Instantiate(Resources.Load<CameraController>("Prefabs/Scene/CameraController"));
-            UnityEngine.Object.Instantiate(Resources.Load<AudioManager>("Prefabs/Scene/AudioManager"));
-            UnityEngine.Object.Instantiate(Resources.Load<AssetsManager>("Prefabs/Scene/AssetsManager"));
-            UnityEngine.Object.Instantiate(Resources.Load<NewGamePet>("Prefabs/Scene/NewGamePet"));
-            UnityEngine.Object.Instantiate(Resources.Load<NewGamePetGuide>("Prefabs/Scene/NewGamePetGuide"));
-            UnityEngine.Object.Instantiate(Resources.Load<EffectControl>("Prefabs/Scene/EffectControl"));
-            new GameObject("RoadController").AddComponent<RoadController>();
-            new GameObject("DatacontrollerMgr").AddComponent<DatacontrollerMgr>();
-            UnityEngine.Object.Instantiate(Resources.Load<PlayerController>("Prefabs/Scene/PlayerController"));
-            CharacterPreLoader kCharLoader = new GameObject("CharacterPreLoader").AddComponent<CharacterPreLoader>();
-            kCharLoader.StartCoroutine(kCharLoader.LoadData());
-            Engine.Frame();
-        }
+        RunScene.Build();
         if (InputController.Instance == null)
         {
             new GameObject("InputController").AddComponent<InputController>();
@@ -65,6 +51,8 @@ public class RunTests
     {
         BuildScene();
         GameController kGame = ISingleton<GameController>.Instance;
+        // Out of a run an earlier test may have left going.
+        kGame.ChangeMode(GAME_MODE_TYPE.None);
         // As the main page's start button and the result page's replay do it.
         UIManager.CloseCurrentPage(() => kGame.ChangeMode(GAME_MODE_TYPE.PreGame));
         // The page closing may play its animation first.

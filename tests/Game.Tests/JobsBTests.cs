@@ -1,0 +1,244 @@
+using System;
+using GameServerStandIn;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// Jobs 8, 9, 10 and 20 as a player drives them: shop and flash sale, mystery boxes, lottery and
+/// the operators' payment pop-ups, on prefab placeholders, a fresh save and the SDK stand-in.
+/// </summary>
+public class JobsBTests
+{
+    /// <summary>
+    /// A fresh player: an empty save folder and no save in GDM's cache, the scene objects the pages
+    /// reach (as host/Program.cs builds them), and no purchase waiting from an earlier test.
+    /// </summary>
+    static void FreshPlayer()
+    {
+        string strDir = Path.Combine(Path.GetTempPath(), "jobsB-" + Guid.NewGuid().ToString("N"));
+        Environment.SetEnvironmentVariable("GAME_DATA_DIR", strDir);
+        ((System.Collections.IDictionary)typeof(GDM).GetField("m_kSaveDataDic", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null)).Clear();
+        if (GameObject.Find("SkyNetSDKController") == null)
+        {
+            new GameObject("SkyNetSDKController").AddComponent<SkyNetSDKController>();
+        }
+        RunScene.Build();
+        SkyNetSDKController.ClearPurchseCallBack();
+        // The game controller opens the main page when it starts, and a run left by another test
+        // would open its own pages: started, then out of every mode.
+        GameController kGame = ISingleton<GameController>.Instance;
+        Frames(1);
+        kGame.ChangeMode(GAME_MODE_TYPE.None);
+    }
+
+    static void Frames(int iCount)
+    {
+        for (int i = 0; i < iCount; i++)
+        {
+            Engine.Frame();
+        }
+    }
+
+    /// <summary>
+    /// The kit's click on the active object of that name under ui (the nth one), then frames.
+    /// </summary>
+    static void Click(Component kUI, string strName, int iNth = 1)
+    {
+        Transform kButton = kUI.GetComponentsInChildren<Transform>().Where(t => t.name == strName).ElementAt(iNth - 1);
+        kButton.gameObject.SendMessage("OnClick");
+        Frames(90);
+    }
+
+    static GameData Player
+    {
+        get { return GDM.getSaveAbleData<GameData>(); }
+    }
+
+    [Fact]
+    public void SilverBoxOpenedWithDiamondsGivesItsPrizes()
+    {
+        FreshPlayer();
+        // Past the box guide (which gives its own first reward), with one silver box.
+        GDM.getSaveAbleData<NewGuideSaveData>().m_bExcutedBoxGuide = true;
+        GDM.getSaveAbleData<BoxSaveData>().OwnBoxNum = 1;
+        UIManager.Open(UIPage.MysteryBoxPage);
+        Frames(60);
+        CollectedBoxPanel kSilver = UIManager.Get<MysteryBoxPage>(UIPage.MysteryBoxPage).GetComponentInChildren<CollectedBoxPanel>();
+        int iDiamond = Player.DiamondNum;
+
+        Click(kSilver, "UIWidget_OpenButton");
+        Assert.True(GDM.getSaveAbleData<BoxSaveData>().m_uiSilverBoxOpenTime > ServerTime.Instance.CurrentTimeStamp);
+        Click(kSilver, "UIWidget_DiamondOpenButton");
+
+        BoxSaveData kBox = GDM.getSaveAbleData<BoxSaveData>();
+        Assert.Equal(0, kBox.OwnBoxNum);
+        Assert.Equal(0L, kBox.m_uiSilverBoxOpenTime);
+        // 20 diamonds to skip the wait; one of the two prizes may be 10 diamonds.
+        Assert.Contains(Player.DiamondNum, new[] { iDiamond - 20, iDiamond - 10 });
+    }
+
+    [Fact]
+    public void LotteryDrawSpendsATicketGivesTheSlotsPrizeAndOffersTheRest()
+    {
+        FreshPlayer();
+        Player.TicketNum = 1;
+        UIManager.Open(UIPage.LotteryPage);
+        Frames(60);
+        LotteryPage kPage = UIManager.Get<LotteryPage>(UIPage.LotteryPage);
+        LotteryMgr kLottery = ISingleton<LotteryMgr>.Instance;
+
+        // The first draw of a day in the free days after the first login costs no ticket.
+        bool bFree = LotteryMgr.FreeActivitying && !Player.bUseTodayLottery;
+
+        Click(kPage, "m_kRollButton");
+        Frames(600);
+
+        Assert.False(kPage.mLotteryRoller.bRolling);
+        Cfg_LotteryConfig kWon = ConfigData.Instance.LotteryConfigDic[kLottery.GetLotteryID(kLottery.GetLastDrawLotteryIndex())];
+        // A pet or character the player has already comes as diamonds.
+        Assert.Contains(kLottery.itemResult.Key, new[] { kWon.ItemID, -1 });
+        Assert.Equal(kLottery.itemResult.Key == -1 ? kWon.ReplaceDiamondNum : kWon.ItemNum, kLottery.itemResult.Value);
+        int iTicketsWon = kWon.ItemID == ItemUtil.GetItemByType(PLAYER_ITEM_TYPE.Ticket).ID ? kWon.ItemNum : 0;
+        Assert.Equal((bFree ? 1 : 0) + iTicketsWon, Player.TicketNum);
+        Assert.True(UIManager.Get<LotteryAwardPopUp>(UIPop.LotteryAwardPopUp).gameObject.activeInHierarchy);
+    }
+
+    [Fact]
+    public void ShopSellsGoodsForGoldAndLeavesAPaidItemUnpaid()
+    {
+        FreshPlayer();
+        UIManager.Open(UIPage.ShopPage);
+        Frames(60);
+        NewShopPage kShop = UIManager.Get<NewShopPage>(UIPage.ShopPage);
+        int iGold = Player.GoldNum, iGems = Player.ReviveGemNum, iDiamond = Player.DiamondNum;
+
+        // The gold tab's second item: 3 revive gems for 3000 gold.
+        Click(kShop, "UIButton_ShopTabGold");
+        Click(kShop, "UIButton_ShopItemButton", 2);
+        Assert.Equal(iGold - 3000, Player.GoldNum);
+        Assert.Equal(iGems + 3, Player.ReviveGemNum);
+
+        // The diamond tab's first item: 60 diamonds for 6 yuan, confirmed, and the store refuses.
+        Click(kShop, "UIButton_ShopTabDiamond");
+        Click(kShop, "UIButton_ShopItemButton");
+        Click(UIManager.Get<DialogPage>(UIPop.DialogPage), "UISprite_YesButton");
+        Assert.Equal("com.game.diamond60", SkyNetPhone.AnswerPendingPurchase());
+        Frames(10);
+        Assert.Null(SkyNetPhone.AnswerPendingPurchase());
+        Assert.Equal(iDiamond, Player.DiamondNum);
+    }
+
+    [Fact]
+    public void OperatorPaymentPopUpsEndInTheStoresRefusal()
+    {
+        FreshPlayer();
+        Cfg_ProductInfoConfig kProduct = ConfigData.Instance.ProductInfoConfigDic[40001];
+        bool? bPaid = null;
+        // As PurchaseUtil opens it on a vivo build: the vivo pay goes to the store, which refuses.
+        VivoPaymentPopup.PurchaseProduct(kProduct, b => bPaid = b);
+        Frames(30);
+        VivoPaymentPopup kVivo = UIManager.Get<VivoPaymentPopup>(UIPop.VivoPaymentPop);
+        Click(kVivo, "UISprite_VivoPayment");
+        Assert.Equal(kProduct.ProductID, SkyNetPhone.AnswerPendingPurchase());
+        Frames(60);
+        Assert.False(bPaid.Value);
+        Assert.False(kVivo.gameObject.activeInHierarchy);
+
+        // The telecom pop-up shows the price and hands the player's choice on to the purchase.
+        CTCCPaymentPopup.Show(kProduct.ProductName, kProduct.CostPrice, b => bPaid = b);
+        Frames(30);
+        CTCCPaymentPopup kCtcc = UIManager.Get<CTCCPaymentPopup>(UIPop.CTCCPaymentPopup);
+        Assert.Equal("¥6元/次", kCtcc.UILabel_ProductPrice.text);
+        Click(kCtcc, "UISprite_NormalPayment");
+        Assert.True(bPaid.Value);
+    }
+
+    /// <summary>
+    /// Runs kAction signed in on a game server stand-in of its own, as the host starts one.
+    /// </summary>
+    static void WithServer(Action kAction)
+    {
+        string strServer = GlobalConfig.server_base_url, strResource = GlobalConfig.SERVER_RESOURCE_URL;
+        using (GameServer kServer = new GameServer(0))
+        {
+            kServer.Start();
+            GlobalConfig.server_base_url = GlobalConfig.SERVER_RESOURCE_URL = kServer.BaseUrl;
+            if (GameObject.Find("ImagePreLoader") == null)
+            {
+                new GameObject("ImagePreLoader").AddComponent<ImagePreLoader>();
+            }
+            try
+            {
+                Assert.True(SkyNetPhone.SignIn(kServer.BaseUrl));
+                kAction();
+            }
+            finally
+            {
+                GlobalConfig.server_base_url = strServer;
+                GlobalConfig.SERVER_RESOURCE_URL = strResource;
+            }
+        }
+    }
+
+    /// <summary>
+    /// Frames until bDone holds (a server's answer came), at most 10 s.
+    /// </summary>
+    static void FramesUntil(Func<bool> bDone)
+    {
+        for (DateTime end = DateTime.UtcNow.AddSeconds(10); !bDone() && DateTime.UtcNow < end; System.Threading.Thread.Sleep(1))
+        {
+            Engine.Frame();
+        }
+    }
+
+    [Fact]
+    public void GiftBagFromTheServerOpensItsPopUpAndStaysUnpaid()
+    {
+        FreshPlayer();
+        // Sign-in starts the gift bags: their server configs, then their images.
+        WithServer(() =>
+        {
+            Cfg_ShopConfig kNovice = ConfigData.Instance.ShopConfigDic[30030];
+            FramesUntil(() => GiftBagMgr.Instance.GetGiftBagServerConfigByID(kNovice.CostId) != null && GiftBagMgr.Instance.GetGiftBagServerConfigByID(kNovice.CostId).IsBackgroundTextureReady);
+
+            NewGiftBagPopUp kGift = UIManager.Get<NewGiftBagPopUp>(UIPop.GiftBagPage);
+            Assert.True(kGift.CanOpen(kNovice, COMMERCIAL_BUY_SCENE.PagePush));
+            UIManager.Pop(UIPop.GiftBagPage);
+            Frames(30);
+            Assert.Equal("1元购买", kGift.UILabel_BuyLabel.text);
+            Click(kGift, "UIButton_Buy");
+            Click(UIManager.Get<DialogPage>(UIPop.DialogPage), "UISprite_YesButton");
+            Assert.Equal("com.game.novicegift", SkyNetPhone.AnswerPendingPurchase());
+            Frames(10);
+            Assert.DoesNotContain(kNovice.ID, GDM.getSaveAbleData<GiftBagSaveData>().AlreadyBuyGiftBagIDList);
+        });
+    }
+
+    [Fact]
+    public void RechargeRewardAsksTheSamePhoneNumberTwiceAndTheServerHasNoPaidOrder()
+    {
+        FreshPlayer();
+        WithServer(() =>
+        {
+            UIManager.Pop(UIPop.RechargeInputPhonePop, () => UIManager.Get<RechargeInputPhonePop>(UIPop.RechargeInputPhonePop).Show(new RechargeAwardConfig { orderId = "1", productId = 40001 }));
+            Frames(30);
+            RechargeInputPhonePop kPop = UIManager.Get<RechargeInputPhonePop>(UIPop.RechargeInputPhonePop);
+            kPop.UIInput_InputItem1.value = "1380013800";
+            Click(kPop, "UISprite_YesButton");
+            Assert.Equal("请输入11位手机号码", kPop.UILabel_WrongTips.text);
+            kPop.UIInput_InputItem1.value = "13800138000";
+            kPop.UIInput_InputItem2.value = "13800138001";
+            Click(kPop, "UISprite_YesButton");
+            Assert.Equal("两次输入的手机号码不一致", kPop.UILabel_WrongTips.text);
+
+            // No order was ever paid: the billing stand-in never pays.
+            kPop.UIInput_InputItem2.value = "13800138000";
+            kPop.UILabel_WrongTips.text = string.Empty;
+            Click(kPop, "UISprite_YesButton");
+            FramesUntil(() => kPop.UILabel_WrongTips.text.Length > 0);
+            Assert.Equal("领取失败，错误码：7014", kPop.UILabel_WrongTips.text);
+        });
+    }
+}
