@@ -29,6 +29,7 @@ public class RunHostTests
         JobsCTests.Start();
         int iGoldBefore = GDM.getSaveAbleData<GameData>().GoldNum;
 
+        RunUntil(() => UIManager.IsPageActive(UIPage.MainPage) && OnPage(UIManager.m_kCurrentPageUI, "UIButtonScale_StartButton") != null);
         OnPage(UIManager.m_kCurrentPageUI, "UIButtonScale_StartButton").SendMessage("OnClick");
         RunUntil(() => UIManager.IsPageActive(UIPage.ReviveUI));
         Assert.True(UIManager.IsPageActive(UIPage.ReviveUI));
