@@ -64,7 +64,8 @@ public class SpawnPool : MonoBehaviour
 
     public void Despawn(Transform instance, PrefabPool prefabPool, bool bDeactive = true, bool bUnderPool = true)
     {
-        if (!prefabPool.DespawnInstance(instance))
+        // As PoolManager does, the instance goes back to the prefab pool that spawned it.
+        if (!prefabPool.DespawnInstance(instance) && !m_arrPrefabPools.Exists(p => p != prefabPool && p.DespawnInstance(instance)))
         {
             Debug.LogError("SpawnPool " + poolName + ": " + instance.name + " was not spawned from prefab pool " + prefabPool.instanceName);
             return;

@@ -38,9 +38,13 @@ public class RoadTests
             kPooled.mLocalPaths = new[] { Vector3.zero, new Vector3(0, 0, PIECE_LENGTH) };
         }
 
-        RoadPreLoader kLoader = new GameObject("RoadPreLoader").AddComponent<RoadPreLoader>();
-        kLoader.StartCoroutine(kLoader.LoadData());
-        Engine.Frame();
+        // One road loader, as in the game: its pools are the ones the road's items go back to.
+        if (RoadPreLoader.Instance == null)
+        {
+            RoadPreLoader kLoader = new GameObject("RoadPreLoader").AddComponent<RoadPreLoader>();
+            kLoader.StartCoroutine(kLoader.LoadData());
+            Engine.Frame();
+        }
         if (PlayerController.Instance.GetComponentsInChildren<CharacterPickItemController>(true).Length > 0)
         {
             return;
