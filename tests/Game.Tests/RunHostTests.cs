@@ -27,8 +27,16 @@ public class RunHostTests
     public void ARunOnTheShippedRoadEndsOnTheResultPageWithItsGoldSaved()
     {
         JobsCTests.Start();
+        // The shipped road data, in case another test put its own under that name.
+        RoadPreLoader.Instance.AddRoadData(Resources.Load<RoadData>("Prefabs/RoadRoot/RoadData/NormalRoad"));
         int iGoldBefore = GDM.getSaveAbleData<GameData>().GoldNum;
 
+        if (!UIManager.IsPageActive(UIPage.MainPage))
+        {
+            // Out of a run another test left going, into the town with its main page.
+            ISingleton<GameController>.Instance.ChangeMode(GAME_MODE_TYPE.MainPaging);
+            UIManager.Open(UIPage.MainPage);
+        }
         RunUntil(() => UIManager.IsPageActive(UIPage.MainPage) && OnPage(UIManager.m_kCurrentPageUI, "UIButtonScale_StartButton") != null);
         OnPage(UIManager.m_kCurrentPageUI, "UIButtonScale_StartButton").SendMessage("OnClick");
         RunUntil(() => UIManager.IsPageActive(UIPage.ReviveUI));
