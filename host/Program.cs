@@ -5,7 +5,7 @@
 // the code has opened the main page. Then it opens the page or pop-up named on its command line,
 // clicks the buttons named after it, runs frames, and prints what is on screen.
 //
-//   dotnet run --project host -- [PageOrPopUp] [Button | Parent/Button | Input=text ...]
+//   dotnet run --project host -- [PageOrPopUp] [Button | Button#N | Input=text ...]
 using System;
 using System.Collections.Generic;
 using System.IO;
