@@ -1,4 +1,6 @@
 using System;
+using System.Collections;
+using System.IO;
 using System.Threading;
 using GameServerStandIn;
 using UnityEngine;
@@ -48,6 +50,18 @@ public static class GameStart
         Assert.True(SkyNetPhone.SignIn(Server.BaseUrl));
         RunUntil(() => UIManager.m_kCurrentPageUI != null && UIManager.IsPageActive(UIPage.MainPage));
         PlayerId = SkyNetSDKController.PlayerId;
+    }
+
+    /// <summary>
+    /// A new player: an empty save folder (GAME_DATA_DIR) and no save in GDM's cache.
+    /// </summary>
+    public static string FreshSave(string strPrefix)
+    {
+        string strDir = Path.Combine(Path.GetTempPath(), strPrefix + "-" + Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(strDir);
+        Environment.SetEnvironmentVariable("GAME_DATA_DIR", strDir);
+        ((IDictionary)typeof(GDM).GetField("m_kSaveDataDic", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null)).Clear();
+        return strDir;
     }
 
     /// <summary>

@@ -34,11 +34,8 @@ public class JobsATests
             Frames(30);
             typeof(NewGamePet).GetField("m_kCurrentPetModel", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(NewGamePet.Instance, null);
         }
-        string strDir = Path.Combine(Path.GetTempPath(), "jobsA-" + Guid.NewGuid().ToString("N"));
-        Directory.CreateDirectory(strDir);
-        Environment.SetEnvironmentVariable("GAME_DATA_DIR", strDir);
+        string strDir = GameStart.FreshSave("jobsA");
         File.WriteAllText(Path.Combine(strDir, "NewGuideSaveData.xml"), "<NewGuideSaveData>" + strGuide + "</NewGuideSaveData>");
-        ((IDictionary)typeof(GDM).GetField("m_kSaveDataDic", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Clear();
         GameStart.Run();
         GlobalConfig.server_base_url = GameStart.Server.BaseUrl;
         Engine.Frame();

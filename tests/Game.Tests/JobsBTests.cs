@@ -17,9 +17,7 @@ public class JobsBTests
     /// </summary>
     static void FreshPlayer()
     {
-        string strDir = Path.Combine(Path.GetTempPath(), "jobsB-" + Guid.NewGuid().ToString("N"));
-        Environment.SetEnvironmentVariable("GAME_DATA_DIR", strDir);
-        ((System.Collections.IDictionary)typeof(GDM).GetField("m_kSaveDataDic", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null)).Clear();
+        GameStart.FreshSave("jobsB");
         if (GameObject.Find("SkyNetSDKController") == null)
         {
             new GameObject("SkyNetSDKController").AddComponent<SkyNetSDKController>();

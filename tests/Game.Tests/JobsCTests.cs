@@ -38,10 +38,7 @@ public class JobsCTests : IDisposable
         if (!s_bStarted)
         {
             s_bStarted = true;
-            string strDir = Path.Combine(Path.GetTempPath(), "jobsC-" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(strDir);
-            Environment.SetEnvironmentVariable("GAME_DATA_DIR", strDir);
-            ((System.Collections.IDictionary)typeof(GDM).GetField("m_kSaveDataDic", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null)).Clear();
+            GameStart.FreshSave("jobsC");
             GameStart.Run();
         }
         GlobalConfig.server_base_url = GameStart.Server.BaseUrl;

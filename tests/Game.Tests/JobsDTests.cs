@@ -26,10 +26,7 @@ public class JobsDTests
         if (!s_bStarted)
         {
             s_bStarted = true;
-            string strDir = Path.Combine(Path.GetTempPath(), "jobsD-" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(strDir);
-            Environment.SetEnvironmentVariable("GAME_DATA_DIR", strDir);
-            ((IDictionary)typeof(GDM).GetField("m_kSaveDataDic", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null)).Clear();
+            GameStart.FreshSave("jobsD");
             GameStart.Run();
             GDM.getSaveAbleData<NewGuideSaveData>().m_bExcutedOperateGuide = true; // a player past the guide
         }
