@@ -33,7 +33,7 @@ public class JobsCTests : IDisposable
     /// The start (GameStart), on a fresh save folder the first time; then back to the main page
     /// alone, with this class's server and player.
     /// </summary>
-    internal static void Start()
+    static void Start()
     {
         if (!s_bStarted)
         {

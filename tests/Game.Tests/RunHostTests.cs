@@ -26,7 +26,9 @@ public class RunHostTests
     [Fact]
     public void ARunOnTheShippedRoadEndsOnTheResultPageWithItsGoldSaved()
     {
-        JobsCTests.Start();
+        GameStart.Run();
+        GlobalConfig.server_base_url = GlobalConfig.SERVER_RESOURCE_URL = GameStart.Server.BaseUrl;
+        SkyNetSDKController.PlayerId = GameStart.PlayerId;
         // The shipped road data, in case another test put its own under that name.
         RoadPreLoader.Instance.AddRoadData(Resources.Load<RoadData>("Prefabs/RoadRoot/RoadData/NormalRoad"));
         int iGoldBefore = GDM.getSaveAbleData<GameData>().GoldNum;
