@@ -196,6 +196,8 @@ public class NetworkTests : IClassFixture<NetworkFixture>
     [Fact]
     public void DailySignInIsTakenOnceADay()
     {
+        // Not the sign data another test's player left.
+        NewSignNet.signInfo = new SignInfo();
         NewSignNet.LoadSignConfig();
         RunUntil(() => NewSignNet.signInfo.mSignData != null);
         Assert.Equal(1, NewSignNet.signInfo.mSignData.canGet);

@@ -1,4 +1,3 @@
-using System;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -13,14 +12,6 @@ public class RunHostTests
     {
         Transform kButton = kUI.GetComponentsInChildren<Transform>().FirstOrDefault(t => t.name == strName);
         return kButton == null ? null : kButton.gameObject;
-    }
-
-    static void RunUntil(Func<bool> kDone)
-    {
-        for (int i = 0; i < 3000 && !kDone(); i++)
-        {
-            Engine.Frame();
-        }
     }
 
     [Fact]
@@ -39,10 +30,9 @@ public class RunHostTests
             ISingleton<GameController>.Instance.ChangeMode(GAME_MODE_TYPE.MainPaging);
             UIManager.Open(UIPage.MainPage);
         }
-        RunUntil(() => UIManager.IsPageActive(UIPage.MainPage) && OnPage(UIManager.m_kCurrentPageUI, "UIButtonScale_StartButton") != null);
+        GameStart.RunUntil(() => UIManager.IsPageActive(UIPage.MainPage) && OnPage(UIManager.m_kCurrentPageUI, "UIButtonScale_StartButton") != null);
         OnPage(UIManager.m_kCurrentPageUI, "UIButtonScale_StartButton").SendMessage("OnClick");
-        RunUntil(() => UIManager.IsPageActive(UIPage.ReviveUI));
-        Assert.True(UIManager.IsPageActive(UIPage.ReviveUI));
+        GameStart.RunUntil(() => UIManager.IsPageActive(UIPage.ReviveUI));
         Assert.Equal(DEATH_TYPE.DeathBounce, DeathMode.mDeathType);
         Assert.True(GameRoundInfo.GoldNum.Value > 0);
         float dMulti = SingleTon<PetSkillManager>.Instance.GoldMultiply + GDM.getSaveAbleData<GameData>().ItemSocreMulti;
@@ -50,15 +40,14 @@ public class RunHostTests
 
         // The player waits for the give-up button to show, as the host does.
         ReviveUI kRevive = GameObject.Find("UIRoot").GetComponentInChildren<ReviveUI>();
-        RunUntil(() => OnPage(kRevive, "mCloseBtn") != null);
+        GameStart.RunUntil(() => OnPage(kRevive, "mCloseBtn") != null);
         OnPage(kRevive, "mCloseBtn").SendMessage("OnClick");
-        RunUntil(() => UIManager.IsPageActive(UIPage.GameResultUI));
+        GameStart.RunUntil(() => UIManager.IsPageActive(UIPage.GameResultUI));
 
-        Assert.True(UIManager.IsPageActive(UIPage.GameResultUI));
         Assert.Equal(iGoldBefore + iExpected, GDM.getSaveAbleData<GameData>().GoldNum);
 
-        // Back to the town for the tests that share this start.
-        UIManager.CloseCurrentPage();
-        RunUntil(() => UIManager.IsPageActive(UIPage.MainPage));
+        // Back to the town for the tests that share this start, as the result page's back button goes.
+        UIManager.Open(UIPage.MainPage);
+        GameStart.RunUntil(() => UIManager.IsPageActive(UIPage.MainPage));
     }
 }

@@ -23,20 +23,20 @@ public class RunTests
         }
         if (RoadPreLoader.Instance == null)
         {
-            Resources.Load<TrackpieceDefinedData>(RoadPackage.EMPTY_ROAD).mLocalPaths = new[] { Vector3.zero, new Vector3(0, 0, 40f) };
             RoadPreLoader kLoader = new GameObject("RoadPreLoader").AddComponent<RoadPreLoader>();
             kLoader.StartCoroutine(kLoader.LoadData());
             Engine.Frame();
-            RoadData kData = new GameObject("NormalRoad").AddComponent<RoadData>();
-            kData.m_kBaseType = Road_Base_Type.NormalRoad;
-            kData.m_dProbability = 1;
-            kData.mMutexList = new List<int>();
-            Road kRoad = new Road();
-            kRoad.module = RoadPackage.EMPTY_ROAD;
-            kRoad.items = new List<Item>();
-            kData.roads = new List<Road> { kRoad };
-            kLoader.AddRoadData(kData);
         }
+        // Straight pieces with nothing on them, in place of the shipped road data of that name.
+        RoadData kData = new GameObject("NormalRoad").AddComponent<RoadData>();
+        kData.m_kBaseType = Road_Base_Type.NormalRoad;
+        kData.m_dProbability = 1;
+        kData.mMutexList = new List<int>();
+        Road kRoad = new Road();
+        kRoad.module = "Prefabs/RoadRoot/Road/Straight_Road";
+        kRoad.items = new List<Item>();
+        kData.roads = new List<Road> { kRoad };
+        RoadPreLoader.Instance.AddRoadData(kData);
     }
 
     static void Frames(int iCount)
