@@ -1,4 +1,5 @@
-// Stand-in for the Unity engine: Debug and its logger, writing to Console.Error.
+// Stand-in for the Unity engine: Debug and its logger, writing to Console.Error; the exceptions that
+// the engine catches in script callbacks go to Console.Out.
 using System;
 
 namespace UnityEngine
@@ -33,7 +34,13 @@ namespace UnityEngine
         public static void LogWarning(object message, Object context) { Write("Warning: ", message); }
         public static void LogError(object message) { Write("Error: ", message); }
         public static void LogError(object message, Object context) { Write("Error: ", message); }
-        internal static void LogException(Exception exception) { Write("Exception: ", exception); }
+        /// <summary>What the engine catches in a script's callback, written whatever the log switch, as
+        /// a player's log file shows it: type, message and the first frame.</summary>
+        internal static void LogException(Exception exception)
+        {
+            string frame = (exception.StackTrace ?? string.Empty).Split('\n')[0].Trim();
+            Console.WriteLine("exception: " + exception.GetType().Name + ": " + exception.Message + " " + frame);
+        }
 
         /// <summary>Pauses the editor; nothing to pause here.</summary>
         public static void Break() { }
