@@ -5,7 +5,7 @@
 // the code has opened the main page. Then it opens the page or pop-up named on its command line,
 // clicks the buttons named after it, runs frames, and prints what is on screen.
 //
-//   dotnet run --project host -- [PageOrPopUp] [Button | Button#N | Input=text ...]
+//   dotnet run --project host -- [PageOrPopUp] [Button | Button#N | Input=text | swipe:Dir | wait:N ...]
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -41,6 +41,7 @@ public static class Program
 
     const int MAX_FRAMES = 3000;
     const int FRAMES_AFTER_CLICK = 90;
+    const float SWIPE_PIXELS = 200f;
 
     static bool s_bGameSceneAsked;
 
@@ -110,6 +111,33 @@ public static class Program
             RunFrames(FRAMES_AFTER_CLICK);
             foreach (string strButton in args.Skip(1))
             {
+                if (strButton.StartsWith("wait:"))
+                {
+                    // "wait:N": the player waits N frames.
+                    Console.WriteLine(strButton);
+                    RunFrames(int.Parse(strButton.Substring(5)));
+                    continue;
+                }
+                if (strButton.StartsWith("swipe:"))
+                {
+                    // "swipe:Left": a finger that touches the screen's middle, moves and lifts, a frame each.
+                    Vector2 vctDir;
+                    switch (strButton.Substring(6))
+                    {
+                        case "Left": vctDir = new Vector2(-1, 0); break;
+                        case "Right": vctDir = new Vector2(1, 0); break;
+                        case "Up": vctDir = new Vector2(0, 1); break;
+                        case "Down": vctDir = new Vector2(0, -1); break;
+                        default: return Fail("no swipe " + strButton);
+                    }
+                    Console.WriteLine(strButton);
+                    Vector2 vctStart = new Vector2(Screen.width / 2, Screen.height / 2);
+                    Input.QueueTouch(new Touch { position = vctStart, phase = TouchPhase.Began });
+                    Input.QueueTouch(new Touch { position = vctStart + vctDir * SWIPE_PIXELS / 2, phase = TouchPhase.Moved });
+                    Input.QueueTouch(new Touch { position = vctStart + vctDir * SWIPE_PIXELS, phase = TouchPhase.Ended });
+                    RunFrames(3);
+                    continue;
+                }
                 if (strButton.Contains("="))
                 {
                     // "Input=text": what the player types into the input of that name.

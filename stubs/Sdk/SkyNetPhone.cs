@@ -4,6 +4,7 @@
 // sign-in takes a player id from the account server (the game server stand-in's sdk/login);
 // purchases, shares and ads get the answers of a phone with no store, no share target, no ads.
 using System;
+using System.IO;
 using System.Net.Http;
 using System.Reflection;
 using UnityEngine;
@@ -11,9 +12,10 @@ using UnityEngine;
 public class SkyNetPhone
 {
     const string CONTROLLER_OBJECT = "SkyNetSDKController";
+    const string DEVICE_ID_FILE = "SkyNetDeviceId.txt";
 
     /// <summary>
-    /// Signs this machine in at accountServerUrl (GET sdk/login) and sends the player id it issued
+    /// Signs this phone in at accountServerUrl (GET sdk/login) and sends the player id it issued
     /// to onLogin. Returns false when no id came or no SkyNetSDKController object is there.
     /// </summary>
     public static bool SignIn(string accountServerUrl)
@@ -28,7 +30,7 @@ public class SkyNetPhone
         {
             using (HttpClient client = new HttpClient())
             {
-                string url = accountServerUrl + "sdk/login?deviceid=" + Uri.EscapeDataString(Environment.MachineName);
+                string url = accountServerUrl + "sdk/login?deviceid=" + Uri.EscapeDataString(DeviceId());
                 playerId = client.GetStringAsync(url).Result.Trim();
             }
         }
@@ -43,6 +45,21 @@ public class SkyNetPhone
         }
         controller.SendMessage("onLogin", playerId);
         return true;
+    }
+
+    /// <summary>
+    /// This phone's id, kept with its data (Application.persistentDataPath): a new save folder is
+    /// a new phone.
+    /// </summary>
+    static string DeviceId()
+    {
+        string file = Path.Combine(Application.persistentDataPath, DEVICE_ID_FILE);
+        if (!File.Exists(file))
+        {
+            Directory.CreateDirectory(Application.persistentDataPath);
+            File.WriteAllText(file, Guid.NewGuid().ToString("N"));
+        }
+        return File.ReadAllText(file).Trim();
     }
 
     /// <summary>

@@ -26,11 +26,12 @@ namespace UnityEngine
             public float m_fRepeat;
         }
 
-        /// <summary>One frame: time, Start, FixedUpdate, Update, coroutines, LateUpdate, trigger contacts,
+        /// <summary>One frame: time, input, Start, FixedUpdate, Update, coroutines, LateUpdate, trigger contacts,
         /// Invoke timers, end-of-frame coroutines, then the destroys asked for.</summary>
         public static void Frame()
         {
             Time.Advance();
+            Input.NextFrame();
             int frame = Time.frameCount;
             foreach (MonoBehaviour mb in LiveBehaviours())
                 if (!mb.m_bStarted) CallStart(mb);

@@ -1,4 +1,7 @@
-// Stand-in for the Unity engine: Input, Touch and their enums. No device: nothing is pressed.
+// Stand-in for the Unity engine: Input, Touch and their enums. No device: no key is pressed; the
+// touches are those the host queued for the coming frames, one a frame, as a phone delivers them.
+using System.Collections.Generic;
+
 namespace UnityEngine
 {
     public enum TouchPhase
@@ -37,14 +40,31 @@ namespace UnityEngine
 
     public static class Input
     {
+        static readonly Queue<Touch> s_kQueued = new Queue<Touch>();
+        static Touch[] s_kTouches = new Touch[0];
+
         public static bool GetKey(KeyCode key) { return false; }
 
         public static bool GetKeyDown(KeyCode key) { return false; }
 
-        public static Vector3 mousePosition { get { return Vector3.zero; } }
+        /// <summary>The touch's position while a finger is down, as the engine simulates the mouse.</summary>
+        public static Vector3 mousePosition { get; private set; }
 
-        public static int touchCount { get { return 0; } }
+        public static int touchCount { get { return s_kTouches.Length; } }
 
-        public static Touch[] touches { get { return new Touch[0]; } }
+        public static Touch[] touches { get { return (Touch[])s_kTouches.Clone(); } }
+
+        /// <summary>The one finger's touch in the next frame after those already queued.</summary>
+        public static void QueueTouch(Touch touch)
+        {
+            s_kQueued.Enqueue(touch);
+        }
+
+        /// <summary>The frame's touches: the next queued one, or none.</summary>
+        internal static void NextFrame()
+        {
+            s_kTouches = s_kQueued.Count > 0 ? new[] { s_kQueued.Dequeue() } : new Touch[0];
+            if (s_kTouches.Length > 0) mousePosition = s_kTouches[0].position;
+        }
     }
 }

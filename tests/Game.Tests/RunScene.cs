@@ -13,7 +13,7 @@ public static class RunScene
         {
             return;
         }
-        Object.Instantiate(Resources.Load<CameraController>("Prefabs/Scene/CameraController"));
+        Object.Instantiate(Resources.Load<CameraController>("Scenes/Game/CameraController"));
         Object.Instantiate(Resources.Load<AudioManager>("Prefabs/Scene/AudioManager"));
         Object.Instantiate(Resources.Load<AssetsManager>("Prefabs/Scene/AssetsManager"));
         Object.Instantiate(Resources.Load<NewGamePet>("Prefabs/Scene/NewGamePet"));

@@ -79,6 +79,19 @@ public class RunTests
         Assert.True(GameRoundInfo.mPlayTime.Value > 0.9f);
     }
 
+    /// <summary>
+    /// A finger on the screen's middle that moves dx pixels and lifts, a frame each, as a phone
+    /// delivers it to InputController.
+    /// </summary>
+    static void Swipe(float dx)
+    {
+        Vector2 vctStart = new Vector2(Screen.width / 2, Screen.height / 2);
+        Input.QueueTouch(new Touch { position = vctStart, phase = TouchPhase.Began });
+        Input.QueueTouch(new Touch { position = vctStart + new Vector2(dx / 2, 0), phase = TouchPhase.Moved });
+        Input.QueueTouch(new Touch { position = vctStart + new Vector2(dx, 0), phase = TouchPhase.Ended });
+        Frames(3);
+    }
+
     [Fact]
     public void SwipesChangeLanesUpToTheRoadsEdge()
     {
@@ -86,21 +99,25 @@ public class RunTests
         PlayerController kPlayer = PlayerController.Instance;
         float dMiddleX = kPlayer.mTranSelf.position.x;
 
-        // What InputController hands over for a swipe to the left.
-        kGame.HandleSwipe(SwipeDir.Left, Vector3.zero);
+        Swipe(-200);
         Frames(10);
         Assert.Equal(eTrack_X_State.Left, kPlayer.mTrack_X_State);
         Assert.Equal(dMiddleX - RoadController.g_MaxOffsetX, kPlayer.mTranSelf.position.x, 3);
 
-        kGame.HandleSwipe(SwipeDir.Left, Vector3.zero);
+        Swipe(-200);
         Frames(10);
         Assert.Equal(eTrack_X_State.Left, kPlayer.mTrack_X_State);
 
-        kGame.HandleSwipe(SwipeDir.Right, Vector3.zero);
-        kGame.HandleSwipe(SwipeDir.Right, Vector3.zero);
+        Swipe(200);
+        Swipe(200);
         Frames(10);
         Assert.Equal(eTrack_X_State.Right, kPlayer.mTrack_X_State);
         Assert.Equal(dMiddleX + RoadController.g_MaxOffsetX, kPlayer.mTranSelf.position.x, 3);
+
+        // A finger that hardly moves is a tap, not a swipe.
+        Swipe(-2);
+        Frames(10);
+        Assert.Equal(eTrack_X_State.Right, kPlayer.mTrack_X_State);
 
         // A paused game takes no input.
         kGame.PauseGame();
