@@ -3,9 +3,10 @@ using UnityEngine;
 
 /// <summary>
 /// The player's character. In the town it stands idle and shows the selected character (and the
-/// carousel of the character page); in a run it moves forward at a growing speed, changes between
-/// the three lanes of eTrack_X_State (RoadController.g_MaxOffsetX apart), jumps, slides, stumbles
-/// on a side hit and dies on a head-on hit.
+/// carousel of the character page); in a run it moves forward toward -z, where RoadPackage lays
+/// the road, at a growing speed, changes between the three lanes of eTrack_X_State
+/// (RoadController.g_MaxOffsetX apart), jumps, slides, stumbles on a side hit and dies on a
+/// head-on hit.
 /// </summary>
 public class PlayerController : MonoBehaviour
 {
@@ -29,6 +30,11 @@ public class PlayerController : MonoBehaviour
     /// A slide asked for in the air pulls the character down this fast.
     /// </summary>
     public const float SLIDE_FALL_SPEED = 30f;
+
+    /// <summary>
+    /// In a run the character faces -z, where the road goes on.
+    /// </summary>
+    static readonly Quaternion RUN_ROTATION = Quaternion.Euler(0f, 180f, 0f);
 
     private static PlayerController m_kInstance;
 
@@ -276,7 +282,7 @@ public class PlayerController : MonoBehaviour
         InitModel();
         m_vctRunStartPos = m_vctIdlePos;
         mTranSelf.position = m_vctRunStartPos;
-        mTranSelf.rotation = Quaternion.identity;
+        mTranSelf.rotation = RUN_ROTATION;
         mTrack_X_State = eTrack_X_State.Center;
         m_kPreTrack_X_State = eTrack_X_State.Center;
         m_dChangeTrackStartX = m_vctRunStartPos.x;
@@ -346,7 +352,7 @@ public class PlayerController : MonoBehaviour
         float dDistance = m_dSpeed * dDeltaTime;
 
         Vector3 pos = mTranSelf.position;
-        pos.z += dDistance;
+        pos.z -= dDistance;
 
         // Lane change: x eases from where it started to the lane's x over CHANGE_TRACK_TIME.
         m_dChangeTrackTime = Mathf.Min(CHANGE_TRACK_TIME, m_dChangeTrackTime + dDeltaTime);
@@ -379,8 +385,8 @@ public class PlayerController : MonoBehaviour
 
     float GetTrackX(eTrack_X_State kState)
     {
-        // Left is +1 in eTrack_X_State; on the road running along +z it lies at -x.
-        return m_vctRunStartPos.x - (int)kState * RoadController.g_MaxOffsetX;
+        // Left is +1 in eTrack_X_State; on the road running toward -z it lies at +x.
+        return m_vctRunStartPos.x + (int)kState * RoadController.g_MaxOffsetX;
     }
 
     /// <summary>

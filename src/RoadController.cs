@@ -4,10 +4,11 @@ using UnityEngine;
 /// <summary>
 /// The road of a run. The three lanes lie g_MaxOffsetX apart across the road. From the start of a
 /// run the road is laid piece by piece (TrackpieceDefinedData from the pools, RoadPackage choosing
-/// the road data) GENERATE_AHEAD_DISTANCE ahead of the player, who runs along +z, and the pieces
-/// left CLEAR_BEHIND_DISTANCE behind go back to the pools. CurrentPlayerStayTrack is the piece
-/// under the player, null until a road is laid; entering the first piece of a road data tells
-/// BossRoadController, which turns the boss and monster modes on and off.
+/// the road data) GENERATE_AHEAD_DISTANCE ahead of the player, who runs toward -z as RoadPackage
+/// counts the run, and the pieces left CLEAR_BEHIND_DISTANCE behind go back to the pools.
+/// CurrentPlayerStayTrack is the piece under the player, null until a road is laid; entering the
+/// first piece of a road data tells BossRoadController, which turns the boss and monster modes on
+/// and off.
 /// </summary>
 public class RoadController : MonoBehaviour
 {
@@ -77,7 +78,7 @@ public class RoadController : MonoBehaviour
         Vector3 vctStart = PlayerController.Instance.IdlePlayerPos;
         m_dStartZ = vctStart.z;
         m_dNeed2ChangeEnvironmentZ = m_dStartZ;
-        m_vctNextPiecePos = new Vector3(vctStart.x, vctStart.y, vctStart.z - ROAD_START_BEHIND);
+        m_vctNextPiecePos = new Vector3(vctStart.x, vctStart.y, vctStart.z + ROAD_START_BEHIND);
 
         m_bRoadActive = true;
         m_bGenerateDirectly = true;
@@ -120,7 +121,7 @@ public class RoadController : MonoBehaviour
 
     void GenerateRoadAhead(float dPlayerZ)
     {
-        while (m_vctNextPiecePos.z < dPlayerZ + GENERATE_AHEAD_DISTANCE)
+        while (m_vctNextPiecePos.z > dPlayerZ - GENERATE_AHEAD_DISTANCE)
         {
             if (!GenerateNextRoadData())
             {
@@ -135,8 +136,7 @@ public class RoadController : MonoBehaviour
     bool GenerateNextRoadData()
     {
         float dStartZ = m_vctNextPiecePos.z;
-        // RoadPackage counts the run's distance as a negative z.
-        RoadDataStruct kRoadData = RoadPackage.GetNextRoadData(-(dStartZ - m_dStartZ), m_arrRecentRoadData);
+        RoadDataStruct kRoadData = RoadPackage.GetNextRoadData(dStartZ - m_dStartZ, m_arrRecentRoadData);
         if (kRoadData.roads == null)
         {
             return false;
@@ -170,7 +170,7 @@ public class RoadController : MonoBehaviour
             m_vctNextPiecePos = kPiece.GetVecs(kPiece.mLocalPaths.Length - 1);
             kPiece.NotifyInitRoadObject(kRoad);
         }
-        return m_vctNextPiecePos.z > dStartZ;
+        return m_vctNextPiecePos.z < dStartZ;
     }
 
     /// <summary>
@@ -183,7 +183,7 @@ public class RoadController : MonoBehaviour
         {
             TrackpieceDefinedData kPiece = m_arrTrackPieces[0];
             if (kPiece == CurrentPlayerStayTrack || !kPiece.m_bGenerateFinish
-                || GetPieceEndZ(kPiece) >= dPlayerZ - CLEAR_BEHIND_DISTANCE)
+                || GetPieceEndZ(kPiece) <= dPlayerZ + CLEAR_BEHIND_DISTANCE)
             {
                 break;
             }
@@ -197,7 +197,7 @@ public class RoadController : MonoBehaviour
         for (int i = 0; i < m_arrTrackPieces.Count; i++)
         {
             TrackpieceDefinedData kPiece = m_arrTrackPieces[i];
-            if (kPiece.transform.position.z <= dPlayerZ && dPlayerZ < GetPieceEndZ(kPiece))
+            if (kPiece.transform.position.z >= dPlayerZ && dPlayerZ > GetPieceEndZ(kPiece))
             {
                 if (kPiece != CurrentPlayerStayTrack)
                 {

@@ -30,12 +30,13 @@ public class RoadTests
         s_bSceneBuilt = true;
         RunScene.Build();
 
-        // The prefabs as the art has them: a straight piece (the coin's trigger is in prefabs.txt).
-        Resources.Load<TrackpieceDefinedData>(RoadPackage.EMPTY_ROAD).mLocalPaths = new[] { Vector3.zero, new Vector3(0, 0, PIECE_LENGTH) };
+        // The prefabs as the art has them: a straight piece toward -z, where the run goes (the
+        // coin's trigger is in prefabs.txt).
+        Resources.Load<TrackpieceDefinedData>(RoadPackage.EMPTY_ROAD).mLocalPaths = new[] { Vector3.zero, new Vector3(0, 0, -PIECE_LENGTH) };
         // Copies an earlier test's scene pooled before the piece had its path get it too.
         foreach (TrackpieceDefinedData kPooled in PoolUtil.GetPoolByPoolType(POOL_TYPE.RoadData).GetComponentsInChildren<TrackpieceDefinedData>(true))
         {
-            kPooled.mLocalPaths = new[] { Vector3.zero, new Vector3(0, 0, PIECE_LENGTH) };
+            kPooled.mLocalPaths = new[] { Vector3.zero, new Vector3(0, 0, -PIECE_LENGTH) };
         }
 
         // One road loader, as in the game: its pools are the ones the road's items go back to.
@@ -75,7 +76,7 @@ public class RoadTests
         {
             Item kCoin = new Item();
             kCoin.module = COIN;
-            kCoin.position = new Vector3(0, 1, COIN_Z);
+            kCoin.position = new Vector3(0, 1, -COIN_Z);
             kCoin.rotation = Quaternion.identity;
             kCoin.mMirrorIndex = 0;
             kRoad.items.Add(kCoin);
@@ -124,17 +125,17 @@ public class RoadTests
     {
         StartRun();
         List<TrackpieceDefinedData> kPieces = RoadController.Instance.TrackPieces;
-        Assert.True(EndZ(kPieces[kPieces.Count - 1]) >= PlayerZ + RoadController.GENERATE_AHEAD_DISTANCE);
+        Assert.True(EndZ(kPieces[kPieces.Count - 1]) <= PlayerZ - RoadController.GENERATE_AHEAD_DISTANCE);
         TrackpieceDefinedData kFirst = kPieces[0];
-        float dClearZ = EndZ(kFirst) + RoadController.CLEAR_BEHIND_DISTANCE;
+        float dClearZ = EndZ(kFirst) - RoadController.CLEAR_BEHIND_DISTANCE;
 
-        RunUntil(() => PlayerZ > dClearZ + 1f, 600);
+        RunUntil(() => PlayerZ < dClearZ - 1f, 600);
 
-        Assert.True(PlayerZ > dClearZ + 1f);
+        Assert.True(PlayerZ < dClearZ - 1f);
         Assert.DoesNotContain(kFirst, kPieces);
-        Assert.True(EndZ(kPieces[kPieces.Count - 1]) >= PlayerZ + RoadController.GENERATE_AHEAD_DISTANCE);
+        Assert.True(EndZ(kPieces[kPieces.Count - 1]) <= PlayerZ - RoadController.GENERATE_AHEAD_DISTANCE);
         TrackPiece kStay = RoadController.Instance.CurrentPlayerStayTrack;
-        Assert.True(kStay.transform.position.z <= PlayerZ && PlayerZ < EndZ((TrackpieceDefinedData)kStay));
+        Assert.True(kStay.transform.position.z >= PlayerZ && PlayerZ > EndZ((TrackpieceDefinedData)kStay));
         Assert.Equal("NormalRoad", kStay.strRoadDataName);
     }
 
@@ -146,7 +147,7 @@ public class RoadTests
         float dCoinZ = kCoin.transform.position.z;
         Assert.Equal(0, GameRoundInfo.GoldNum.Value);
 
-        RunUntil(() => PlayerZ > dCoinZ + 1f, 300);
+        RunUntil(() => PlayerZ < dCoinZ - 1f, 300);
 
         Assert.Equal(1, GameRoundInfo.GoldNum.Value);
         Assert.Equal(GameRoundInfo.GetGoldMulti(), GameRoundInfo.RealGoldNum.Value);

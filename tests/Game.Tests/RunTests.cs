@@ -73,7 +73,8 @@ public class RunTests
         Assert.True(UIManager.IsPageActive(UIPage.InGameUIMgr));
         float dZ = PlayerController.Instance.mTranSelf.position.z;
         Frames(30);
-        Assert.True(PlayerController.Instance.mTranSelf.position.z > dZ);
+        // On toward -z, where the road goes on.
+        Assert.True(PlayerController.Instance.mTranSelf.position.z < dZ);
         Assert.True(GameRoundInfo.mRunDistance.Value > 0);
         Assert.Equal(GameRoundInfo.mRunDistance.Value * GameRoundInfo.GetScoreMulti(), GameRoundInfo.Score.Value, 2);
         Assert.True(GameRoundInfo.mPlayTime.Value > 0.9f);
@@ -102,7 +103,8 @@ public class RunTests
         Swipe(-200);
         Frames(10);
         Assert.Equal(eTrack_X_State.Left, kPlayer.mTrack_X_State);
-        Assert.Equal(dMiddleX - RoadController.g_MaxOffsetX, kPlayer.mTranSelf.position.x, 3);
+        // Facing -z, the player's left is +x.
+        Assert.Equal(dMiddleX + RoadController.g_MaxOffsetX, kPlayer.mTranSelf.position.x, 3);
 
         Swipe(-200);
         Frames(10);
@@ -112,7 +114,7 @@ public class RunTests
         Swipe(200);
         Frames(10);
         Assert.Equal(eTrack_X_State.Right, kPlayer.mTrack_X_State);
-        Assert.Equal(dMiddleX + RoadController.g_MaxOffsetX, kPlayer.mTranSelf.position.x, 3);
+        Assert.Equal(dMiddleX - RoadController.g_MaxOffsetX, kPlayer.mTranSelf.position.x, 3);
 
         // A finger that hardly moves is a tap, not a swipe.
         Swipe(-2);
@@ -154,7 +156,7 @@ public class RunTests
         UnityEngine.Object.Destroy(kSide);
 
         Frames(10);
-        GameObject kAhead = Obstacle(kPlayer.mTranSelf.position + Vector3.forward * 3f);
+        GameObject kAhead = Obstacle(kPlayer.mTranSelf.position + Vector3.back * 3f);
         Frames(15);
         UnityEngine.Object.Destroy(kAhead);
         Assert.True(kGame.IsCurrentModeType(GAME_MODE_TYPE.Death));
@@ -190,7 +192,7 @@ public class RunTests
         Assert.False(PlayerController.Instance.IsDead);
         float dZ = PlayerController.Instance.mTranSelf.position.z;
         Frames(5);
-        Assert.True(PlayerController.Instance.mTranSelf.position.z > dZ);
+        Assert.True(PlayerController.Instance.mTranSelf.position.z < dZ);
     }
 
     [Fact]
