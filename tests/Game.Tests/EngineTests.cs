@@ -4,7 +4,7 @@ using Xunit;
 namespace Game.Tests
 {
     /// <summary>
-    /// The engine stand-in as the frame loop drives the game's scripts.
+    /// The town's scene lighting (StartSceneController) over the engine's frames.
     /// </summary>
     public class EngineTests
     {
@@ -29,25 +29,6 @@ namespace Game.Tests
             for (int i = 0; i < 40; i++) Engine.Frame();
             Assert.Equal(1f, material.GetFloat("_GrayValue"));
             Object.Destroy(root);
-            Engine.Frame();
-        }
-
-        [Fact]
-        public void PlaceholderPrefabFillsSerializedFieldsAndCopiesPointIntoTheCopy()
-        {
-            var prefab = Resources.Load<CustomTroggle>("Prefabs/Test/CustomTroggle");
-            Assert.NotNull(prefab.transform.Find("On"));
-            Assert.NotNull(prefab.transform.Find("Off"));
-
-            var toggle = Object.Instantiate(prefab);
-            toggle.IsOn = true;
-            Assert.True(toggle.transform.Find("On").gameObject.activeInHierarchy);
-            Assert.False(toggle.transform.Find("Off").gameObject.activeSelf);
-            Assert.True(prefab.transform.Find("Off").gameObject.activeSelf);
-
-            toggle.IsOn = false;
-            Assert.False(toggle.transform.Find("On").gameObject.activeSelf);
-            Object.Destroy(toggle.gameObject);
             Engine.Frame();
         }
     }

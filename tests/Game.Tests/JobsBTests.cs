@@ -77,29 +77,39 @@ public class JobsBTests
         Assert.Contains(Player.DiamondNum, new[] { iDiamond - 20, iDiamond - 10 });
     }
 
+    /// <summary>
+    /// What the player has of a lottery row's item (a pet: 1 when unlocked).
+    /// </summary>
+    static int Owned(Cfg_LotteryConfig kRow)
+    {
+        Cfg_ItemConfig kItem = ConfigData.Instance.ItemConfigDic[kRow.ItemID];
+        return kItem.ItemType == PLAYER_ITEM_TYPE.Pet ? (PetUtil.IsPetUnLocked(kItem.ItemValue) ? 1 : 0) : PlayerItemManager.getItemNumById(kRow.ItemID);
+    }
+
     [Fact]
-    public void LotteryDrawSpendsATicketGivesTheSlotsPrizeAndOffersTheRest()
+    public void LotteryDrawSpendsTheTicketGivesOnePrizeAndOffersTheRest()
     {
         FreshPlayer();
+        // One ticket, and today's free draw used: the draw costs the ticket.
         Player.TicketNum = 1;
+        Player.bUseTodayLottery = true;
+        Player.LastLotteryUpdateTime = ServerTime.Instance.CurrentTimeStamp;
         UIManager.Open(UIPage.LotteryPage);
         Frames(60);
         LotteryPage kPage = UIManager.Get<LotteryPage>(UIPage.LotteryPage);
-        LotteryMgr kLottery = ISingleton<LotteryMgr>.Instance;
-
-        // The first draw of a day in the free days after the first login costs no ticket.
-        bool bFree = LotteryMgr.FreeActivitying && !Player.bUseTodayLottery;
+        int iTicket = ItemUtil.GetItemByType(PLAYER_ITEM_TYPE.Ticket).ID;
+        Cfg_LotteryConfig[] kRows = ConfigData.Instance.LotteryConfigDic.Values.ToArray();
+        int[] kBefore = kRows.Select(Owned).ToArray();
 
         Click(kPage, "m_kRollButton");
+        // The ticket goes at the tap, while the wheel still turns.
+        Assert.True(kPage.mLotteryRoller.bRolling);
+        Assert.Equal(0, Player.TicketNum);
         Frames(600);
 
         Assert.False(kPage.mLotteryRoller.bRolling);
-        Cfg_LotteryConfig kWon = ConfigData.Instance.LotteryConfigDic[kLottery.GetLotteryID(kLottery.GetLastDrawLotteryIndex())];
-        // A pet or character the player has already comes as diamonds.
-        Assert.Contains(kLottery.itemResult.Key, new[] { kWon.ItemID, -1 });
-        Assert.Equal(kLottery.itemResult.Key == -1 ? kWon.ReplaceDiamondNum : kWon.ItemNum, kLottery.itemResult.Value);
-        int iTicketsWon = kWon.ItemID == ItemUtil.GetItemByType(PLAYER_ITEM_TYPE.Ticket).ID ? kWon.ItemNum : 0;
-        Assert.Equal((bFree ? 1 : 0) + iTicketsWon, Player.TicketNum);
+        // The whole change: the ticket spent and one row's prize (a new player has none of the pets).
+        Assert.Contains(kRows, kWon => kRows.Select((r, i) => Owned(r) - kBefore[i] == (r.ItemID == kWon.ItemID ? kWon.ItemNum : 0) - (r.ItemID == iTicket ? 1 : 0)).All(b => b));
         Assert.True(UIManager.Get<LotteryAwardPopUp>(UIPop.LotteryAwardPopUp).gameObject.activeInHierarchy);
     }
 

@@ -208,6 +208,8 @@ public class JobsDTests
         kRace.OpenUI();
         RunUntil(() => ChampionshipMgr.CurrentActivityState != LEAGUE_STATE.NONE);
         Frames(5);
-        Assert.Contains(ChampionshipMgr.m_activityType == 1 ? "魔晶争霸赛" : "魔晶收集赛", Labels(kRace));
+        // The server's league is the contest (activityType 1).
+        Assert.Equal(1, ChampionshipMgr.m_activityType);
+        Assert.Contains("魔晶争霸赛", Labels(kRace));
     }
 }

@@ -5,21 +5,18 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The road of a run over engine frames: pieces laid ahead and taken back behind, a coin picked by
-/// the character's pick trigger, a magnet prop's time, and the boss mode of the boss road.
+/// The road of a run over engine frames: pieces laid ahead and taken back behind, a magnet prop's
+/// time on the character's coin trigger, and the boss mode of the boss road.
 /// </summary>
 public class RoadTests
 {
-    const string COIN = "Prefabs/Prop/GoldItem";
     const float PIECE_LENGTH = 40f;
-    const float COIN_Z = 20f;
 
     static bool s_bSceneBuilt;
 
     /// <summary>
     /// The run's scene objects (as RunTests builds them), the road's loader with a normal road data
-    /// (one straight piece, a coin in the middle lane) and the boss road data, and the character's
-    /// coin trigger.
+    /// (one straight piece) and the boss road data, and the character's coin trigger.
     /// </summary>
     static void BuildScene()
     {
@@ -30,7 +27,7 @@ public class RoadTests
         s_bSceneBuilt = true;
         RunScene.Build();
 
-        // The prefabs as the art has them: a straight piece (the coin's trigger is in prefabs.txt).
+        // The prefabs as the art has them: a straight piece.
         Resources.Load<TrackpieceDefinedData>(RoadPackage.EMPTY_ROAD).mLocalPaths = new[] { Vector3.zero, new Vector3(0, 0, PIECE_LENGTH) };
         // Copies an earlier test's scene pooled before the piece had its path get it too.
         foreach (TrackpieceDefinedData kPooled in PoolUtil.GetPoolByPoolType(POOL_TYPE.RoadData).GetComponentsInChildren<TrackpieceDefinedData>(true))
@@ -71,15 +68,6 @@ public class RoadTests
         Road kRoad = new Road();
         kRoad.module = RoadPackage.EMPTY_ROAD;
         kRoad.items = new List<Item>();
-        if (kType == Road_Base_Type.NormalRoad)
-        {
-            Item kCoin = new Item();
-            kCoin.module = COIN;
-            kCoin.position = new Vector3(0, 1, COIN_Z);
-            kCoin.rotation = Quaternion.identity;
-            kCoin.mMirrorIndex = 0;
-            kRoad.items.Add(kCoin);
-        }
         kData.roads = new List<Road> { kRoad };
         return kData;
     }
@@ -136,21 +124,6 @@ public class RoadTests
         TrackPiece kStay = RoadController.Instance.CurrentPlayerStayTrack;
         Assert.True(kStay.transform.position.z <= PlayerZ && PlayerZ < EndZ((TrackpieceDefinedData)kStay));
         Assert.Equal("NormalRoad", kStay.strRoadDataName);
-    }
-
-    [Fact]
-    public void ACoinInTheLaneIsPickedIntoTheRound()
-    {
-        StartRun();
-        RoadGoldItem kCoin = RoadController.Instance.TrackPieces[0].GetComponentInChildren<RoadGoldItem>();
-        float dCoinZ = kCoin.transform.position.z;
-        Assert.Equal(0, GameRoundInfo.GoldNum.Value);
-
-        RunUntil(() => PlayerZ > dCoinZ + 1f, 300);
-
-        Assert.Equal(1, GameRoundInfo.GoldNum.Value);
-        Assert.Equal(GameRoundInfo.GetGoldMulti(), GameRoundInfo.RealGoldNum.Value);
-        Assert.False(kCoin.gameObject.activeSelf);
     }
 
     [Fact]

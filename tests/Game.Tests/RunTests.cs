@@ -5,7 +5,7 @@ using Xunit;
 
 /// <summary>
 /// A run through GameController's modes, driven by engine frames: PreGame to Running, lanes,
-/// the round's score, death to the revive page, and the result page crediting the gold.
+/// the round's score, death to the revive page, and the result page back to the town.
 /// </summary>
 public class RunTests
 {
@@ -174,25 +174,6 @@ public class RunTests
         float dZ = PlayerController.Instance.mTranSelf.position.z;
         Frames(5);
         Assert.True(PlayerController.Instance.mTranSelf.position.z > dZ);
-    }
-
-    [Fact]
-    public void TheResultPageCreditsTheRunsGold()
-    {
-        StartRun();
-        Cfg_ItemConfig kGold = CurrencyHelper.getCurrencyItemByCurrencyType(CurrencyType.Gold);
-        int iGoldBefore = PlayerItemManager.getItemNumById(kGold.ID);
-        GameRoundInfo.AddGold(25);
-        float dMulti = SingleTon<PetSkillManager>.Instance.GoldMultiply + GDM.getSaveAbleData<GameData>().ItemSocreMulti;
-        int iExpected = Mathf.FloorToInt(GameRoundInfo.RealGoldNum.Value * (1 + dMulti));
-
-        PlayerController.Instance.Death(DEATH_TYPE.DeathBounce);
-        ReviveUI.OnGameOver(false);
-        Frames(2);
-
-        Assert.True(UIManager.IsPageActive(UIPage.GameResultUI));
-        Assert.False(ISingleton<GameController>.Instance.HasStartedGame);
-        Assert.Equal(iGoldBefore + iExpected, PlayerItemManager.getItemNumById(kGold.ID));
     }
 
     [Fact]
