@@ -40,7 +40,7 @@ public static class Program
     };
 
     const int MAX_FRAMES = 3000;
-    const int FRAMES_AFTER_CLICK = 90;
+    const int FRAMES_AFTER_CLICK = 150;
 
     static bool s_bGameSceneAsked;
 

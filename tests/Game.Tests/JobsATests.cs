@@ -163,7 +163,7 @@ public class JobsATests
         NewPetPage kPage = UIManager.Get<NewPetPage>(UIPage.PetPage);
         Assert.Same(kPage, UIManager.m_kCurrentPageUI);
 
-        Click(kPage, "UIButtonScale_LevelUpButton");
+        Click(kPage, "UIButton_LevelUpButton");
         Assert.Equal(1, PetUtil.GetPetStrengLevel(70001));
         Assert.Equal(500, Game.GoldNum);
         Click(kPage, "UISprite_RightPageButton");

@@ -113,14 +113,14 @@ public class JobsBTests
         int iGold = Player.GoldNum, iGems = Player.ReviveGemNum, iDiamond = Player.DiamondNum;
 
         // The gold tab's second item: 3 revive gems for 3000 gold.
-        Click(kShop, "UIButton_ShopTabGold");
-        Click(kShop, "UIButton_ShopItemButton", 2);
+        Click(kShop, "UISprite_ShopTabGold");
+        Click(kShop, "UISprite_ShopItemButton", 2);
         Assert.Equal(iGold - 3000, Player.GoldNum);
         Assert.Equal(iGems + 3, Player.ReviveGemNum);
 
         // The diamond tab's first item: 60 diamonds for 6 yuan, confirmed, and the store refuses.
-        Click(kShop, "UIButton_ShopTabDiamond");
-        Click(kShop, "UIButton_ShopItemButton");
+        Click(kShop, "UISprite_ShopTabDiamond");
+        Click(kShop, "UISprite_ShopItemButton");
         Click(UIManager.Get<DialogPage>(UIPop.DialogPage), "UISprite_YesButton");
         Assert.Equal("com.game.diamond60", SkyNetPhone.AnswerPendingPurchase());
         Frames(10);
@@ -206,7 +206,7 @@ public class JobsBTests
             UIManager.Pop(UIPop.GiftBagPage);
             Frames(30);
             Assert.Equal("1元购买", kGift.UILabel_BuyLabel.text);
-            Click(kGift, "UIButton_Buy");
+            Click(kGift, "UISprite_Buy");
             Click(UIManager.Get<DialogPage>(UIPop.DialogPage), "UISprite_YesButton");
             Assert.Equal("com.game.novicegift", SkyNetPhone.AnswerPendingPurchase());
             Frames(10);
