@@ -1,17 +1,36 @@
 // Stand-in for the NGUI kit: EventDelegate, the handler lists of buttons and tweens
-// (UIButton.onClick, UITweener.onFinished).
+// (UIButton.onClick, UITweener.onFinished). A handler the code adds is a callback; one the prefab
+// holds is serialized as a target script, a method name and the method's arguments.
 using System.Collections.Generic;
+using System.Reflection;
+using UnityEngine;
 
+[System.Serializable]
 public class EventDelegate
 {
 	public delegate void Callback();
 
-	Callback mCallback;
+	/// <summary>
+	/// An argument of a serialized handler: the object the prefab gives it.
+	/// </summary>
+	[System.Serializable]
+	public class Parameter
+	{
+		public Object obj;
+	}
+
+	[SerializeField] MonoBehaviour mTarget;
+	[SerializeField] string mMethodName;
+	[SerializeField] Parameter[] mParameters;
+
+	[System.NonSerialized] Callback mCallback;
 
 	/// <summary>
 	/// A one-shot handler is dropped from its list after it has run once.
 	/// </summary>
 	public bool oneShot = false;
+
+	public EventDelegate() { }
 
 	public EventDelegate(Callback call)
 	{
@@ -20,8 +39,18 @@ public class EventDelegate
 
 	public bool Execute()
 	{
-		if (mCallback == null) return false;
-		mCallback();
+		if (mCallback != null)
+		{
+			mCallback();
+			return true;
+		}
+		if (mTarget == null || string.IsNullOrEmpty(mMethodName)) return false;
+		MethodInfo method = mTarget.GetType().GetMethod(mMethodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+		if (method == null) return false;
+		object[] args = new object[method.GetParameters().Length];
+		for (int i = 0; i < args.Length && mParameters != null && i < mParameters.Length; ++i)
+			args[i] = mParameters[i].obj;
+		method.Invoke(mTarget, BindingFlags.DoNotWrapExceptions, null, args, null);
 		return true;
 	}
 

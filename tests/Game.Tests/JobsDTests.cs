@@ -135,10 +135,6 @@ public class JobsDTests
         Frames(30);
         FriendUIMgr kFriends = UIManager.Get<FriendUIMgr>(UIPage.Friend);
         Assert.Contains("1", Labels(kFriends));
-        foreach (UIToggle kTab in kFriends.GetComponentsInChildren<UIToggle>(true))
-        {
-            kTab.group = 1; // the prefab's three tabs are one group
-        }
         Click(kFriends, "mFriendNoticeTgl");
         FriendItemUI kInvite = kFriends.GetComponentsInChildren<FriendItemUI>().Single();
         Click(kInvite, "UISprite_AgreeFriend");
