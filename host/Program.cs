@@ -34,7 +34,7 @@ public static class Program
     static readonly Type[] GAME_SCENE =
     {
         typeof(SkyNetSDKController), typeof(DatacontrollerMgr), typeof(UICamera), typeof(AudioManager),
-        typeof(CameraController), typeof(StartSceneController), typeof(RoadController), typeof(PlayerController),
+        typeof(CameraController), typeof(StartSceneContainer), typeof(RoadController), typeof(PlayerController),
         typeof(InputController), typeof(NewGamePet), typeof(GameController), typeof(AssetsManager),
         typeof(NewGamePetGuide), typeof(EffectControl), typeof(AndroidVersionManager),
     };

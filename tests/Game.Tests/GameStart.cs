@@ -40,7 +40,7 @@ public static class GameStart
         kPreLoad.transform.parent = null;
         RunUntil(() => bGameAsked);
         foreach (Type t in new[] { typeof(SkyNetSDKController), typeof(DatacontrollerMgr), typeof(UICamera), typeof(AudioManager),
-            typeof(CameraController), typeof(StartSceneController), typeof(RoadController), typeof(PlayerController),
+            typeof(CameraController), typeof(StartSceneContainer), typeof(RoadController), typeof(PlayerController),
             typeof(InputController), typeof(NewGamePet), typeof(GameController), typeof(AssetsManager),
             typeof(NewGamePetGuide), typeof(EffectControl), typeof(AndroidVersionManager) })
         {
