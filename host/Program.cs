@@ -34,13 +34,13 @@ public static class Program
     static readonly Type[] GAME_SCENE =
     {
         typeof(SkyNetSDKController), typeof(DatacontrollerMgr), typeof(UICamera), typeof(AudioManager),
-        typeof(CameraController), typeof(StartSceneController), typeof(RoadController), typeof(PlayerController),
+        typeof(CameraController), typeof(StartSceneContainer), typeof(RoadController), typeof(PlayerController),
         typeof(InputController), typeof(NewGamePet), typeof(GameController), typeof(AssetsManager),
         typeof(NewGamePetGuide), typeof(EffectControl), typeof(AndroidVersionManager),
     };
 
     const int MAX_FRAMES = 3000;
-    const int FRAMES_AFTER_CLICK = 90;
+    const int FRAMES_AFTER_CLICK = 150;
     const float SWIPE_PIXELS = 200f;
 
     static bool s_bGameSceneAsked;
