@@ -96,22 +96,18 @@ public class JobsATests
         Click(kMain, "UIWidget_BuildButton");
         UpgradeBuildingPage kBuild = UIManager.Get<UpgradeBuildingPage>(UIPage.UpgradeBuildingPage);
         Assert.Same(kBuild, UIManager.m_kCurrentPageUI);
-        Assert.Equal("你有12000", kBuild.transform.Find("UIGrid_Grid/BuildItem2").GetComponentsInChildren<UILabel>().First(l => l.name == "UILabel_OwnNum").text);
+        Assert.Equal("你有12000", kBuild.transform.Find("UIGrid_Grid/BuildItem1").GetComponentsInChildren<UILabel>().First(l => l.name == "UILabel_OwnNum").text);
 
-        // The house and the altar are built to the top for free by the guide, the third building
-        // step by step for 1000, 2000, 3000, 5000 gold and 50 diamonds.
+        // The house and the altar, the scene's two buildings, are built to the top for free by the
+        // guide, which completes the scene.
         Click(kBuild, "BuildItem0/UISprite_CanUpLevelButton", 9f);
         Assert.Equal(5, SceneUtil.GetSceneLevel(200001, 0));
         Assert.True(NewGuideSaveData.HasExcutedBuildHouseGuide);
         Click(kBuild, "BuildItem1/UISprite_CanUpLevelButton", 9f);
-        for (int i = 0; i < 5; i++)
-        {
-            Click(kBuild, "BuildItem2/UISprite_CanUpLevelButton", 9f);
-        }
         Frames(60);
 
-        Assert.Equal(1000, Game.GoldNum);
-        Assert.Equal(10, Game.DiamondNum);
+        Assert.Equal(12000, Game.GoldNum);
+        Assert.Equal(60, Game.DiamondNum);
         Assert.True(SceneUtil.IsSceneUnLocked(200002));
         Assert.True(UIManager.IsPageActive(UIPage.MainPage));
         // The unlock pop-up closes by itself and ends the altar guide; the town shows the new scene.
