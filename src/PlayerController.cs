@@ -362,7 +362,8 @@ public class PlayerController : MonoBehaviour
         {
             m_dVerticalSpeed -= m_dGravity * dDeltaTime;
             pos.y += m_dVerticalSpeed * dDeltaTime;
-            if (pos.y <= m_vctRunStartPos.y)
+            // Down on the road, not at the start of a jump in a frame that took no time.
+            if (pos.y <= m_vctRunStartPos.y && m_dVerticalSpeed <= 0)
             {
                 pos.y = m_vctRunStartPos.y;
                 OnLand();
@@ -534,12 +535,18 @@ public class PlayerController : MonoBehaviour
     #region 碰撞与死亡
     /// <summary>
     /// An obstacle hit while changing lane throws the character back to its lane (a stumble);
-    /// any other hit kills it.
+    /// any other hit kills it. A step of the guide road stands the run still at it.
     /// </summary>
     void OnTriggerEnter(Collider collider)
     {
         if (m_bDead || !IsRunning())
         {
+            return;
+        }
+        RoadGuideItem kGuideStep = collider.GetComponent<RoadGuideItem>();
+        if (kGuideStep != null)
+        {
+            ((RunningMode)ISingleton<GameController>.Instance.GetGameModeByModeType(GAME_MODE_TYPE.Running)).StartGuideStep(kGuideStep);
             return;
         }
         ObstacleItem kObstacle = collider.GetComponentInParent<ObstacleItem>();

@@ -12,7 +12,7 @@ public class RoadPackage
 	static private Dictionary<string, int> m_DicSkinName2Length = new Dictionary<string, int>();
 	static private float m_dAddiveRoadLength = 0;		//skin segment updating counter
     static private Road_Skin_Type mNextSkinType;
-    static private List<RoadData> mGuideSkinRoadDatas;
+    static private List<RoadData> mGuideSkinRoadDatas = new List<RoadData>();
 
 	//---------------------------------------------------------------
 
@@ -28,6 +28,12 @@ public class RoadPackage
 		mRoadQueue.Clear();
 		m_dAddiveRoadLength = 0;
         iGenerateSilverBoxIndex = 0;
+        // 新手的第一局从引导路段开始
+        mGuideSkinRoadDatas.Clear();
+        if (NewGuideSaveData.IsNewGame)
+        {
+            mGuideSkinRoadDatas.AddRange(RoadPreLoader.Instance.GetRoadDatasByType(Road_Base_Type.GuideRoad));
+        }
     }
 
     /// <summary>
@@ -43,6 +49,13 @@ public class RoadPackage
 		// A boss segment name takes priority over box segments and random picks.
 		if (!string.IsNullOrEmpty(sBossRoadData)) {
 			return new RoadDataStruct(RoadPreLoader.Instance.GetRoadDataByName(sBossRoadData));
+		}
+
+		if (mGuideSkinRoadDatas.Count > 0)
+		{
+			RoadData kGuideRoadData = mGuideSkinRoadDatas[0];
+			mGuideSkinRoadDatas.RemoveAt(0);
+			return GetRoadDataStructByRoadData(kGuideRoadData);
 		}
 
         // Z grows more negative as the run goes on, so "<=" means the player has reached or passed

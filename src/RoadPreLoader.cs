@@ -74,6 +74,22 @@ public class RoadPreLoader : PreLoadBase
     }
 
     /// <summary>
+    /// The road data of that type, in load order.
+    /// </summary>
+    public List<RoadData> GetRoadDatasByType(Road_Base_Type kType)
+    {
+        List<RoadData> kList = new List<RoadData>();
+        foreach (RoadData kRoadData in m_dicRoadData.Values)
+        {
+            if (kRoadData.m_kBaseType == kType)
+            {
+                kList.Add(kRoadData);
+            }
+        }
+        return kList;
+    }
+
+    /// <summary>
     /// A random normal road data that may come at dDistance (between its least and, if set, most
     /// distance) and is not in kExceptList, drawn by its probability; null when none fits.
     /// </summary>

@@ -97,6 +97,7 @@ public class RoadTests
         GameController kGame = ISingleton<GameController>.Instance;
         // Out of a run an earlier test may have left going.
         kGame.ChangeMode(GAME_MODE_TYPE.None);
+        GDM.getSaveAbleData<NewGuideSaveData>().m_bExcutedOperateGuide = true; // a player past the guide road
         UIManager.CloseCurrentPage(() => kGame.ChangeMode(GAME_MODE_TYPE.PreGame));
         RunUntil(() => kGame.IsCurrentModeType(GAME_MODE_TYPE.Running), 300);
         return kGame;

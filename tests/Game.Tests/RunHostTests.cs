@@ -23,6 +23,7 @@ public class RunHostTests
         // The shipped road data, in case another test put its own under that name.
         RoadPreLoader.Instance.AddRoadData(Resources.Load<RoadData>("Prefabs/RoadRoot/RoadData/NormalRoad"));
         int iGoldBefore = GDM.getSaveAbleData<GameData>().GoldNum;
+        GDM.getSaveAbleData<NewGuideSaveData>().m_bExcutedOperateGuide = true; // a player past the guide road
 
         if (!UIManager.IsPageActive(UIPage.MainPage))
         {

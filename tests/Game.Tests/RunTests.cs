@@ -53,6 +53,7 @@ public class RunTests
         GameController kGame = ISingleton<GameController>.Instance;
         // Out of a run an earlier test may have left going.
         kGame.ChangeMode(GAME_MODE_TYPE.None);
+        GDM.getSaveAbleData<NewGuideSaveData>().m_bExcutedOperateGuide = true; // a player past the guide road
         // As the main page's start button and the result page's replay do it.
         UIManager.CloseCurrentPage(() => kGame.ChangeMode(GAME_MODE_TYPE.PreGame));
         // The page closing may play its animation first.
