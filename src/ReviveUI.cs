@@ -433,6 +433,7 @@ public class ReviveUI : BasePageUI
 	/// </summary>
 	public static void OnGameOver(bool bFromReviveUI = true)
 	{
+		NewGuideSaveData.AddEndGameCount();
 		PropItemEffectManager.ClearItemEffect();
 		GC.Collect();
 		if (PVPManager.IsPvpMode)
