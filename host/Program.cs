@@ -2,8 +2,9 @@
 // game server stand-in (unless GAME_SERVER_URL names one), builds the Loading scene (PreLoadData
 // with its loaders as children, in load order), runs frames until the code asks for scene "Game",
 // builds that scene's root objects, signs in through the phone SDK stand-in, and runs frames until
-// the code has opened the main page. Then it opens the page or pop-up named on its command line,
-// clicks the buttons named after it, runs frames, and prints what is on screen.
+// the code has opened its first page (the cartoon for a new player, else the main page). Then it
+// opens the page or pop-up named on its command line (unless it is on screen), clicks the buttons
+// named after it, runs frames, and prints what is on screen.
 //
 //   dotnet run --project host -- [PageOrPopUp] [Button | Button#N | Input=text | swipe:Dir | wait:N ...]
 using System;
@@ -75,12 +76,12 @@ public static class Program
         {
             return Fail("sign-in gave no player id");
         }
-        if (!RunUntil(() => UIManager.m_kCurrentPageUI != null && UIManager.IsPageActive(UIPage.MainPage)))
+        if (!RunUntil(() => UIManager.m_kCurrentPageUI != null))
         {
-            return Fail("the main page did not open");
+            return Fail("no page opened");
         }
         Console.WriteLine("player: " + SkyNetSDKController.PlayerId);
-        // The player looks at the main page while the answers to the requests sent since sign-in
+        // The player looks at the first page while the answers to the requests sent since sign-in
         // come in (gift bags and the like), at most 10 s.
         System.Collections.IList arrPosts = (System.Collections.IList)typeof(DatacontrollerMgr).GetField("mPostList", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(DatacontrollerMgr.ShareInstance);
         for (DateTime end = DateTime.UtcNow.AddSeconds(10); arrPosts.Count > 0 && DateTime.UtcNow < end; System.Threading.Thread.Sleep(1))
@@ -95,7 +96,7 @@ public static class Program
             UIPop ePop;
             if (Enum.TryParse(args[0], out ePage))
             {
-                if (ePage != UIPage.MainPage)
+                if (!UIManager.IsPageActive(ePage))
                 {
                     Call(() => UIManager.Open(ePage));
                 }
@@ -142,7 +143,8 @@ public static class Program
                 {
                     // "Input=text": what the player types into the input of that name.
                     string[] arrTyped = strButton.Split(new[] { '=' }, 2);
-                    GameObject kInput = FindOnScreen(arrTyped[0]);
+                    NewBaseUI kInputUI;
+                    GameObject kInput = FindOnScreen(arrTyped[0], out kInputUI);
                     if (kInput == null || kInput.GetComponent<UIInput>() == null)
                     {
                         return Fail("no input " + arrTyped[0] + " on screen");
@@ -151,12 +153,14 @@ public static class Program
                     kInput.GetComponent<UIInput>().value = arrTyped[1];
                     continue;
                 }
-                // A button not on screen yet is waited for, as a player waits for the next page.
+                // A button not on screen yet, or on a UI that takes no taps yet (still playing its
+                // opening), is waited for, as a player waits for the next page.
                 GameObject kButton = null;
-                RunUntil(() => (kButton = FindOnScreen(strButton)) != null);
-                if (kButton == null)
+                NewBaseUI kUI = null;
+                RunUntil(() => (kButton = FindOnScreen(strButton, out kUI)) != null && kUI.CanClick);
+                if (kButton == null || !kUI.CanClick)
                 {
-                    return Fail("no button " + strButton + " on screen");
+                    return Fail("no button " + strButton + " to tap on screen");
                 }
                 Console.WriteLine("click: " + strButton);
                 Call(() => kButton.SendMessage("OnClick"));
@@ -243,10 +247,11 @@ public static class Program
     }
 
     /// <summary>
-    /// The first active object of that name on the top UI that has one; "Name#2" takes the second.
+    /// The first active object of that name on the top UI that has one (kUI); "Name#2" takes the second.
     /// </summary>
-    static GameObject FindOnScreen(string strName)
+    static GameObject FindOnScreen(string strName, out NewBaseUI kUI)
     {
+        kUI = null;
         int iNth = 1;
         int iHash = strName.LastIndexOf('#');
         if (iHash > 0 && int.TryParse(strName.Substring(iHash + 1), out iNth))
@@ -259,6 +264,7 @@ public static class Program
             List<Transform> arrFound = arrUI[i].GetComponentsInChildren<Transform>().Where(t => t.name == strName).ToList();
             if (arrFound.Count >= iNth)
             {
+                kUI = arrUI[i];
                 return arrFound[iNth - 1].gameObject;
             }
         }

@@ -77,14 +77,15 @@ public class GameController : ISingleton<GameController>
     }
 
     /// <summary>
-    /// Scene "Game" starts in the town, on the main page, unless a mode was entered before.
+    /// Scene "Game" starts in the town, on the main page, unless a mode was entered before. A new
+    /// player starts on the cartoon, whose go button opens the main page.
     /// </summary>
     void Start()
     {
         if (m_kCurrentModeType == GAME_MODE_TYPE.None)
         {
             ChangeMode(GAME_MODE_TYPE.MainPaging);
-            UIManager.Open(UIPage.MainPage);
+            UIManager.Open(NewGuideSaveData.IsNewGame ? UIPage.CartoonPage : UIPage.MainPage);
         }
     }
 

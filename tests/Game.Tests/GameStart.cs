@@ -10,7 +10,8 @@ using Xunit;
 /// <summary>
 /// The start as host/Program.cs runs it, once a process, for the tests of the jobs: the server
 /// stand-in on a free port, the Loading scene until it asks for scene "Game", that scene's root
-/// objects, the sign-in and the main page. The save folder is the one GAME_DATA_DIR names then.
+/// objects, the sign-in and the first page (the cartoon for a new player, else the main page). The
+/// save folder is the one GAME_DATA_DIR names then.
 /// </summary>
 public static class GameStart
 {
@@ -48,7 +49,7 @@ public static class GameStart
         }
         Engine.Frame();
         Assert.True(SkyNetPhone.SignIn(Server.BaseUrl));
-        RunUntil(() => UIManager.m_kCurrentPageUI != null && UIManager.IsPageActive(UIPage.MainPage));
+        RunUntil(() => UIManager.m_kCurrentPageUI != null);
         PlayerId = SkyNetSDKController.PlayerId;
     }
 
