@@ -9,8 +9,8 @@ using UnityEngine.SceneManagement;
 using Xunit;
 
 /// <summary>
-/// Jobs 2 (town and buildings), 6 (characters), 7 (pets), 21 (cartoon and guide) and 22 (item test
-/// page), driven from the start as host/Program.cs drives them: the Loading scene, scene "Game",
+/// Jobs 2 (town and buildings), 6 (characters), 7 (pets) and 22 (item test page; the cartoon and
+/// guide of job 21 are in NewPlayerGuideTests), driven from the start as host/Program.cs drives them: the Loading scene, scene "Game",
 /// sign-in, the main page, then the player's clicks.
 /// </summary>
 public class JobsATests
@@ -177,27 +177,6 @@ public class JobsATests
         Assert.True(kPets.GetHurt(1));
         Assert.Equal(2, kPets.PetControllerList[1].Life);
         kPets.EndBossMode();
-    }
-
-    [Fact]
-    public void CartoonGoesToTheMainPageWhereTheNewPlayerIsGuidedToStart()
-    {
-        Start(string.Empty);
-        UIManager.Open(UIPage.CartoonPage);
-        CartoonPage kCartoon = UIManager.Get<CartoonPage>(UIPage.CartoonPage);
-        // A tap during the slides only skips a step.
-        Click(kCartoon, "UISprite_GoButton");
-        Assert.Same(kCartoon, UIManager.m_kCurrentPageUI);
-        Frames(120);
-        Click(kCartoon, "UISprite_GoButton", 5f);
-
-        MainPage kMain = UIManager.Get<MainPage>(UIPage.MainPage);
-        Assert.Same(kMain, UIManager.m_kCurrentPageUI);
-        UnLockedMainPage kTown = kMain.GetComponentInChildren<UnLockedMainPage>();
-        Assert.True(kTown.UISprite_GuideFinger.enabled);
-        Assert.True(kTown.UIButtonScale_StartButton.gameObject.activeSelf);
-        Assert.False(kTown.UIWidget_BuildButton.gameObject.activeSelf);
-        Assert.False(kTown.UIWidget_ASettingButton.gameObject.activeSelf);
     }
 
     [Fact]
