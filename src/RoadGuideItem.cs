@@ -1,5 +1,4 @@
 using System;
-using UnityEngine;
 
 /// <summary>
 /// A step of the new player's operate guide, on the guide road (Road_Base_Type.GuideRoad): when the

@@ -28,7 +28,7 @@ public class RoadPackage
 		mRoadQueue.Clear();
 		m_dAddiveRoadLength = 0;
         iGenerateSilverBoxIndex = 0;
-        // 新手的第一局从引导路段开始
+        // A new player's run begins on the guide road.
         mGuideSkinRoadDatas.Clear();
         if (NewGuideSaveData.IsNewGame)
         {
