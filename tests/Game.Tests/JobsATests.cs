@@ -9,8 +9,8 @@ using UnityEngine.SceneManagement;
 using Xunit;
 
 /// <summary>
-/// Jobs 2 (town and buildings), 6 (characters), 7 (pets), 21 (cartoon and guide) and 22 (item test
-/// page), driven from the start as host/Program.cs drives them: the Loading scene, scene "Game",
+/// Jobs 2 (town and buildings), 6 (characters), 7 (pets) and 22 (item test page; the cartoon and
+/// guide of job 21 are in NewPlayerGuideTests), driven from the start as host/Program.cs drives them: the Loading scene, scene "Game",
 /// sign-in, the main page, then the player's clicks.
 /// </summary>
 public class JobsATests
@@ -96,22 +96,18 @@ public class JobsATests
         Click(kMain, "UIWidget_BuildButton");
         UpgradeBuildingPage kBuild = UIManager.Get<UpgradeBuildingPage>(UIPage.UpgradeBuildingPage);
         Assert.Same(kBuild, UIManager.m_kCurrentPageUI);
-        Assert.Equal("你有12000", kBuild.transform.Find("UIGrid_Grid/BuildItem2").GetComponentsInChildren<UILabel>().First(l => l.name == "UILabel_OwnNum").text);
+        Assert.Equal("你有12000", kBuild.transform.Find("UIGrid_Grid/BuildItem1").GetComponentsInChildren<UILabel>().First(l => l.name == "UILabel_OwnNum").text);
 
-        // The house and the altar are built to the top for free by the guide, the third building
-        // step by step for 1000, 2000, 3000, 5000 gold and 50 diamonds.
+        // The house and the altar, the scene's two buildings, are built to the top for free by the
+        // guide, which completes the scene.
         Click(kBuild, "BuildItem0/UISprite_CanUpLevelButton", 9f);
         Assert.Equal(5, SceneUtil.GetSceneLevel(200001, 0));
         Assert.True(NewGuideSaveData.HasExcutedBuildHouseGuide);
         Click(kBuild, "BuildItem1/UISprite_CanUpLevelButton", 9f);
-        for (int i = 0; i < 5; i++)
-        {
-            Click(kBuild, "BuildItem2/UISprite_CanUpLevelButton", 9f);
-        }
         Frames(60);
 
-        Assert.Equal(1000, Game.GoldNum);
-        Assert.Equal(10, Game.DiamondNum);
+        Assert.Equal(12000, Game.GoldNum);
+        Assert.Equal(60, Game.DiamondNum);
         Assert.True(SceneUtil.IsSceneUnLocked(200002));
         Assert.True(UIManager.IsPageActive(UIPage.MainPage));
         // The unlock pop-up closes by itself and ends the altar guide; the town shows the new scene.
@@ -181,27 +177,6 @@ public class JobsATests
         Assert.True(kPets.GetHurt(1));
         Assert.Equal(2, kPets.PetControllerList[1].Life);
         kPets.EndBossMode();
-    }
-
-    [Fact]
-    public void CartoonGoesToTheMainPageWhereTheNewPlayerIsGuidedToStart()
-    {
-        Start(string.Empty);
-        UIManager.Open(UIPage.CartoonPage);
-        CartoonPage kCartoon = UIManager.Get<CartoonPage>(UIPage.CartoonPage);
-        // A tap during the slides only skips a step.
-        Click(kCartoon, "UISprite_GoButton");
-        Assert.Same(kCartoon, UIManager.m_kCurrentPageUI);
-        Frames(120);
-        Click(kCartoon, "UISprite_GoButton", 5f);
-
-        MainPage kMain = UIManager.Get<MainPage>(UIPage.MainPage);
-        Assert.Same(kMain, UIManager.m_kCurrentPageUI);
-        UnLockedMainPage kTown = kMain.GetComponentInChildren<UnLockedMainPage>();
-        Assert.True(kTown.UISprite_GuideFinger.enabled);
-        Assert.True(kTown.UIButtonScale_StartButton.gameObject.activeSelf);
-        Assert.False(kTown.UIWidget_BuildButton.gameObject.activeSelf);
-        Assert.False(kTown.UIWidget_ASettingButton.gameObject.activeSelf);
     }
 
     [Fact]
