@@ -35,6 +35,9 @@ public class BossMode : RunningMode
         PlayerController.Instance.mCharacterAnimModel.SetBool(CHARACTER_ANIMATOR_PARAMETER.BBossing, false);
         if (kNextMode == GAME_MODE_TYPE.Running)
         {
+            // The boss road is behind: the boss is beaten, the run's bosses so far with it.
+            DailyQuestData.Instance.FinishQuest(DAILY_QUEST_TYPE.Single_Kill_Boss, BossRoadController.m_dCurrentBossNumOneRound, false);
+            DailyQuestData.Instance.FinishQuest(DAILY_QUEST_TYPE.Addive_Kill_Boss, 1, false);
             UIManager.Get<InGameUIMgr>(UIPage.InGameUIMgr).Show(InGameUIState.GamePlayPage);
         }
     }

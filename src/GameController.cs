@@ -148,10 +148,16 @@ public class GameController : ISingleton<GameController>
     }
 
     /// <summary>
-    /// The result page has opened: the run is over and its modes are left.
+    /// The result page has opened: the run is over, its distance, time and score count for the
+    /// quests, and its modes are left.
     /// </summary>
     public void OnGameResultShow()
     {
+        DailyQuestData.Instance.FinishQuest(DAILY_QUEST_TYPE.Single_Run_Distance, GameRoundInfo.mRunDistance.Value, false);
+        DailyQuestData.Instance.FinishQuest(DAILY_QUEST_TYPE.Addive_Run_Distance, GameRoundInfo.mRunDistance.Value, false);
+        DailyQuestData.Instance.FinishQuest(DAILY_QUEST_TYPE.Addive_Run_Time, GameRoundInfo.mPlayTime.Value, false);
+        DailyQuestData.Instance.FinishQuest(DAILY_QUEST_TYPE.Single_Get_Score, GameRoundInfo.Score.Value, false);
+        DailyQuestData.Instance.FinishQuest(DAILY_QUEST_TYPE.Addive_Get_Score, GameRoundInfo.Score.Value);
         m_bHasStartedGame = false;
         m_bHasPausedGame = false;
         ChangeMode(GAME_MODE_TYPE.None);

@@ -21,6 +21,7 @@ public class GameRoundInfo
 
     public static VarInt KickObstacleNum = new VarInt(0);
     public static VarInt PickExchangeNum = new VarInt(0);
+    public static VarInt PickPropNum = new VarInt(0);
     public static VarInt RedPocketItemCount = new VarInt(0);
     public static VarInt RunDistancesWithoutJump = new VarInt(0);
 
@@ -34,6 +35,7 @@ public class GameRoundInfo
         DiamondNum.Value = 0;
         KickObstacleNum.Value = 0;
         PickExchangeNum.Value = 0;
+        PickPropNum.Value = 0;
         RedPocketItemCount.Value = 0;
         RunDistancesWithoutJump.Value = 0;
     }

@@ -93,6 +93,7 @@ public class NewGamingTaskUIMgr : MonoBehaviour
 					switch (kPrizeConfig.ItemType)
 					{
 						case PLAYER_ITEM_TYPE.Gold:
+							GameRoundInfo.RealGoldNum.Value += mCurrentTask.m_kConfigTask.TaskRewardNum;
 							GameRoundInfo.GoldNum.Value += mCurrentTask.m_kConfigTask.TaskRewardNum;
 							break;
 						case PLAYER_ITEM_TYPE.Diamond:

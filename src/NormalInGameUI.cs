@@ -84,6 +84,7 @@ public class NormalInGameUI : NormalInGameUIDetail, IBaseInGameUI
         int next = (int)Mathf.FloorToInt(dValue);
 
         UILabel_MaxScore.text = next.ToString();
+        mGamingTask.UpdateScore(next);
 
         // Best-score logic runs only while its background is shown, which is never in PVP.
         if (UISprite_popHighScoreBg.isActiveAndEnabled)
@@ -126,6 +127,7 @@ public class NormalInGameUI : NormalInGameUIDetail, IBaseInGameUI
         {
 			// 任务
 			mGamingTask.SetActive(false);
+			mGamingTask.OnStartGame();
 
             if (showPreWarItem)
             {

@@ -84,6 +84,9 @@ public class PlayerItemManager
 		// Accepted with no effect, so it still returns true and still raises UPDATE_ITEM.
 		case PLAYER_ITEM_TYPE.DragonCoin:
 			break;
+		case PLAYER_ITEM_TYPE.CollectExchange:
+			CollectExchangeNet.SubmitExchange(count, ExchangeUpdateSource.GameCollect, reason.ToString());
+			break;
 		case PLAYER_ITEM_TYPE.Ticket:
 			GDM.getSaveAbleData<GameData>().TicketNum += count;
 			GDM.getSaveAbleData<GameData>().Save();

@@ -28,6 +28,9 @@ public class PreGameMode : BaseGameMode
         m_dReadyTime = 0;
 
         GameRoundInfo.OnStartGame();
+        // The run's goal tasks start again from the first.
+        GamingTaskData.InitGamingTaskData();
+        GamingTaskData.CurrentTaskIndex = 0;
         ReviveMode.OnStartGame();
         DeathMode.mDeathType = DEATH_TYPE.None;
         BossRoadController.OnStartGame();

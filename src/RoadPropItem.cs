@@ -60,10 +60,13 @@ public class RoadPropItem : RoadBaseItem
     }
 
     /// <summary>
-    /// A prop picked: its effect starts and the item leaves the road.
+    /// A prop picked: it counts for the prop quests, its effect starts and the item leaves the road.
     /// </summary>
     public override void OnPick()
     {
+        GameRoundInfo.PickPropNum.Value += 1;
+        DailyQuestData.Instance.FinishQuest(DAILY_QUEST_TYPE.Single_Pick_Prop, GameRoundInfo.PickPropNum.Value, false);
+        DailyQuestData.Instance.FinishQuest(DAILY_QUEST_TYPE.Addive_Pick_Prop, 1, false);
         PlayerController.Instance.AddGameEffect(eEffectType.shiqvdaoju, SingletonOnAwake<EffectControl>.Instance.GetEffectLastTime(eEffectType.shiqvdaoju), EffectBindPoint.SpineTran);
         OnPickPropItemSound(true);
         OnAddPropItem(PropUtil.GetPropConfigByPropType(m_kItemType), this, UsePropReason.PickProp);
