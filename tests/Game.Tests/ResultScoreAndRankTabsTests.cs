@@ -34,6 +34,7 @@ public class ResultScoreAndRankTabsTests
             UIManager.Open(UIPage.MainPage);
         }
         GDM.getSaveAbleData<GameData>().m_dHistoryHighestScore = 0;
+        GDM.getSaveAbleData<NewGuideSaveData>().m_bExcutedOperateGuide = true; // a player past the guide road
         GameStart.RunUntil(() => UIManager.IsPageActive(UIPage.MainPage) && Named(UIManager.m_kCurrentPageUI, "UIButtonScale_StartButton") != null);
         Click(Named(UIManager.m_kCurrentPageUI, "UIButtonScale_StartButton"));
         GameStart.RunUntil(() => UIManager.IsPageActive(UIPage.ReviveUI));
