@@ -1,8 +1,8 @@
 // The start of the game on the engine stand-in. It does the engine's part and no more: starts the
 // game server stand-in (unless GAME_SERVER_URL names one), builds the Loading scene (PreLoadData
-// with its loaders as children, in load order), runs frames until the code asks for scene "Game",
-// builds that scene's root objects, signs in through the phone SDK stand-in, and runs frames until
-// the code has opened the main page. Then it opens the page or pop-up named on its command line,
+// with its loaders as children, in load order, the SDK controller and the network), signs in
+// through the phone SDK stand-in, runs frames until the code asks for scene "Game", builds that
+// scene's root objects, and runs frames until the code has opened the main page. Then it opens the page or pop-up named on its command line,
 // clicks the buttons named after it, runs frames, and prints what is on screen.
 //
 //   dotnet run --project host -- [PageOrPopUp] [Button | Button#N | Input=text ...]
@@ -28,12 +28,18 @@ public static class Program
     };
 
     /// <summary>
+    /// The root objects of the Loading scene beside PreLoadData that keep themselves through the
+    /// load of scene "Game" (DontDestroyOnLoad in their Awake): the SDK controller and the network.
+    /// </summary>
+    static readonly Type[] LOADING_SCENE = { typeof(SkyNetSDKController), typeof(DatacontrollerMgr) };
+
+    /// <summary>
     /// The root objects of scene "Game" that the code finds through SingletonOnAwake, ISingleton
     /// and Instance, in the order Unity wakes them.
     /// </summary>
     static readonly Type[] GAME_SCENE =
     {
-        typeof(SkyNetSDKController), typeof(DatacontrollerMgr), typeof(UICamera), typeof(AudioManager),
+        typeof(UICamera), typeof(AudioManager),
         typeof(CameraController), typeof(StartSceneController), typeof(RoadController), typeof(PlayerController),
         typeof(InputController), typeof(NewGamePet), typeof(GameController), typeof(AssetsManager),
         typeof(NewGamePetGuide), typeof(EffectControl), typeof(AndroidVersionManager),
@@ -59,7 +65,14 @@ public static class Program
         SceneManager.sceneRequested = delegate (string strScene) { s_bGameSceneAsked = strScene == "Game"; };
         PreLoadData kPreLoad = BuildLoadingScene();
         UISlider kBar = (UISlider)typeof(PreLoadData).GetField("mProgressBar", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(kPreLoad);
-        if (!RunUntil(() => s_bGameSceneAsked))
+        // The phone SDK signs in as the SDK controller wakes, while the game loads; the Loading
+        // scene's frames take the time of the frame rate the game sets, as on a phone, and the
+        // answers to what the sign-in asks come in meanwhile.
+        if (!SkyNetPhone.SignIn(strServer))
+        {
+            return Fail("sign-in gave no player id");
+        }
+        if (!RunUntil(() => s_bGameSceneAsked, 1000 / Application.targetFrameRate))
         {
             return Fail("the Loading scene never asked for scene \"Game\"");
         }
@@ -68,11 +81,6 @@ public static class Program
         foreach (Type t in GAME_SCENE)
         {
             Object.Instantiate(Resources.Load("Scenes/Game/" + t.Name, t)).name = t.Name;
-        }
-        Engine.Frame();
-        if (!SkyNetPhone.SignIn(strServer))
-        {
-            return Fail("sign-in gave no player id");
         }
         if (!RunUntil(() => UIManager.m_kCurrentPageUI != null && UIManager.IsPageActive(UIPage.MainPage)))
         {
@@ -162,6 +170,10 @@ public static class Program
             Object.Instantiate(Resources.Load("Scenes/Loading/" + t.Name, t), kPreLoad.transform).name = t.Name;
         }
         kPreLoad.transform.parent = null;
+        foreach (Type t in LOADING_SCENE)
+        {
+            Object.Instantiate(Resources.Load("Scenes/Loading/" + t.Name, t)).name = t.Name;
+        }
         return kPreLoad;
     }
 
@@ -180,7 +192,7 @@ public static class Program
         }
     }
 
-    static bool RunUntil(Func<bool> bDone)
+    static bool RunUntil(Func<bool> bDone, int iFrameMilliseconds = 0)
     {
         for (int i = 0; i < MAX_FRAMES; i++)
         {
@@ -189,6 +201,10 @@ public static class Program
                 return true;
             }
             Engine.Frame();
+            if (iFrameMilliseconds > 0)
+            {
+                System.Threading.Thread.Sleep(iFrameMilliseconds);
+            }
         }
         return bDone();
     }

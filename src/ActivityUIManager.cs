@@ -44,8 +44,10 @@ public class ActivityUIManager : BasePopUI
     public override void Open(bool bShowOpenAnimation=false,System.Action kOnOpenSuccess=null)
     {
         base.Open(bShowOpenAnimation, kOnOpenSuccess);
-        // The daily quest panel opens every time the activity panel opens.
+        // The daily quest panel opens every time the activity panel opens, and the letter panel
+        // shows the current activity's letters.
         m_kDailyQuest.Open();
+        m_kCollectLetter.OnShow();
     }
 
     private void OnClickClose(GameObject go)

@@ -53,10 +53,15 @@ public class SkyNetSDKController : MonoBehaviour {
     {
         Instance = this;
         DontDestroyOnLoad(gameObject);
-        // 登录后拉取服务器配置、竞技和话费兑换的数据
+        // 登录后拉取服务器配置、竞技、话费兑换、抽奖、公告、活动和签到的数据，领取每日龙鳞币
         OnLoginSuccess += SingleTon<ServerConfig>.Instance.LoadConfig;
         OnLoginSuccess += PVPManager.LoadData;
         OnLoginSuccess += CollectExchangeNet.LoadCollectExchangeConfig;
+        OnLoginSuccess += LotteryMgr.LoadDrawLotteryConfig;
+        OnLoginSuccess += NoticeMessageData.Instance.Init;
+        OnLoginSuccess += ActivityManager.LoadData;
+        OnLoginSuccess += NewSignNet.LoadSignConfig;
+        OnLoginSuccess += () => ISingleton<PVPManager>.Instance.GetDailyReward();
 
        
         SkyNet.Init();

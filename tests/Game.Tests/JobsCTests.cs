@@ -206,6 +206,7 @@ public class JobsCTests : IDisposable
     public void TheWeeksNoticeShowsItsBannerAndItsButtonClosesIt()
     {
         Start();
+        NoticeManager.isOpened = false; // shown once a run: an earlier test's main page may have shown it
         NoticeMessageData.Instance.Init();
         RunUntil(() => NoticeManager.Activitying && NoticeMessageData.Instance.IsBackgroundTextureReady);
         // The start-up order's notice step.

@@ -68,8 +68,9 @@ public class NetworkTests : IClassFixture<NetworkFixture>
     [Fact]
     public void DuelShopPurchaseTakesTheServersDragonCoinBalance()
     {
-        Hashtable award = Post("pvp/updatePvpDayAward");
-        int coins = int.Parse(((Hashtable)award["data"])["dragonCoin"].ToString());
+        Post("pvp/updatePvpDayAward"); // the day's coins, unless the sign-in took them already
+        Hashtable user = Post("game/userData");
+        int coins = int.Parse(((Hashtable)user["data"])["dragonCoin"].ToString());
         Cfg_PvpShopConfig item = ConfigData.Instance.PvpShopConfigDic.Values.FirstOrDefault(c => c.Cost > 0 && c.Cost <= coins);
         int shopId = item != null ? item.ID : 1;
         int cost = item != null ? item.Cost : 0;
