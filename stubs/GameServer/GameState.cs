@@ -18,6 +18,7 @@ namespace GameServerStandIn
         const int ERR_PVP_TIMEOUT = 401;        // the duel is over (PVPManager.OnPvpHeartbeat)
         const int ERR_NOT_ENOUGH = 7013;        // not enough letters / nothing left to exchange
         const int ERR_NO_ORDER = 7014;          // no such paid order
+        const int ERR_NO_SUCH_USER = 3101;      // 玩家ID不正确 (AddFriendUIPanel)
         // ExchangeTelSubmitResult
         const int TEL_NUMBER_NOT_IN_SPEC = 2;
         const int TEL_ITEM_NOT_FOUND = 3;
@@ -44,6 +45,7 @@ namespace GameServerStandIn
         const int FRIEND_AWARD_GOLD = 100;      // gold a friend who played today gives
         const int PVP_DAY_AWARD = 50;           // dragon coins given once a day
         const int ROBOT_AFTER_POLLS = 3;        // match polls before a robot opponent is given
+        const int HEARTBEAT_INV = 1;            // s between a duel's heartbeats: config 3 in CONFIG_LINES
         const int SIGN_DAYS = 7;
 
         /// <summary>
@@ -64,7 +66,8 @@ namespace GameServerStandIn
         const string CONFIG_LINES = "2#2\n3#1\n5#False\n13#0\n14#0\n15#1|share@pic\n16#false\n17#false\n18#false\n21#false";
 
         /// <summary>
-        /// Duel rooms: id, name, cost, reward, extra reward, plays needed, time limit (s), speed.
+        /// Duel rooms: id, name, cost (gold, which the client checks and takes), reward, extra
+        /// reward, plays needed, time limit (s), speed.
         /// </summary>
         static readonly object[][] ROOMS =
         {
@@ -109,6 +112,8 @@ namespace GameServerStandIn
             new object[] { "ShopGift", 100, 2, new[] { "40034", "40080" } },
             new object[] { "OverGift", 30, 4, new[] { "40080", "40034" } },
             new object[] { "SupermarketPage", 100, 2, new[] { "40080", "40034" } },
+            new object[] { "CoinDispPage", 100, 2, new[] { "40080", "40034" } },
+            new object[] { "GemDispPage", 100, 2, new[] { "40034", "40080" } },
         };
 
         /// <summary>
@@ -157,6 +162,7 @@ namespace GameServerStandIn
             public readonly Dictionary<int, int> exchangedToday = new Dictionary<int, int>();
             public string exchangeDate;
             public int signCount;
+            public int drawTickets;
             public string lastSignDate;
             public long firstLogin;
             public readonly Dictionary<int, int> leagueScore = new Dictionary<int, int>();
@@ -179,9 +185,14 @@ namespace GameServerStandIn
             /// </summary>
             public bool delivered;
             /// <summary>
-            /// A robot's points a second; 0 for a real opponent.
+            /// A robot's points a second and the seconds its run lasts; 0 for a real opponent.
             /// </summary>
             public int robotPace;
+            public int robotRunTime;
+            /// <summary>
+            /// The player's heartbeats so far, HEARTBEAT_INV s of the duel each: a robot's clock.
+            /// </summary>
+            public int heartbeats;
             /// <summary>
             /// The player's duel log row, state "2" until both sides ended.
             /// </summary>
@@ -292,7 +303,7 @@ namespace GameServerStandIn
                     case "award/getAward": return GetSignAward(player, request);
                     case "rank/getRankList": return GetRankList(player, request);
                     case "draw/getDrawActConfig": return GetDrawActConfig(player);
-                    case "draw/drawReward": return Ok(new Dictionary<string, object> { { "ticketNum", Int(request, "ticketNum") } });
+                    case "draw/drawReward": return DrawReward(player, request);
                 }
                 return null;
             }
@@ -698,7 +709,7 @@ namespace GameServerStandIn
 
         /// <summary>
         /// One matching poll: a player polling the same room is the opponent; after a few polls
-        /// with nobody a robot is. The room's cost is paid when the match is made.
+        /// with nobody a robot is.
         /// </summary>
         Dictionary<string, object> RandUser(Player player, Dictionary<string, string> request)
         {
@@ -722,10 +733,6 @@ namespace GameServerStandIn
                 // matched by the other player's poll
                 player.duel.delivered = true;
                 return Ok(MatchEntry(player.duel.opponent, player.duel.roomId, player.dragonCoin));
-            }
-            if (player.dragonCoin < (int)room[2])
-            {
-                return Error(ERR_DRAGON_COIN, "dragon coin");
             }
             if (player.matchRoom != roomId)
             {
@@ -753,22 +760,22 @@ namespace GameServerStandIn
 
         void StartDuel(Player player, Player other, object[] room, long now, bool robot)
         {
-            player.dragonCoin -= (int)room[2];
             player.duel = new Duel { roomId = (string)room[0], opponent = other, startTime = now, timeLimit = (int)room[6], delivered = true };
             player.matchRoom = null;
             if (robot)
             {
                 player.duel.robotPace = 40 + m_kRandom.Next(40);
+                player.duel.robotRunTime = 1 + m_kRandom.Next((int)room[6]);
                 return;
             }
-            other.dragonCoin -= (int)room[2];
             other.duel = new Duel { roomId = (string)room[0], opponent = player, startTime = now, timeLimit = (int)room[6] };
             other.matchRoom = null;
         }
 
         /// <summary>
         /// The duel's score exchange: my score in, the opponent's out. After the time limit (and a
-        /// few seconds' grace) the duel is over (401). The end of both sides records the result.
+        /// few seconds' grace) the duel is over (401). The end of both sides records the result; a
+        /// robot's run is known from the start, so its result is recorded when the player ends.
         /// </summary>
         Dictionary<string, object> Heart(Player player, Dictionary<string, string> request)
         {
@@ -782,25 +789,29 @@ namespace GameServerStandIn
             duel.myEnd = duel.myEnd || Int(request, "end") == 1;
             int hisScore;
             bool hisEnd;
+            int hisFinal;
             if (duel.robotPace > 0)
             {
-                // a robot plays the whole time limit
-                hisEnd = duel.myEnd || now - duel.startTime >= duel.timeLimit;
-                hisScore = (int)((hisEnd ? duel.timeLimit : now - duel.startTime) * duel.robotPace);
+                // a robot runs the time it was given, on the duel's clock, then falls
+                int run = Math.Min(++duel.heartbeats * HEARTBEAT_INV, duel.robotRunTime);
+                hisEnd = run == duel.robotRunTime;
+                hisScore = run * duel.robotPace;
+                hisFinal = duel.robotRunTime * duel.robotPace;
             }
             else
             {
                 Duel his = duel.opponent.duel;
                 hisScore = his != null ? his.myScore : 0;
                 hisEnd = his == null || his.myEnd || now - duel.startTime >= duel.timeLimit;
+                hisFinal = hisScore;
             }
             if (duel.myEnd && duel.logEntry == null)
             {
                 Record(player, duel);
             }
-            if (duel.myEnd && hisEnd)
+            if (duel.myEnd && (hisEnd || duel.robotPace > 0))
             {
-                Settle(player, duel, hisScore);
+                Settle(player, duel, hisFinal);
                 Duel his = duel.opponent.duel;
                 if (duel.robotPace == 0 && his != null && his.opponent == player && his.logEntry != null)
                 {
@@ -1033,6 +1044,10 @@ namespace GameServerStandIn
                     found.Add(UserEntry(other));
                 }
             }
+            if (found.Count == 0)
+            {
+                return Error(ERR_NO_SUCH_USER, "no such player");
+            }
             return Ok(found);
         }
 
@@ -1237,6 +1252,15 @@ namespace GameServerStandIn
             player.lastSignDate = Today;
             player.signCount++;
             return Ok(new Dictionary<string, object> { { "dragonCoin", player.dragonCoin }, { "point", player.point } });
+        }
+
+        /// <summary>
+        /// The lottery tickets the player holds, as the client reports them (LotteryMgr.UploadTicketNum).
+        /// </summary>
+        Dictionary<string, object> DrawReward(Player player, Dictionary<string, string> request)
+        {
+            player.drawTickets = Int(request, "ticketNum");
+            return Ok(new Dictionary<string, object> { { "ticketNum", player.drawTickets } });
         }
 
         /// <summary>
