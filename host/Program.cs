@@ -147,6 +147,11 @@ public static class Program
                     Console.WriteLine("store: " + strProduct + " not paid");
                     RunFrames(FRAMES_AFTER_CLICK);
                 }
+                if (SkyNetPhone.AnswerPendingShare())
+                {
+                    Console.WriteLine("share: not shared");
+                    RunFrames(FRAMES_AFTER_CLICK);
+                }
             }
         }
         PrintScreen();

@@ -114,6 +114,31 @@ public class SkyNetPhone
         Send("OnShareFail", null);
     }
 
+    static int s_iEventsSeen;
+
+    /// <summary>
+    /// Answers the share the game asked since the last call, as the plug-in would after
+    /// SkyNet.ShareScorePictureToWechat or ToQQ: it fails. The share pop-up reports each share
+    /// button's click to the maker's analytics (DsTrack) as it hands the picture over, which is
+    /// how the SDK stand-in sees it (SkyNet itself returns early off Android). Returns whether a
+    /// share was answered.
+    /// </summary>
+    public static bool AnswerPendingShare()
+    {
+        bool bAsked = false;
+        for (; s_iEventsSeen < DsTrack.Events.Count; s_iEventsSeen++)
+        {
+            string strEvent = DsTrack.Events[s_iEventsSeen];
+            bAsked |= strEvent.StartsWith("Click|" + DlogSceneName.Share + "|" + DlogButtonName.OnClickWechatBtn + "|")
+                || strEvent.StartsWith("Click|" + DlogSceneName.Share + "|" + DlogButtonName.OnClickQQShareBtn + "|");
+        }
+        if (bAsked)
+        {
+            AnswerShare();
+        }
+        return bAsked;
+    }
+
     static void Send(string method, string value)
     {
         GameObject controller = GameObject.Find(CONTROLLER_OBJECT);
