@@ -1,7 +1,8 @@
 /// <summary>
-/// SIM card operator as SkyNet.GetSimCardType reports it; -1 when unknown.
+/// SIM card operator as SkyNet.GetSimCardType reports it (SkyNet.CM, UNICOM, TELECOM); -1 when
+/// unknown.
 /// </summary>
 public enum MOBILE_OPERATE_TYPE
 {
-    CHINA_TELECOM = 3,
+    CHINA_TELECOM = SkyNet.TELECOM,
 }
