@@ -49,9 +49,10 @@ namespace GameServerStandIn
         const int SIGN_DAYS = 7;
 
         /// <summary>
-        /// Lines "appVersion:resourceVersion" (BundleVersionPreLoader).
+        /// Lines "appVersion:resourceVersion" (BundleVersionPreLoader), the newest build's with its
+        /// notes after a third ':' (AndroidVersionManager, lines split by a literal "\\n").
         /// </summary>
-        public const string AssetBundleVersionConfig = "1.0.0:1\n1.0:1\n";
+        public const string AssetBundleVersionConfig = "1.1.0:2:新增每日签到\\n修复已知问题\n1.0.0:1\n1.0:1\n";
 
         /// <summary>
         /// A 1x1 white PNG: every picture the server keeps (notices, gift bags, share).
