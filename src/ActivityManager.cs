@@ -96,8 +96,8 @@ public class ActivityManager
             // becomes null.
             asd.m_arrActivityData.TryGetValue(m_uiActivityId, out data);
         }
-        // The letters collection starts at the first character (SkipToNextElf from none).
+        // The letters collection starts at the first character, none of its letters collected.
+        CollectLetterSaveData.m_uiCurrentCollectElfId = ConfigData.Instance.CharacterConfigList[0].ID;
         CollectLetterSaveData.m_arrCollectedIndexs = new System.Collections.Generic.List<int>();
-        CollectLetterSaveData.SkipToNextElf();
     }
 }

@@ -10,6 +10,22 @@ namespace Game.Tests
     public class UIManagerTests
     {
         /// <summary>
+        /// Each test starts with no pop-up open: those an earlier test left (the main page's start-up
+        /// notice and sign-in) close, and so do the ones their closing pops.
+        /// </summary>
+        public UIManagerTests()
+        {
+            for (int i = 0; i < 5 && GameObject.Find("UIRoot") != null; i++)
+            {
+                foreach (BasePopUI kPop in GameObject.Find("UIRoot").GetComponentsInChildren<BasePopUI>())
+                {
+                    UIManager.UnPop(kPop, null, true);
+                }
+                Settle();
+            }
+        }
+
+        /// <summary>
         /// A click through the kit, then frames enough for a close animation to end.
         /// </summary>
         static void Click(Component kControl)
