@@ -9,8 +9,8 @@ using Xunit;
 
 /// <summary>
 /// The start as host/Program.cs runs it, once a process, for the tests of the jobs: the server
-/// stand-in on a free port, the Loading scene until it asks for scene "Game", that scene's root
-/// objects, the sign-in and the main page. The save folder is the one GAME_DATA_DIR names then.
+/// stand-in on a free port, the Loading scene with the SDK controller and the network, the sign-in,
+/// frames until the Loading scene asks for scene "Game", that scene's root objects and the main page. The save folder is the one GAME_DATA_DIR names then.
 /// </summary>
 public static class GameStart
 {
@@ -38,16 +38,19 @@ public static class GameStart
             UnityEngine.Object.Instantiate(Resources.Load("Scenes/Loading/" + t.Name, t), kPreLoad.transform).name = t.Name;
         }
         kPreLoad.transform.parent = null;
+        foreach (Type t in new[] { typeof(SkyNetSDKController), typeof(DatacontrollerMgr) })
+        {
+            UnityEngine.Object.Instantiate(Resources.Load("Scenes/Loading/" + t.Name, t)).name = t.Name;
+        }
+        Assert.True(SkyNetPhone.SignIn(Server.BaseUrl));
         RunUntil(() => bGameAsked);
-        foreach (Type t in new[] { typeof(SkyNetSDKController), typeof(DatacontrollerMgr), typeof(UICamera), typeof(AudioManager),
+        foreach (Type t in new[] { typeof(UICamera), typeof(AudioManager),
             typeof(CameraController), typeof(StartSceneController), typeof(RoadController), typeof(PlayerController),
             typeof(InputController), typeof(NewGamePet), typeof(GameController), typeof(AssetsManager),
             typeof(NewGamePetGuide), typeof(EffectControl), typeof(AndroidVersionManager) })
         {
             UnityEngine.Object.Instantiate(Resources.Load("Scenes/Game/" + t.Name, t)).name = t.Name;
         }
-        Engine.Frame();
-        Assert.True(SkyNetPhone.SignIn(Server.BaseUrl));
         RunUntil(() => UIManager.m_kCurrentPageUI != null && UIManager.IsPageActive(UIPage.MainPage));
         PlayerId = SkyNetSDKController.PlayerId;
     }
