@@ -36,7 +36,7 @@ public static class Program
         typeof(SkyNetSDKController), typeof(DatacontrollerMgr), typeof(UICamera), typeof(AudioManager),
         typeof(CameraController), typeof(StartSceneController), typeof(RoadController), typeof(PlayerController),
         typeof(InputController), typeof(NewGamePet), typeof(GameController), typeof(AssetsManager),
-        typeof(NewGamePetGuide), typeof(EffectControl), typeof(AndroidVersionManager),
+        typeof(NewGamePetGuide), typeof(EffectControl), typeof(AndroidVersionManager), typeof(LetterModelPool),
     };
 
     const int MAX_FRAMES = 3000;

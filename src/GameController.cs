@@ -77,10 +77,12 @@ public class GameController : ISingleton<GameController>
     }
 
     /// <summary>
-    /// Scene "Game" starts in the town, on the main page, unless a mode was entered before.
+    /// Scene "Game" starts in the town, on the main page, unless a mode was entered before. The
+    /// selected pet's skills are ready from then on (PetSkillManager follows a change of pet).
     /// </summary>
     void Start()
     {
+        SingleTon<PetSkillManager>.Instance.Init();
         if (m_kCurrentModeType == GAME_MODE_TYPE.None)
         {
             ChangeMode(GAME_MODE_TYPE.MainPaging);

@@ -40,14 +40,20 @@ public class GameRoundInfo
 
     /// <summary>
     /// Score multiplier of the run: the level of the selected scene, plus the pet's passive score
-    /// skill and the owned super score items. Never below 1, so a new player still scores.
+    /// skill and the owned super score items, never below 1 so a new player still scores; times
+    /// MultiPointItemEffect.SCORE_MULTI while a MultiPoint prop lasts.
     /// </summary>
     public static int GetScoreMulti()
     {
         int iMulti = SceneUnlockSaveData.SceneLevel
                      + SingleTon<PetSkillManager>.Instance.ScoreMultiply
                      + GDM.getSaveAbleData<GameData>().ItemSocreMulti;
-        return Mathf.Max(1, iMulti);
+        iMulti = Mathf.Max(1, iMulti);
+        if (PropItemEffectManager.GetItemEffect<MultiPointItemEffect>() != null)
+        {
+            iMulti *= MultiPointItemEffect.SCORE_MULTI;
+        }
+        return iMulti;
     }
 
     /// <summary>

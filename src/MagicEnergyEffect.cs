@@ -1,10 +1,13 @@
 using UnityEngine;
 
 /// <summary>
-/// 魔晶能量: the character glows with magic energy and speed lines while it lasts.
+/// 魔晶能量 (also the pre-run sprint): while it lasts the character sprints at SPEED_MULTI times
+/// its speed through the obstacles (PlayerController), glowing with magic energy and speed lines.
 /// </summary>
 public class MagicEnergyEffect : BasePropItemEffect
 {
+    public const float SPEED_MULTI = 2f;
+
     public override PROP_TYPE PropType
     {
         get { return PROP_TYPE.MagicEnergy; }

@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// 魔晶飞行 (also the short strong buff after a revive): the character trails the blue burst
-/// while it lasts.
+/// 魔晶飞行 (also the short strong buff after a revive): while it lasts the character flies over
+/// the obstacles (PlayerController), trailing the blue burst.
 /// </summary>
 public class MagicFlyItemEffect : BasePropItemEffect
 {

@@ -298,6 +298,8 @@ public class PlayerController : MonoBehaviour
         ResetGravity();
         ResetJumpHeight();
         ResetCharacterControllerCollider();
+        // The pick triggers as a run begins: normal reach, the prop-only ones off.
+        CharacterPickItemController.ResetAllPickController();
 
         Cfg_CharacterConfig kConfig = null;
         ConfigData.Instance.CharacterConfigDic.TryGetValue(GDM.getSaveAbleData<CharacterSaveData>().CurrentSelectedCharacterId, out kConfig);
@@ -348,8 +350,10 @@ public class PlayerController : MonoBehaviour
             return;
         }
         m_dSpeed = Mathf.Min(MAX_SPEED, m_dSpeed + ACCELERATION * dDeltaTime);
-        PlayerProperty.mMoveSpeed.Value = m_dSpeed;
-        float dDistance = m_dSpeed * dDeltaTime;
+        // Magic energy sprints the character on at a multiple of its speed while it lasts.
+        float dSpeed = PropItemEffectManager.GetItemEffect<MagicEnergyEffect>() != null ? m_dSpeed * MagicEnergyEffect.SPEED_MULTI : m_dSpeed;
+        PlayerProperty.mMoveSpeed.Value = dSpeed;
+        float dDistance = dSpeed * dDeltaTime;
 
         Vector3 pos = mTranSelf.position;
         pos.z -= dDistance;
@@ -534,11 +538,12 @@ public class PlayerController : MonoBehaviour
     #region 碰撞与死亡
     /// <summary>
     /// An obstacle hit while changing lane throws the character back to its lane (a stumble);
-    /// any other hit kills it.
+    /// any other hit kills it. Flying (MagicFly, also after a revive), sprinting on magic energy or
+    /// behind a shield, the character passes obstacles unharmed.
     /// </summary>
     void OnTriggerEnter(Collider collider)
     {
-        if (m_bDead || !IsRunning())
+        if (m_bDead || !IsRunning() || IsProtected)
         {
             return;
         }
@@ -554,6 +559,16 @@ public class PlayerController : MonoBehaviour
         else
         {
             Death(DEATH_TYPE.DeathBounce);
+        }
+    }
+
+    public bool IsProtected
+    {
+        get
+        {
+            return PropItemEffectManager.GetItemEffect<MagicFlyItemEffect>() != null
+                   || PropItemEffectManager.GetItemEffect<MagicEnergyEffect>() != null
+                   || PropItemEffectManager.GetItemEffect<ShieldItemEffect>() != null;
         }
     }
 

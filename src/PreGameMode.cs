@@ -1,10 +1,10 @@
 using UnityEngine;
 
 /// <summary>
-/// The few moments before a run: the round is reset, the character, road and camera are readied
-/// and the in-game page opens. The character plays its idle-to-run clip; when the animator enters
-/// the running state (CharacterStateMachine sets READY_2_RUN), or at the latest after the clip's
-/// length, the run starts.
+/// The few moments before a run: the round is reset (props of an earlier run end), the character,
+/// road and camera are readied and the in-game page opens. The character plays its idle-to-run
+/// clip; when the animator enters the running state (CharacterStateMachine sets READY_2_RUN), or
+/// at the latest after the clip's length, the run starts.
 /// </summary>
 public class PreGameMode : BaseGameMode
 {
@@ -28,11 +28,13 @@ public class PreGameMode : BaseGameMode
         m_dReadyTime = 0;
 
         GameRoundInfo.OnStartGame();
+        PropItemEffectManager.ClearItemEffect();
         ReviveMode.OnStartGame();
         DeathMode.mDeathType = DEATH_TYPE.None;
         BossRoadController.OnStartGame();
         SingleTon<BossManager>.Instance.bBossActive = false;
         SingleTon<PetSkillManager>.Instance.OnStartGame();
+        CollectExchangeGenerator.OnStartGame();
 
         RoadController.Instance.OnStartGame();
         PlayerController.Instance.OnStartGame();

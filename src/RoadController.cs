@@ -136,6 +136,8 @@ public class RoadController : MonoBehaviour
     bool GenerateNextRoadData()
     {
         float dStartZ = m_vctNextPiecePos.z;
+        // A coupon comes due once the road is laid past the run's next coupon distance.
+        CollectExchangeGenerator.UpdateGenerateDistance(dStartZ - m_dStartZ);
         RoadDataStruct kRoadData = RoadPackage.GetNextRoadData(dStartZ - m_dStartZ, m_arrRecentRoadData);
         if (kRoadData.roads == null)
         {

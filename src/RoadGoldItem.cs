@@ -3,7 +3,7 @@ using UnityEngine;
 
 /// <summary>
 /// A coin on the road. Picked, it adds its worth to the run's gold (GameRoundInfo): one, or two
-/// once MagicGold's trigger turned it into a double coin. While the thief runs off with the coins
+/// once MagicGold's trigger turned it into a double coin; and it charges the pet's skill. While the thief runs off with the coins
 /// (ThiefContainer.m_bHideAllGoldItems) a coin laid on the road starts hidden and waits in
 /// m_staticListNeed2ShowByThief until the thief throws it back (OnShowPropByThief).
 /// </summary>
@@ -101,6 +101,8 @@ public class RoadGoldItem : RoadPropItem
             return;
         }
         GameRoundInfo.AddGold(m_iGoldNum);
+        // Each coin charges the pet's skill (PetSkillManager.AddEnergy).
+        EventDispatcher.GameWorld.DispatchEvent("PET_ADD_ENERGY", m_iGoldNum);
         OnPickPropItemSound(false);
         RoadPackage.DespawnRoadPoolItem(this);
     }

@@ -115,6 +115,15 @@ public class RoadPropItem : RoadBaseItem
             case PROP_TYPE.MagicJump:
                 kEffect = PropItemEffectManager.AddItemEffect<MagicJumpItemEffect>(kConfig, dLastTime, 0, kOnEffectEnd, false);
                 break;
+            case PROP_TYPE.MultiPoint:
+                kEffect = PropItemEffectManager.AddItemEffect<MultiPointItemEffect>(kConfig, dLastTime, 0, kOnEffectEnd, false);
+                break;
+            case PROP_TYPE.Shield:
+                kEffect = PropItemEffectManager.AddItemEffect<ShieldItemEffect>(kConfig, dLastTime, 0, kOnEffectEnd, false);
+                break;
+            case PROP_TYPE.GiantGold:
+                kEffect = PropItemEffectManager.AddItemEffect<GiantGoldItemEffect>(kConfig, dLastTime, 0, kOnEffectEnd, false);
+                break;
             default:
                 Debug.LogError("No effect for prop: " + kConfig.PropType + " (" + kReason + ")");
                 break;

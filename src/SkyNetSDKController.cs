@@ -57,6 +57,8 @@ public class SkyNetSDKController : MonoBehaviour {
         OnLoginSuccess += SingleTon<ServerConfig>.Instance.LoadConfig;
         OnLoginSuccess += PVPManager.LoadData;
         OnLoginSuccess += CollectExchangeNet.LoadCollectExchangeConfig;
+        // 服务器配置到了，宠物的解锁价格随之更新
+        ServerConfig.OnLoad += PetUtil.Init;
 
        
         SkyNet.Init();

@@ -42,7 +42,7 @@ public static class GameStart
         foreach (Type t in new[] { typeof(SkyNetSDKController), typeof(DatacontrollerMgr), typeof(UICamera), typeof(AudioManager),
             typeof(CameraController), typeof(StartSceneController), typeof(RoadController), typeof(PlayerController),
             typeof(InputController), typeof(NewGamePet), typeof(GameController), typeof(AssetsManager),
-            typeof(NewGamePetGuide), typeof(EffectControl), typeof(AndroidVersionManager) })
+            typeof(NewGamePetGuide), typeof(EffectControl), typeof(AndroidVersionManager), typeof(LetterModelPool) })
         {
             UnityEngine.Object.Instantiate(Resources.Load("Scenes/Game/" + t.Name, t)).name = t.Name;
         }

@@ -90,6 +90,7 @@ public class RoadTests
         BuildScene();
         // In the road loader of the scene now, in place of the shipped road data of that name.
         RoadPreLoader.Instance.AddRoadData(NewRoadData("NormalRoad", Road_Base_Type.NormalRoad));
+        RunScene.OnlyNormalRoad();
         foreach (string strBoss in new[] { "BossStart", "BossLoop", "BossEnd" })
         {
             RoadPreLoader.Instance.AddRoadData(NewRoadData(strBoss, Road_Base_Type.Boss));

@@ -7,6 +7,22 @@ using UnityEngine;
 /// </summary>
 public static class RunScene
 {
+    /// <summary>
+    /// The shipped normal road data beside NormalRoad drawn no more (probability 0), so that a
+    /// test's own NormalRoad is the whole road.
+    /// </summary>
+    public static void OnlyNormalRoad()
+    {
+        foreach (string strName in new[] { "PropRoad", "CollectRoad" })
+        {
+            RoadData kData = new GameObject(strName).AddComponent<RoadData>();
+            kData.m_kBaseType = Road_Base_Type.NormalRoad;
+            kData.mMutexList = new System.Collections.Generic.List<int>();
+            kData.roads = new System.Collections.Generic.List<Road>();
+            RoadPreLoader.Instance.AddRoadData(kData);
+        }
+    }
+
     public static void Build()
     {
         if (PlayerController.Instance != null)

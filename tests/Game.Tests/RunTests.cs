@@ -37,6 +37,7 @@ public class RunTests
         kRoad.items = new List<Item>();
         kData.roads = new List<Road> { kRoad };
         RoadPreLoader.Instance.AddRoadData(kData);
+        RunScene.OnlyNormalRoad();
     }
 
     static void Frames(int iCount)

@@ -1,0 +1,145 @@
+using System.Collections.Generic;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// What a run holds beyond coins (#19), in the game started as the host starts it: props picked by
+/// the player's prop trigger and their effects (multiplier, shield), the selected pet's score
+/// skill, and a coupon picked on the road that the result page submits.
+/// </summary>
+public class RunContentTests
+{
+    /// <summary>
+    /// A run from the town on a road of straight pieces, each with strItem (if any) in the middle
+    /// lane, in place of the shipped road data.
+    /// </summary>
+    static GameController StartRun(string strItem = null)
+    {
+        GameStart.Run();
+        GlobalConfig.server_base_url = GlobalConfig.SERVER_RESOURCE_URL = GameStart.Server.BaseUrl;
+        RoadData kData = new GameObject("NormalRoad").AddComponent<RoadData>();
+        kData.m_kBaseType = Road_Base_Type.NormalRoad;
+        kData.m_dProbability = 1;
+        kData.mMutexList = new List<int>();
+        Road kRoad = new Road();
+        kRoad.module = "Prefabs/RoadRoot/Road/Straight_Road";
+        kRoad.items = new List<Item>();
+        if (strItem != null)
+        {
+            kRoad.items.Add(new Item { module = strItem, position = new Vector3(0, 0.5f, -20), rotation = Quaternion.identity, mMirrorIndex = 0 });
+        }
+        kData.roads = new List<Road> { kRoad };
+        RoadPreLoader.Instance.AddRoadData(kData);
+        RunScene.OnlyNormalRoad();
+
+        GameController kGame = ISingleton<GameController>.Instance;
+        kGame.ChangeMode(GAME_MODE_TYPE.None);
+        UIManager.CloseCurrentPage(() => kGame.ChangeMode(GAME_MODE_TYPE.PreGame));
+        GameStart.RunUntil(() => kGame.IsCurrentModeType(GAME_MODE_TYPE.Running));
+        return kGame;
+    }
+
+    static void Frames(int iCount)
+    {
+        for (int i = 0; i < iCount; i++)
+        {
+            Engine.Frame();
+        }
+    }
+
+    /// <summary>
+    /// The prefab at strPath laid in the middle lane a little ahead of the player, who runs into it.
+    /// </summary>
+    static RoadPoolItem RunInto(string strPath)
+    {
+        RoadPoolItem kItem = RoadPackage.GenerateItem<RoadPoolItem>(strPath);
+        kItem.transform.position = PlayerController.Instance.mTranSelf.position + new Vector3(0, 0.5f, -3f);
+        Frames(15);
+        return kItem;
+    }
+
+    [Fact]
+    public void PropsPickedOnTheRoadStartTheirEffects()
+    {
+        GameController kGame = StartRun();
+        int iMulti = GameRoundInfo.GetScoreMulti();
+
+        RunInto("Prefabs/Prop/MultiPointItem");
+        Assert.Equal(iMulti * MultiPointItemEffect.SCORE_MULTI, GameRoundInfo.GetScoreMulti());
+        Assert.Equal("*" + GameRoundInfo.GetScoreMulti(), UIManager.Get<InGameUIMgr>(UIPage.InGameUIMgr).MultiPointLabel.text);
+
+        // Behind the shield a block is passed unharmed; once the shield is gone, a block kills.
+        RunInto("Prefabs/Prop/ShieldItem");
+        RoadPoolItem kPassed = RunInto("Prefabs/RoadRoot/Obstacle/Obstacle_Block");
+        Assert.True(kGame.IsCurrentModeType(GAME_MODE_TYPE.Running));
+        Frames(Mathf.CeilToInt(PropUtil.GetPropConfigByPropType(PROP_TYPE.Shield).PropLastTime * 30));
+        Assert.Equal(iMulti, GameRoundInfo.GetScoreMulti());
+        RoadPoolItem kHit = RunInto("Prefabs/RoadRoot/Obstacle/Obstacle_Block");
+        Assert.True(kGame.IsCurrentModeType(GAME_MODE_TYPE.Death));
+        RoadPackage.DespawnRoadPoolItem(kPassed);
+        RoadPackage.DespawnRoadPoolItem(kHit);
+    }
+
+    [Fact]
+    public void TheSelectedPetsScoreSkillMultipliesTheRunsScore()
+    {
+        GameStart.Run();
+        PetSaveData kPets = GDM.getSaveAbleData<PetSaveData>();
+        int iPetBefore = kPets.CurrentSelectedPetId;
+        kPets.CurrentSelectedPetId = 0;
+        // Without a prop that an earlier run left going, as the result page leaves it.
+        PropItemEffectManager.ClearItemEffect();
+        int iMultiWithoutPet = GameRoundInfo.GetScoreMulti();
+
+        // As the guide gives the first pet: selected, and shown beside the player.
+        FieldInfo kPetModel = typeof(NewGamePet).GetField("m_kCurrentPetModel", BindingFlags.Instance | BindingFlags.NonPublic);
+        object kPetModelBefore = kPetModel.GetValue(NewGamePet.Instance);
+        kPets.CurrentSelectedPetId = 70001;
+        NewGamePet.Instance.InitIdlePet();
+        try
+        {
+            StartRun();
+            Cfg_PetSkillConfig kSkill = ConfigData.Instance.PetSkillConfigDic[10001];
+            int iPetMulti = (int)kSkill.SkillParam[PetUtil.GetPetStrengLevel(70001)];
+            Assert.Equal(iMultiWithoutPet + iPetMulti, GameRoundInfo.GetScoreMulti());
+            Frames(30);
+            Assert.Equal(GameRoundInfo.mRunDistance.Value * (iMultiWithoutPet + iPetMulti), GameRoundInfo.Score.Value, 2);
+        }
+        finally
+        {
+            // The other tests' player as it was, with or without a pet.
+            kPets.CurrentSelectedPetId = iPetBefore;
+            kPetModel.SetValue(NewGamePet.Instance, kPetModelBefore);
+        }
+        Assert.Equal(iMultiWithoutPet, GameRoundInfo.GetScoreMulti());
+    }
+
+    [Fact]
+    public void ACouponPickedInTheRunIsSubmittedByTheResultPage()
+    {
+        // A new player, whose first coupon comes within 300 m; the town's pet goes with the old save.
+        GameStart.Run();
+        typeof(NewGamePet).GetField("m_kCurrentPetModel", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(NewGamePet.Instance, null);
+        GameStart.FreshSave("coupon");
+        GlobalConfig.server_base_url = GlobalConfig.SERVER_RESOURCE_URL = GameStart.Server.BaseUrl;
+        Assert.True(SkyNetPhone.SignIn(GameStart.Server.BaseUrl));
+        GameStart.RunUntil(() => CollectExchangeNet.Activitying && CollectExchangeNet.CanGenerateWelfareExchange);
+        int iOwnBefore = CollectExchangeNet.m_dOwnCollectNum.Value;
+        StartRun("Prefabs/Prop/ExchangeItem");
+
+        for (int i = 0; i < 1800 && GameRoundInfo.PickExchangeNum.Value == 0; i++)
+        {
+            Engine.Frame();
+        }
+        int iPicked = GameRoundInfo.PickExchangeNum.Value;
+        Assert.True(iPicked > 0);
+
+        PlayerController.Instance.Death(DEATH_TYPE.DeathBounce);
+        ReviveUI.OnGameOver(false);
+        GameStart.RunUntil(() => CollectExchangeNet.m_dOwnCollectNum.Value == iOwnBefore + iPicked);
+
+        UIManager.Open(UIPage.MainPage);
+        GameStart.RunUntil(() => UIManager.IsPageActive(UIPage.MainPage));
+    }
+}
