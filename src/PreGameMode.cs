@@ -35,6 +35,7 @@ public class PreGameMode : BaseGameMode
         SingleTon<BossManager>.Instance.bBossActive = false;
         SingleTon<PetSkillManager>.Instance.OnStartGame();
         CollectExchangeGenerator.OnStartGame();
+        RoadRedPocketItem.OnStartGame();
 
         RoadController.Instance.OnStartGame();
         PlayerController.Instance.OnStartGame();

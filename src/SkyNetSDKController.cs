@@ -53,10 +53,11 @@ public class SkyNetSDKController : MonoBehaviour {
     {
         Instance = this;
         DontDestroyOnLoad(gameObject);
-        // 登录后拉取服务器配置、竞技和话费兑换的数据
+        // 登录后拉取服务器配置、竞技、话费兑换和联赛的数据
         OnLoginSuccess += SingleTon<ServerConfig>.Instance.LoadConfig;
         OnLoginSuccess += PVPManager.LoadData;
         OnLoginSuccess += CollectExchangeNet.LoadCollectExchangeConfig;
+        OnLoginSuccess += ChampionshipMgr.LoadData;
         // 服务器配置到了，宠物的解锁价格随之更新
         ServerConfig.OnLoad += PetUtil.Init;
 
