@@ -44,7 +44,7 @@ public static class Program
         typeof(UICamera), typeof(AudioManager),
         typeof(CameraController), typeof(StartSceneContainer), typeof(RoadController), typeof(PlayerController),
         typeof(InputController), typeof(NewGamePet), typeof(GameController), typeof(AssetsManager),
-        typeof(NewGamePetGuide), typeof(EffectControl), typeof(AndroidVersionManager),
+        typeof(NewGamePetGuide), typeof(EffectControl), typeof(AndroidVersionManager), typeof(LetterModelPool),
     };
 
     const int MAX_FRAMES = 3000;

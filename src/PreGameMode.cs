@@ -1,10 +1,10 @@
 using UnityEngine;
 
 /// <summary>
-/// The few moments before a run: the round is reset, the character, road and camera are readied
-/// and the in-game page opens. The character plays its idle-to-run clip; when the animator enters
-/// the running state (CharacterStateMachine sets READY_2_RUN), or at the latest after the clip's
-/// length, the run starts.
+/// The few moments before a run: the round is reset (props of an earlier run end), the character,
+/// road and camera are readied and the in-game page opens. The character plays its idle-to-run
+/// clip; when the animator enters the running state (CharacterStateMachine sets READY_2_RUN), or
+/// at the latest after the clip's length, the run starts.
 /// </summary>
 public class PreGameMode : BaseGameMode
 {
@@ -31,11 +31,14 @@ public class PreGameMode : BaseGameMode
         // The run's goal tasks start again from the first.
         GamingTaskData.InitGamingTaskData();
         GamingTaskData.CurrentTaskIndex = 0;
+        PropItemEffectManager.ClearItemEffect();
         ReviveMode.OnStartGame();
         DeathMode.mDeathType = DEATH_TYPE.None;
         BossRoadController.OnStartGame();
         SingleTon<BossManager>.Instance.bBossActive = false;
         SingleTon<PetSkillManager>.Instance.OnStartGame();
+        CollectExchangeGenerator.OnStartGame();
+        RoadRedPocketItem.OnStartGame();
 
         RoadController.Instance.OnStartGame();
         PlayerController.Instance.OnStartGame();

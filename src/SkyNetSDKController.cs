@@ -53,15 +53,18 @@ public class SkyNetSDKController : MonoBehaviour {
     {
         Instance = this;
         DontDestroyOnLoad(gameObject);
-        // 登录后拉取服务器配置、竞技、话费兑换、抽奖、公告、活动和签到的数据，领取每日龙鳞币
+        // 登录后拉取服务器配置、竞技、话费兑换、联赛、抽奖、公告、活动和签到的数据，领取每日龙鳞币
         OnLoginSuccess += SingleTon<ServerConfig>.Instance.LoadConfig;
         OnLoginSuccess += PVPManager.LoadData;
         OnLoginSuccess += CollectExchangeNet.LoadCollectExchangeConfig;
+        OnLoginSuccess += ChampionshipMgr.LoadData;
         OnLoginSuccess += LotteryMgr.LoadDrawLotteryConfig;
         OnLoginSuccess += NoticeMessageData.Instance.Init;
         OnLoginSuccess += ActivityManager.LoadData;
         OnLoginSuccess += NewSignNet.LoadSignConfig;
         OnLoginSuccess += () => ISingleton<PVPManager>.Instance.GetDailyReward();
+        // 服务器配置到了，宠物的解锁价格随之更新
+        ServerConfig.OnLoad += PetUtil.Init;
 
        
         SkyNet.Init();
