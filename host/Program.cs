@@ -268,6 +268,12 @@ public static class Program
     static void PrintScreen()
     {
         Console.WriteLine("current page: " + (UIManager.m_kCurrentPageUI == null ? "none" : UIManager.m_kCurrentPageUI.GetType().Name));
+        if (ISingleton<GameController>.Instance.HasStartedGame)
+        {
+            GAME_MODE_TYPE eMode = ISingleton<GameController>.Instance.CurrentModeType;
+            Console.WriteLine("run: " + eMode + (eMode == GAME_MODE_TYPE.Death ? " (" + DeathMode.mDeathType + ")" : string.Empty)
+                + ", on " + RoadController.Instance.CurrentPlayerStayTrack.strRoadDataName);
+        }
         foreach (NewBaseUI ui in OnScreen())
         {
             Console.WriteLine("== " + ui.GetType().Name);
@@ -277,6 +283,10 @@ public static class Program
                 {
                     Console.WriteLine("  label " + kLabel.name + ": " + kLabel.text.Replace("\n", " / "));
                 }
+            }
+            foreach (UISlider kBar in ui.GetComponentsInChildren<UISlider>())
+            {
+                Console.WriteLine("  bar " + kBar.name + ": " + kBar.value);
             }
             foreach (UIGrid kGrid in ui.GetComponentsInChildren<UIGrid>())
             {

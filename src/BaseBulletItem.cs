@@ -2,12 +2,17 @@ using UnityEngine;
 
 /// <summary>
 /// A pooled bullet of a monster or boss (BulletPreLoader). OnSpawn readies it when it leaves the
-/// pool, OnDesapwn when it goes back; it flies at Speed until its life of m_dLifeTime is over and
-/// then goes back to the pool itself.
+/// pool, OnDesapwn when it goes back; it flies at Speed until it hits the player (for Damage) or its
+/// life of m_dLifeTime is over, and then goes back to the pool itself.
 /// </summary>
 public class BaseBulletItem : MonoBehaviour
 {
     public float Speed = 20f;
+
+    /// <summary>
+    /// Life the player loses to a hit.
+    /// </summary>
+    public int Damage = 1;
 
     [SerializeField]
     protected float m_dLifeTime = 5f;
@@ -37,6 +42,18 @@ public class BaseBulletItem : MonoBehaviour
         Fly(Time.deltaTime);
         if (m_dPassTime >= m_dLifeTime)
         {
+            BulletPreLoader.Instance.DespawnBullet(this);
+        }
+    }
+
+    /// <summary>
+    /// A bullet that reaches the player's body hurts it and goes back to the pool.
+    /// </summary>
+    void OnTriggerEnter(Collider collider)
+    {
+        if (m_bFlying && collider.GetComponent<PlayerController>() != null)
+        {
+            PlayerController.Instance.HurtByBoss(Damage);
             BulletPreLoader.Instance.DespawnBullet(this);
         }
     }

@@ -48,7 +48,7 @@ public class BossAI : MonoBehaviour
     void Update()
     {
         passTime += Time.deltaTime;
-        pos = transform.position;
+        pos = transform.localPosition;
         float Scale = 0;
         switch (CurState)
         {
@@ -58,9 +58,15 @@ public class BossAI : MonoBehaviour
                 if (passTime > NormalAttackTimeClip)
                 {
                     passTime = 0;
+                    Fire(NormalSkills);
                 }
                 break;
             case BossState.SkillAttackState:
+                if (passTime > SkillAttackTimeClip)
+                {
+                    passTime = 0;
+                    Fire(BigSkills);
+                }
                 break;
             case BossState.MoveState:
                 //左右摆动
@@ -85,9 +91,53 @@ public class BossAI : MonoBehaviour
                 break;
 
         }
-        // Scale is always 0 here, pinning depth to zero.
+        // Scale is always 0 here, pinning depth to that of the parent, which BossMode keeps ahead
+        // of the player.
         pos.z = Scale;
-        transform.position = pos;
+        transform.localPosition = pos;
+    }
+
+    /// <summary>
+    /// 向玩家发射技能: one bullet of each of the skill's bullets (BulletPreLoader), worth Attack,
+    /// straight back along the road at the player running up.
+    /// </summary>
+    void Fire(GameObject[] arrSkills)
+    {
+        for (int i = 0; i < arrSkills.Length; i++)
+        {
+            NewBossBullet kBullet = BulletPreLoader.Instance.SpawnBullet(arrSkills[i].GetComponent<BaseBulletItem>()) as NewBossBullet;
+            if (kBullet != null)
+            {
+                kBullet.transform.position = transform.position + Vector3.up * PlayerController.PlayerHigh;
+                kBullet.SetDirection(-PlayerController.Instance.mTranSelf.forward);
+                kBullet.Damage = Attack;
+            }
+        }
+    }
+
+    /// <summary>
+    /// 受到伤害: out of life, the boss is beaten and its road comes to its end.
+    /// </summary>
+    public void GetHurt(int iHurt)
+    {
+        Life -= iHurt;
+        if (Life <= 0)
+        {
+            gameObject.SetActive(false);
+            BossRoadController.TriggerGenerateBossEndRoad();
+        }
+    }
+
+    /// <summary>
+    /// The attack pets' bullets hurt the boss.
+    /// </summary>
+    void OnTriggerEnter(Collider collider)
+    {
+        PlayerBullet kBullet = collider.GetComponent<PlayerBullet>();
+        if (kBullet != null)
+        {
+            GetHurt(kBullet.Demage);
+        }
     }
 
     void OnDestroy()

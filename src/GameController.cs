@@ -150,7 +150,8 @@ public class GameController : ISingleton<GameController>
     }
 
     /// <summary>
-    /// The result page has opened: the run is over and its modes are left.
+    /// The result page has opened: the run is over and its modes are left (a boss it ended in
+    /// too).
     /// </summary>
     public void OnGameResultShow()
     {
@@ -158,6 +159,7 @@ public class GameController : ISingleton<GameController>
         m_bHasPausedGame = false;
         ChangeMode(GAME_MODE_TYPE.None);
         SingleTon<PetSkillManager>.Instance.OnEndGame();
+        ((BossMode)GetGameModeByModeType(GAME_MODE_TYPE.BossMode)).EndBoss();
     }
 
     /// <summary>

@@ -32,8 +32,8 @@ public class PetManager : ISingleton<PetManager>
     // 宠物受到伤害, 如果返回值==false，玩家受到伤害
     public bool GetHurt(int hurt)
     {
-        // Only the last pet in the chain takes the hit, and Life is clamped at 0. With no pets,
-        // false is returned.
+        // Only the last pet in the chain takes the hit, and Life is clamped at 0. With no pets, or
+        // when that pet has no life left, false is returned.
         int index = PetControllerList.Count;
         int petIndex = index - 1;
 
@@ -43,6 +43,10 @@ public class PetManager : ISingleton<PetManager>
         }
 
         PetController kPetCtrl = PetControllerList[petIndex];
+        if (kPetCtrl.Life <= 0)
+        {
+            return false;
+        }
         kPetCtrl.Life = (kPetCtrl.Life - hurt) < 0 ? 0 : (kPetCtrl.Life - hurt);
 
         return true;

@@ -562,6 +562,25 @@ public class PlayerController : MonoBehaviour
         }
     }
 
+    /// <summary>
+    /// A hit of the boss: the attack pets take it while they can (PetManager.GetHurt), else the
+    /// character loses iHurt life, which the boss page's life bar shows (NEWBOSS_GET_HURT); with no
+    /// life left it dies by the boss's hit. Flying or behind a shield it is not hit.
+    /// </summary>
+    public void HurtByBoss(int iHurt)
+    {
+        if (m_bDead || IsProtected || ISingleton<PetManager>.Instance.GetHurt(iHurt))
+        {
+            return;
+        }
+        m_iCurLife = Mathf.Max(0, m_iCurLife - iHurt);
+        EventDispatcher.GameWorld.DispatchEvent("NEWBOSS_GET_HURT");
+        if (m_iCurLife == 0)
+        {
+            Death(DEATH_TYPE.DieByBossHit);
+        }
+    }
+
     public bool IsProtected
     {
         get

@@ -8,7 +8,7 @@ using UnityEngine;
 /// counts the run, and the pieces left CLEAR_BEHIND_DISTANCE behind go back to the pools.
 /// CurrentPlayerStayTrack is the piece under the player, null until a road is laid; entering the
 /// first piece of a road data tells BossRoadController, which turns the boss and monster modes on
-/// and off.
+/// and off. A boss road is asked for at each RoadPackage.DISTANCE_2_END_BOSS of the run.
 /// </summary>
 public class RoadController : MonoBehaviour
 {
@@ -136,8 +136,13 @@ public class RoadController : MonoBehaviour
     bool GenerateNextRoadData()
     {
         float dStartZ = m_vctNextPiecePos.z;
-        // A coupon comes due once the road is laid past the run's next coupon distance.
+        // A coupon comes due once the road is laid past the run's next coupon distance; a boss at
+        // each DISTANCE_2_END_BOSS of the run, as many as BossRoadController lets come.
         CollectExchangeGenerator.UpdateGenerateDistance(dStartZ - m_dStartZ);
+        if (Mathf.Abs(dStartZ - m_dStartZ) >= RoadPackage.DISTANCE_2_END_BOSS * (BossRoadController.m_dCurrentBossNumOneRound + 1))
+        {
+            BossRoadController.TriggerGenerateBossStartRoad();
+        }
         RoadDataStruct kRoadData = RoadPackage.GetNextRoadData(dStartZ - m_dStartZ, m_arrRecentRoadData);
         if (kRoadData.roads == null)
         {

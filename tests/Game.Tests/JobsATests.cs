@@ -29,7 +29,9 @@ public class JobsATests
     {
         if (GameStart.Server != null)
         {
-            // Back to the town on the earlier test's save; the town's pet goes with that save.
+            // Back to the town on the earlier test's save (out of a run another test left going);
+            // the town's pet goes with that save.
+            ISingleton<GameController>.Instance.ChangeMode(GAME_MODE_TYPE.MainPaging);
             UIManager.Open(UIPage.MainPage);
             Frames(30);
             typeof(NewGamePet).GetField("m_kCurrentPetModel", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(NewGamePet.Instance, null);

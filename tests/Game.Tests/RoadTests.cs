@@ -39,11 +39,21 @@ public class RoadTests
             kPooled.mLocalPaths = new[] { Vector3.zero, new Vector3(0, 0, -PIECE_LENGTH) };
         }
 
-        // One road loader, as in the game: its pools are the ones the road's items go back to.
+        // One road loader, as in the game: its pools are the ones the road's items go back to; and
+        // the loaders of the boss's model, bullets and attack pets.
         if (RoadPreLoader.Instance == null)
         {
             RoadPreLoader kLoader = new GameObject("RoadPreLoader").AddComponent<RoadPreLoader>();
             kLoader.StartCoroutine(kLoader.LoadData());
+            Engine.Frame();
+        }
+        if (MonsterPreLoader.Instance == null)
+        {
+            foreach (PreLoadBase kLoader in new PreLoadBase[] { new GameObject("MonsterPreLoader").AddComponent<MonsterPreLoader>(),
+                new GameObject("BulletPreLoader").AddComponent<BulletPreLoader>(), new GameObject("PetPreLoader").AddComponent<PetPreLoader>() })
+            {
+                kLoader.StartCoroutine(kLoader.LoadData());
+            }
             Engine.Frame();
         }
         if (PlayerController.Instance.GetComponentsInChildren<CharacterPickItemController>(true).Length > 0)
@@ -189,7 +199,9 @@ public class RoadTests
         Assert.True(SingleTon<BossManager>.Instance.bBossActive);
         Assert.Equal(1, BossRoadController.m_dCurrentBossNumOneRound);
 
-        BossRoadController.TriggerGenerateBossEndRoad();
+        // Beaten, the boss ends its road.
+        BossAI kBoss = ((BossMode)kGame.GetGameModeByModeType(GAME_MODE_TYPE.BossMode)).Boss;
+        kBoss.GetHurt(kBoss.Life);
         RunUntil(() => kGame.IsCurrentModeType(GAME_MODE_TYPE.Running), 900);
         Assert.True(kGame.IsCurrentModeType(GAME_MODE_TYPE.Running));
         Assert.Equal("NormalRoad", RoadController.Instance.CurrentPlayerStayTrack.strRoadDataName);

@@ -14,7 +14,7 @@ public class RunContentTests
     /// A run from the town on a road of straight pieces, each with strItem (if any) in the middle
     /// lane, in place of the shipped road data.
     /// </summary>
-    static GameController StartRun(string strItem = null)
+    internal static GameController StartRun(string strItem = null)
     {
         GameStart.Run();
         GlobalConfig.server_base_url = GlobalConfig.SERVER_RESOURCE_URL = GameStart.Server.BaseUrl;
@@ -40,7 +40,21 @@ public class RunContentTests
         return kGame;
     }
 
-    static void Frames(int iCount)
+    /// <summary>
+    /// The run over (a death given up), the result page (until kOnResultPage holds), and back to
+    /// the town with its main page, as the result page's back button goes, for the tests that
+    /// share this start.
+    /// </summary>
+    internal static void EndRun(System.Func<bool> kOnResultPage = null)
+    {
+        PlayerController.Instance.Death(DEATH_TYPE.DeathBounce);
+        ReviveUI.OnGameOver(false);
+        GameStart.RunUntil(kOnResultPage ?? (() => UIManager.IsPageActive(UIPage.GameResultUI)));
+        UIManager.Open(UIPage.MainPage);
+        GameStart.RunUntil(() => UIManager.IsPageActive(UIPage.MainPage));
+    }
+
+    internal static void Frames(int iCount)
     {
         for (int i = 0; i < iCount; i++)
         {
@@ -79,6 +93,7 @@ public class RunContentTests
         Assert.True(kGame.IsCurrentModeType(GAME_MODE_TYPE.Death));
         RoadPackage.DespawnRoadPoolItem(kPassed);
         RoadPackage.DespawnRoadPoolItem(kHit);
+        EndRun();
     }
 
     [Fact]
@@ -108,6 +123,7 @@ public class RunContentTests
         }
         finally
         {
+            EndRun();
             // The other tests' player as it was, with or without a pet.
             kPets.CurrentSelectedPetId = iPetBefore;
             kPetModel.SetValue(NewGamePet.Instance, kPetModelBefore);
@@ -135,11 +151,6 @@ public class RunContentTests
         int iPicked = GameRoundInfo.PickExchangeNum.Value;
         Assert.True(iPicked > 0);
 
-        PlayerController.Instance.Death(DEATH_TYPE.DeathBounce);
-        ReviveUI.OnGameOver(false);
-        GameStart.RunUntil(() => CollectExchangeNet.m_dOwnCollectNum.Value == iOwnBefore + iPicked);
-
-        UIManager.Open(UIPage.MainPage);
-        GameStart.RunUntil(() => UIManager.IsPageActive(UIPage.MainPage));
+        EndRun(() => CollectExchangeNet.m_dOwnCollectNum.Value == iOwnBefore + iPicked);
     }
 }

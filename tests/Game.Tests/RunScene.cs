@@ -13,7 +13,7 @@ public static class RunScene
     /// </summary>
     public static void OnlyNormalRoad()
     {
-        foreach (string strName in new[] { "PropRoad", "CollectRoad" })
+        foreach (string strName in new[] { "PropRoad", "CollectRoad", "MonsterRoad" })
         {
             RoadData kData = new GameObject(strName).AddComponent<RoadData>();
             kData.m_kBaseType = Road_Base_Type.NormalRoad;
