@@ -152,7 +152,7 @@ public class GameController : ISingleton<GameController>
 
     /// <summary>
     /// The result page has opened: the run is over, its distance, time and score count for the
-    /// quests, and its modes are left.
+    /// quests, and its modes are left (a boss it ended in too).
     /// </summary>
     public void OnGameResultShow()
     {
@@ -165,6 +165,7 @@ public class GameController : ISingleton<GameController>
         m_bHasPausedGame = false;
         ChangeMode(GAME_MODE_TYPE.None);
         SingleTon<PetSkillManager>.Instance.OnEndGame();
+        ((BossMode)GetGameModeByModeType(GAME_MODE_TYPE.BossMode)).EndBoss();
     }
 
     /// <summary>
