@@ -18,20 +18,7 @@ public class RunContentTests
     {
         GameStart.Run();
         GlobalConfig.server_base_url = GlobalConfig.SERVER_RESOURCE_URL = GameStart.Server.BaseUrl;
-        RoadData kData = new GameObject("NormalRoad").AddComponent<RoadData>();
-        kData.m_kBaseType = Road_Base_Type.NormalRoad;
-        kData.m_dProbability = 1;
-        kData.mMutexList = new List<int>();
-        Road kRoad = new Road();
-        kRoad.module = "Prefabs/RoadRoot/Road/Straight_Road";
-        kRoad.items = new List<Item>();
-        if (strItem != null)
-        {
-            kRoad.items.Add(new Item { module = strItem, position = new Vector3(0, 0.5f, -20), rotation = Quaternion.identity, mMirrorIndex = 0 });
-        }
-        kData.roads = new List<Road> { kRoad };
-        RoadPreLoader.Instance.AddRoadData(kData);
-        RunScene.OnlyNormalRoad();
+        RunScene.OnlyStraightRoad(strItem == null ? new Item[0] : new[] { new Item { module = strItem, position = new Vector3(0, 0.5f, -20), rotation = Quaternion.identity, mMirrorIndex = 0 } });
         GDM.getSaveAbleData<NewGuideSaveData>().m_bExcutedOperateGuide = true; // a player past the guide road
 
         GameController kGame = ISingleton<GameController>.Instance;

@@ -8,6 +8,24 @@ using UnityEngine;
 public static class RunScene
 {
     /// <summary>
+    /// The road of a test: straight pieces carrying kItems, in place of the shipped road data
+    /// NormalRoad, and the shipped normal road data beside it drawn no more.
+    /// </summary>
+    public static void OnlyStraightRoad(params Item[] kItems)
+    {
+        RoadData kRoadData = new GameObject("NormalRoad").AddComponent<RoadData>();
+        kRoadData.m_kBaseType = Road_Base_Type.NormalRoad;
+        kRoadData.m_dProbability = 1;
+        kRoadData.mMutexList = new System.Collections.Generic.List<int>();
+        Road kRoad = new Road();
+        kRoad.module = "Prefabs/RoadRoot/Road/Straight_Road";
+        kRoad.items = new System.Collections.Generic.List<Item>(kItems);
+        kRoadData.roads = new System.Collections.Generic.List<Road> { kRoad };
+        RoadPreLoader.Instance.AddRoadData(kRoadData);
+        OnlyNormalRoad();
+    }
+
+    /// <summary>
     /// The shipped normal road data beside NormalRoad drawn no more (probability 0), so that a
     /// test's own NormalRoad is the whole road.
     /// </summary>

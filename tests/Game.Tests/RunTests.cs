@@ -28,16 +28,7 @@ public class RunTests
             Engine.Frame();
         }
         // Straight pieces with nothing on them, in place of the shipped road data of that name.
-        RoadData kData = new GameObject("NormalRoad").AddComponent<RoadData>();
-        kData.m_kBaseType = Road_Base_Type.NormalRoad;
-        kData.m_dProbability = 1;
-        kData.mMutexList = new List<int>();
-        Road kRoad = new Road();
-        kRoad.module = "Prefabs/RoadRoot/Road/Straight_Road";
-        kRoad.items = new List<Item>();
-        kData.roads = new List<Road> { kRoad };
-        RoadPreLoader.Instance.AddRoadData(kData);
-        RunScene.OnlyNormalRoad();
+        RunScene.OnlyStraightRoad();
     }
 
     static void Frames(int iCount)
