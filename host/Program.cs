@@ -20,33 +20,6 @@ using Object = UnityEngine.Object;
 
 public static class Program
 {
-    /// <summary>
-    /// The loaders of the Loading scene, in the order of its hierarchy.
-    /// </summary>
-    static readonly Type[] LOADERS =
-    {
-        typeof(BundleVersionPreLoader), typeof(ImagePreLoader), typeof(UIPreLoader), typeof(CharacterPreLoader),
-        typeof(PetPreLoader), typeof(NewPetPreLoader), typeof(MonsterPreLoader), typeof(BulletPreLoader), typeof(RoadPreLoader),
-    };
-
-    /// <summary>
-    /// The root objects of the Loading scene beside PreLoadData that keep themselves through the
-    /// load of scene "Game" (DontDestroyOnLoad in their Awake): the SDK controller and the network.
-    /// </summary>
-    static readonly Type[] LOADING_SCENE = { typeof(SkyNetSDKController), typeof(DatacontrollerMgr) };
-
-    /// <summary>
-    /// The root objects of scene "Game" that the code finds through SingletonOnAwake, ISingleton
-    /// and Instance, in the order Unity wakes them.
-    /// </summary>
-    static readonly Type[] GAME_SCENE =
-    {
-        typeof(UICamera), typeof(AudioManager),
-        typeof(CameraController), typeof(StartSceneContainer), typeof(RoadController), typeof(PlayerController),
-        typeof(InputController), typeof(NewGamePet), typeof(GameController), typeof(AssetsManager),
-        typeof(NewGamePetGuide), typeof(EffectControl), typeof(AndroidVersionManager), typeof(LetterModelPool),
-    };
-
     const int MAX_FRAMES = 3000;
     const int FRAMES_AFTER_CLICK = 150;
     const float SWIPE_PIXELS = 200f;
@@ -66,7 +39,7 @@ public static class Program
         Console.WriteLine("server: " + strServer);
 
         SceneManager.sceneRequested = delegate (string strScene) { s_bGameSceneAsked = strScene == "Game"; };
-        PreLoadData kPreLoad = BuildLoadingScene();
+        PreLoadData kPreLoad = Scenes.BuildLoadingScene();
         UISlider kBar = (UISlider)typeof(PreLoadData).GetField("mProgressBar", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(kPreLoad);
         // The phone SDK signs in as the SDK controller wakes, while the game loads; the Loading
         // scene's frames take the time of the frame rate the game sets, as on a phone, and the
@@ -81,10 +54,7 @@ public static class Program
         }
         Console.WriteLine("loading bar: " + kBar.value);
 
-        foreach (Type t in GAME_SCENE)
-        {
-            Object.Instantiate(Resources.Load("Scenes/Game/" + t.Name, t)).name = t.Name;
-        }
+        Scenes.BuildGameScene();
         if (!RunUntil(() => UIManager.m_kCurrentPageUI != null))
         {
             return Fail("no page opened");
@@ -194,25 +164,6 @@ public static class Program
             kServer.Dispose();
         }
         return 0;
-    }
-
-    static PreLoadData BuildLoadingScene()
-    {
-        // Built under an inactive holder, so PreLoadData wakes only once its loaders are its children.
-        GameObject kHolder = new GameObject("Loading");
-        kHolder.SetActive(false);
-        PreLoadData kPreLoad = Object.Instantiate(Resources.Load<PreLoadData>("Scenes/Loading/PreLoadData"), kHolder.transform);
-        kPreLoad.name = "PreLoadData";
-        foreach (Type t in LOADERS)
-        {
-            Object.Instantiate(Resources.Load("Scenes/Loading/" + t.Name, t), kPreLoad.transform).name = t.Name;
-        }
-        kPreLoad.transform.parent = null;
-        foreach (Type t in LOADING_SCENE)
-        {
-            Object.Instantiate(Resources.Load("Scenes/Loading/" + t.Name, t)).name = t.Name;
-        }
-        return kPreLoad;
     }
 
     /// <summary>

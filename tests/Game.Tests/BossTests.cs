@@ -16,14 +16,6 @@ public class BossTests
         }
     }
 
-    static void RunUntil(System.Func<bool> kDone, int iMaxFrames)
-    {
-        for (int i = 0; i < iMaxFrames && !kDone(); i++)
-        {
-            Engine.Frame();
-        }
-    }
-
     [Fact]
     public void ABossComesAtItsDistanceIsBeatenByTapsAndTheRunGoesOnAfterItsEnd()
     {
@@ -31,7 +23,7 @@ public class BossTests
         ShippedRoadData("BossStart", "BossLoop", "BossEnd");
         float dStartZ = PlayerController.Instance.mTranSelf.position.z;
 
-        RunUntil(() => kGame.IsCurrentModeType(GAME_MODE_TYPE.BossMode), 4000);
+        GameStart.RunUntil(() => kGame.IsCurrentModeType(GAME_MODE_TYPE.BossMode), 4000);
         Assert.True(kGame.IsCurrentModeType(GAME_MODE_TYPE.BossMode));
         // The road before it was laid up to the boss's distance ahead of the player.
         Assert.True(dStartZ - PlayerController.Instance.mTranSelf.position.z > RoadPackage.DISTANCE_2_END_BOSS - RoadController.GENERATE_AHEAD_DISTANCE);
@@ -51,12 +43,12 @@ public class BossTests
         Assert.False(kBoss.gameObject.activeSelf);
         Assert.Equal(BOSS_ROAD_STATE.End, BossRoadController.BossRoadState);
 
-        RunUntil(() => kGame.IsCurrentModeType(GAME_MODE_TYPE.Running), 1200);
+        GameStart.RunUntil(() => kGame.IsCurrentModeType(GAME_MODE_TYPE.Running), 1200);
         Assert.True(kGame.IsCurrentModeType(GAME_MODE_TYPE.Running));
         Assert.Equal("NormalRoad", RoadController.Instance.CurrentPlayerStayTrack.strRoadDataName);
         Assert.Null(((BossMode)kGame.GetGameModeByModeType(GAME_MODE_TYPE.BossMode)).Boss);
         float dZ = PlayerController.Instance.mTranSelf.position.z;
-        RunUntil(() => false, 10);
+        GameStart.RunUntil(() => false, 10);
         Assert.True(PlayerController.Instance.mTranSelf.position.z < dZ);
         RunContentTests.EndRun();
     }
@@ -67,16 +59,16 @@ public class BossTests
         GameController kGame = RunContentTests.StartRun();
         ShippedRoadData("MonsterRoad");
 
-        RunUntil(() => kGame.IsCurrentModeType(GAME_MODE_TYPE.MonsterMode), 3000);
+        GameStart.RunUntil(() => kGame.IsCurrentModeType(GAME_MODE_TYPE.MonsterMode), 3000);
         Assert.True(kGame.IsCurrentModeType(GAME_MODE_TYPE.MonsterMode));
         Assert.Equal("MonsterRoad", RoadController.Instance.CurrentPlayerStayTrack.strRoadDataName);
         MonsterModelController kMonster = RoadController.Instance.CurrentPlayerStayTrack.GetComponentInChildren<RoadMonsterItem>().Monster;
         Assert.Equal(1, kMonster.Config.Id);
         // Woken by the player coming near, it keeps ahead of the player.
-        RunUntil(() => kMonster.GetComponent<BaseMonsterAIController>().State != MONSTER_STATE.IDLE, 300);
+        GameStart.RunUntil(() => kMonster.GetComponent<BaseMonsterAIController>().State != MONSTER_STATE.IDLE, 300);
         Assert.True(kMonster.transform.position.z < PlayerController.Instance.mTranSelf.position.z);
 
-        RunUntil(() => !kGame.IsCurrentModeType(GAME_MODE_TYPE.MonsterMode), 900);
+        GameStart.RunUntil(() => !kGame.IsCurrentModeType(GAME_MODE_TYPE.MonsterMode), 900);
         Assert.True(kGame.IsCurrentModeType(GAME_MODE_TYPE.Running));
         RunContentTests.EndRun();
     }

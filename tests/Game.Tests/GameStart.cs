@@ -8,7 +8,7 @@ using UnityEngine.SceneManagement;
 using Xunit;
 
 /// <summary>
-/// The start as host/Program.cs runs it, once a process, for the tests of the jobs: the server
+/// The start as host/Program.cs runs it (the scenes of host/Scenes.cs), once a process, for the tests of the jobs: the server
 /// stand-in on a free port, the Loading scene with the SDK controller and the network, the sign-in,
 /// frames until the Loading scene asks for scene "Game", that scene's root objects and the first
 /// page (the cartoon for a new player, else the main page). The save folder is the one
@@ -31,42 +31,48 @@ public static class GameStart
 
         bool bGameAsked = false;
         SceneManager.sceneRequested = delegate (string strScene) { bGameAsked |= strScene == "Game"; };
-        GameObject kHolder = new GameObject("Loading");
-        kHolder.SetActive(false);
-        PreLoadData kPreLoad = UnityEngine.Object.Instantiate(Resources.Load<PreLoadData>("Scenes/Loading/PreLoadData"), kHolder.transform);
-        foreach (Type t in new[] { typeof(BundleVersionPreLoader), typeof(ImagePreLoader), typeof(UIPreLoader), typeof(CharacterPreLoader),
-            typeof(PetPreLoader), typeof(NewPetPreLoader), typeof(MonsterPreLoader), typeof(BulletPreLoader), typeof(RoadPreLoader) })
-        {
-            UnityEngine.Object.Instantiate(Resources.Load("Scenes/Loading/" + t.Name, t), kPreLoad.transform).name = t.Name;
-        }
-        kPreLoad.transform.parent = null;
-        foreach (Type t in new[] { typeof(SkyNetSDKController), typeof(DatacontrollerMgr) })
-        {
-            UnityEngine.Object.Instantiate(Resources.Load("Scenes/Loading/" + t.Name, t)).name = t.Name;
-        }
+        Scenes.BuildLoadingScene();
         Assert.True(SkyNetPhone.SignIn(Server.BaseUrl));
         RunUntil(() => bGameAsked);
-        foreach (Type t in new[] { typeof(UICamera), typeof(AudioManager),
-            typeof(CameraController), typeof(StartSceneContainer), typeof(RoadController), typeof(PlayerController),
-            typeof(InputController), typeof(NewGamePet), typeof(GameController), typeof(AssetsManager),
-            typeof(NewGamePetGuide), typeof(EffectControl), typeof(AndroidVersionManager), typeof(LetterModelPool) })
-        {
-            UnityEngine.Object.Instantiate(Resources.Load("Scenes/Game/" + t.Name, t)).name = t.Name;
-        }
+        Scenes.BuildGameScene();
         RunUntil(() => UIManager.m_kCurrentPageUI != null);
         PlayerId = SkyNetSDKController.PlayerId;
     }
 
     /// <summary>
-    /// A new player: an empty save folder (GAME_DATA_DIR) and no save in GDM's cache.
+    /// A new player: an empty save folder (GAME_DATA_DIR), no save in GDM's cache, and no pet in
+    /// the town (the pet shown there goes with the old save).
     /// </summary>
     public static string FreshSave(string strPrefix)
     {
+        if (NewGamePet.Instance != null)
+        {
+            typeof(NewGamePet).GetField("m_kCurrentPetModel", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(NewGamePet.Instance, null);
+        }
         string strDir = Path.Combine(Path.GetTempPath(), strPrefix + "-" + Guid.NewGuid().ToString("N"));
         Directory.CreateDirectory(strDir);
         Environment.SetEnvironmentVariable("GAME_DATA_DIR", strDir);
         ((IDictionary)typeof(GDM).GetField("m_kSaveDataDic", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null)).Clear();
         return strDir;
+    }
+
+    public static void Frames(int iCount)
+    {
+        for (int i = 0; i < iCount; i++)
+        {
+            Engine.Frame();
+        }
+    }
+
+    /// <summary>
+    /// Frames until bDone holds, at most iMaxFrames.
+    /// </summary>
+    public static void RunUntil(Func<bool> bDone, int iMaxFrames)
+    {
+        for (int i = 0; i < iMaxFrames && !bDone(); i++)
+        {
+            Engine.Frame();
+        }
     }
 
     /// <summary>

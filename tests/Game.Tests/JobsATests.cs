@@ -29,12 +29,10 @@ public class JobsATests
     {
         if (GameStart.Server != null)
         {
-            // Back to the town on the earlier test's save (out of a run another test left going);
-            // the town's pet goes with that save.
+            // Back to the town on the earlier test's save (out of a run another test left going).
             ISingleton<GameController>.Instance.ChangeMode(GAME_MODE_TYPE.MainPaging);
             UIManager.Open(UIPage.MainPage);
-            Frames(30);
-            typeof(NewGamePet).GetField("m_kCurrentPetModel", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(NewGamePet.Instance, null);
+            GameStart.Frames(30);
         }
         string strDir = GameStart.FreshSave("jobsA");
         File.WriteAllText(Path.Combine(strDir, "NewGuideSaveData.xml"), "<NewGuideSaveData>" + strGuide + "</NewGuideSaveData>");
@@ -43,17 +41,9 @@ public class JobsATests
         Engine.Frame();
         Assert.True(SkyNetPhone.SignIn(GameStart.Server.BaseUrl));
         UIManager.Open(UIPage.MainPage);
-        Frames(60);
+        GameStart.Frames(60);
         Assert.True(UIManager.IsPageActive(UIPage.MainPage));
         return UIManager.Get<MainPage>(UIPage.MainPage);
-    }
-
-    static void Frames(int iCount)
-    {
-        for (int i = 0; i < iCount; i++)
-        {
-            Engine.Frame();
-        }
     }
 
     /// <summary>
@@ -68,7 +58,7 @@ public class JobsATests
             go = go.GetComponentsInChildren<Transform>().First(t => t.name == strName).gameObject;
         }
         go.SendMessage("OnClick");
-        Frames((int)(dSeconds * 30));
+        GameStart.Frames((int)(dSeconds * 30));
     }
 
     static GameData Game
@@ -106,7 +96,7 @@ public class JobsATests
         Assert.Equal(5, SceneUtil.GetSceneLevel(200001, 0));
         Assert.True(NewGuideSaveData.HasExcutedBuildHouseGuide);
         Click(kBuild, "BuildItem1/UISprite_CanUpLevelButton", 9f);
-        Frames(60);
+        GameStart.Frames(60);
 
         Assert.Equal(12000, Game.GoldNum);
         Assert.Equal(60, Game.DiamondNum);

@@ -27,16 +27,8 @@ public class JobsBTests
         // The game controller opens the main page when it starts, and a run left by another test
         // would open its own pages: started, then out of every mode.
         GameController kGame = ISingleton<GameController>.Instance;
-        Frames(1);
+        GameStart.Frames(1);
         kGame.ChangeMode(GAME_MODE_TYPE.None);
-    }
-
-    static void Frames(int iCount)
-    {
-        for (int i = 0; i < iCount; i++)
-        {
-            Engine.Frame();
-        }
     }
 
     /// <summary>
@@ -46,7 +38,7 @@ public class JobsBTests
     {
         Transform kButton = kUI.GetComponentsInChildren<Transform>().Where(t => t.name == strName).ElementAt(iNth - 1);
         kButton.gameObject.SendMessage("OnClick");
-        Frames(90);
+        GameStart.Frames(90);
     }
 
     static GameData Player
@@ -62,7 +54,7 @@ public class JobsBTests
         GDM.getSaveAbleData<NewGuideSaveData>().m_bExcutedBoxGuide = true;
         GDM.getSaveAbleData<BoxSaveData>().OwnBoxNum = 1;
         UIManager.Open(UIPage.MysteryBoxPage);
-        Frames(60);
+        GameStart.Frames(60);
         CollectedBoxPanel kSilver = UIManager.Get<MysteryBoxPage>(UIPage.MysteryBoxPage).GetComponentInChildren<CollectedBoxPanel>();
         int iDiamond = Player.DiamondNum;
 
@@ -95,7 +87,7 @@ public class JobsBTests
         Player.bUseTodayLottery = true;
         Player.LastLotteryUpdateTime = ServerTime.Instance.CurrentTimeStamp;
         UIManager.Open(UIPage.LotteryPage);
-        Frames(60);
+        GameStart.Frames(60);
         LotteryPage kPage = UIManager.Get<LotteryPage>(UIPage.LotteryPage);
         int iTicket = ItemUtil.GetItemByType(PLAYER_ITEM_TYPE.Ticket).ID;
         Cfg_LotteryConfig[] kRows = ConfigData.Instance.LotteryConfigDic.Values.ToArray();
@@ -105,7 +97,7 @@ public class JobsBTests
         // The ticket goes at the tap, while the wheel still turns.
         Assert.True(kPage.mLotteryRoller.bRolling);
         Assert.Equal(0, Player.TicketNum);
-        Frames(600);
+        GameStart.Frames(600);
 
         Assert.False(kPage.mLotteryRoller.bRolling);
         // The whole change: the ticket spent and one row's prize (a new player has none of the pets).
@@ -118,7 +110,7 @@ public class JobsBTests
     {
         FreshPlayer();
         UIManager.Open(UIPage.ShopPage);
-        Frames(60);
+        GameStart.Frames(60);
         NewShopPage kShop = UIManager.Get<NewShopPage>(UIPage.ShopPage);
         int iGold = Player.GoldNum, iGems = Player.ReviveGemNum, iDiamond = Player.DiamondNum;
 
@@ -133,7 +125,7 @@ public class JobsBTests
         Click(kShop, "UISprite_ShopItemButton");
         Click(UIManager.Get<DialogPage>(UIPop.DialogPage), "UISprite_YesButton");
         Assert.Equal("com.game.diamond60", SkyNetPhone.AnswerPendingPurchase());
-        Frames(10);
+        GameStart.Frames(10);
         Assert.Null(SkyNetPhone.AnswerPendingPurchase());
         Assert.Equal(iDiamond, Player.DiamondNum);
     }
@@ -146,17 +138,17 @@ public class JobsBTests
         bool? bPaid = null;
         // As PurchaseUtil opens it on a vivo build: the vivo pay goes to the store, which refuses.
         VivoPaymentPopup.PurchaseProduct(kProduct, b => bPaid = b);
-        Frames(30);
+        GameStart.Frames(30);
         VivoPaymentPopup kVivo = UIManager.Get<VivoPaymentPopup>(UIPop.VivoPaymentPop);
         Click(kVivo, "UISprite_VivoPayment");
         Assert.Equal(kProduct.ProductID, SkyNetPhone.AnswerPendingPurchase());
-        Frames(60);
+        GameStart.Frames(60);
         Assert.False(bPaid.Value);
         Assert.False(kVivo.gameObject.activeInHierarchy);
 
         // The telecom pop-up shows the price and hands the player's choice on to the purchase.
         CTCCPaymentPopup.Show(kProduct.ProductName, kProduct.CostPrice, b => bPaid = b);
-        Frames(30);
+        GameStart.Frames(30);
         CTCCPaymentPopup kCtcc = UIManager.Get<CTCCPaymentPopup>(UIPop.CTCCPaymentPopup);
         Assert.Equal("¥6元/次", kCtcc.UILabel_ProductPrice.text);
         Click(kCtcc, "UISprite_NormalPayment");
@@ -214,12 +206,12 @@ public class JobsBTests
             NewGiftBagPopUp kGift = UIManager.Get<NewGiftBagPopUp>(UIPop.GiftBagPage);
             Assert.True(kGift.CanOpen(kNovice, COMMERCIAL_BUY_SCENE.PagePush));
             UIManager.Pop(UIPop.GiftBagPage);
-            Frames(30);
+            GameStart.Frames(30);
             Assert.Equal("1元购买", kGift.UILabel_BuyLabel.text);
             Click(kGift, "UISprite_Buy");
             Click(UIManager.Get<DialogPage>(UIPop.DialogPage), "UISprite_YesButton");
             Assert.Equal("com.game.novicegift", SkyNetPhone.AnswerPendingPurchase());
-            Frames(10);
+            GameStart.Frames(10);
             Assert.DoesNotContain(kNovice.ID, GDM.getSaveAbleData<GiftBagSaveData>().AlreadyBuyGiftBagIDList);
         });
     }
@@ -231,7 +223,7 @@ public class JobsBTests
         WithServer(() =>
         {
             UIManager.Pop(UIPop.RechargeInputPhonePop, () => UIManager.Get<RechargeInputPhonePop>(UIPop.RechargeInputPhonePop).Show(new RechargeAwardConfig { orderId = "1", productId = 40001 }));
-            Frames(30);
+            GameStart.Frames(30);
             RechargeInputPhonePop kPop = UIManager.Get<RechargeInputPhonePop>(UIPop.RechargeInputPhonePop);
             kPop.UIInput_InputItem1.value = "1380013800";
             Click(kPop, "UISprite_YesButton");

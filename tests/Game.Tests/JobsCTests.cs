@@ -49,35 +49,13 @@ public class JobsCTests : IDisposable
         {
             UIManager.UnPop(kPop, null, true);
         }
-        Frames(60);
-    }
-
-    static void Frames(int iCount)
-    {
-        for (int i = 0; i < iCount; i++)
-        {
-            Engine.Frame();
-        }
-    }
-
-    /// <summary>
-    /// Frames until done holds; the server stand-in answers on its own thread.
-    /// </summary>
-    static void RunUntil(Func<bool> done)
-    {
-        DateTime end = DateTime.UtcNow.AddSeconds(20);
-        while (!done())
-        {
-            Assert.True(DateTime.UtcNow < end, "timed out");
-            Engine.Frame();
-            Thread.Sleep(1);
-        }
+        GameStart.Frames(60);
     }
 
     static T Pop<T>(UIPop ePop) where T : BasePopUI
     {
         UIManager.Pop(ePop);
-        Frames(60);
+        GameStart.Frames(60);
         return UIManager.Get<T>(ePop);
     }
 
@@ -87,7 +65,7 @@ public class JobsCTests : IDisposable
     static void Click(Component kButton)
     {
         kButton.gameObject.SendMessage("OnClick");
-        Frames(60);
+        GameStart.Frames(60);
     }
 
     static int Gold
@@ -119,13 +97,13 @@ public class JobsCTests : IDisposable
         Start();
         // What UIShowOrderManager's sign-in step asks through ShouldPopupSignPage.
         NewSignNet.LoadSignConfig();
-        RunUntil(() => NewSignNet.bIsActive);
+        GameStart.RunUntil(() => NewSignNet.bIsActive);
         SignPopUp kSign = Pop<SignPopUp>(UIPop.SignPopUp);
         int iBefore = Gold;
 
         Click(kSign.UIWidget_SignButton);
-        RunUntil(() => NewSignNet.signInfo.mSignData.canGet == 0);
-        Frames(60);
+        GameStart.RunUntil(() => NewSignNet.signInfo.mSignData.canGet == 0);
+        GameStart.Frames(60);
 
         Assert.Equal(iBefore + 500, Gold);
         GainItemDialog kDialog = UIManager.Get<GainItemDialog>(UIPop.GainItemDialog);
@@ -191,12 +169,12 @@ public class JobsCTests : IDisposable
 
         // The rename button's handler, as the prefab wires it.
         kSetting.OnClickRename();
-        Frames(60);
+        GameStart.Frames(60);
         InputDialogPage kInput = UIManager.Get<InputDialogPage>(UIPop.InputDialogPage);
         kInput.UIInput_Inputbox.value = "Runner";
         Click(kInput.UIButtonScale_YesButton);
-        RunUntil(() => GDM.getSaveAbleData<GameData>().bIsRename);
-        Frames(60);
+        GameStart.RunUntil(() => GDM.getSaveAbleData<GameData>().bIsRename);
+        GameStart.Frames(60);
 
         Assert.Equal("Runner", GDM.getSaveAbleData<GameData>().m_strLocalNickName);
         Assert.Equal("Runner", Field<UILabel>(kSetting, "mNickNameLab").text);
@@ -208,12 +186,12 @@ public class JobsCTests : IDisposable
         Start();
         NoticeManager.isOpened = false; // shown once a run: an earlier test's main page may have shown it
         NoticeMessageData.Instance.Init();
-        RunUntil(() => NoticeManager.Activitying && NoticeMessageData.Instance.IsBackgroundTextureReady);
+        GameStart.RunUntil(() => NoticeManager.Activitying && NoticeMessageData.Instance.IsBackgroundTextureReady);
         // The start-up order's notice step.
         NoticeDialogPopUp kNotice = UIManager.Get<NoticeDialogPopUp>(UIPop.NoticeDialogPopUp);
         Assert.True(kNotice.CanOpen());
         UIManager.Pop(UIPop.NoticeDialogPopUp);
-        Frames(60);
+        GameStart.Frames(60);
         Assert.NotNull(kNotice.t_Bg.mainTexture);
         Assert.Equal("确定", kNotice.l_GotoLabel.text);
 

@@ -39,20 +39,6 @@ public class JobsDTests
         }
     }
 
-    /// <summary>
-    /// Frames (the server answers between them) until bDone holds, at most 20 s.
-    /// </summary>
-    static void RunUntil(Func<bool> bDone)
-    {
-        DateTime end = DateTime.UtcNow.AddSeconds(20);
-        while (!bDone())
-        {
-            Assert.True(DateTime.UtcNow < end, "timed out");
-            Engine.Frame();
-            Thread.Sleep(1);
-        }
-    }
-
     static void Frames(int iCount)
     {
         for (int i = 0; i < iCount; i++)
@@ -87,7 +73,7 @@ public class JobsDTests
     public void DuelLobbyOpensFromTheMainPageAndMatchesAnOpponent()
     {
         Start();
-        RunUntil(() => PVPManager.Syned);
+        GameStart.RunUntil(() => PVPManager.Syned);
         UnLockedMainPage kMain = UnityEngine.Object.FindObjectOfType<UnLockedMainPage>();
         kMain.Open();
         Click(kMain, "UIButtonScale_APVPButton");
@@ -97,11 +83,11 @@ public class JobsDTests
 
         PvpPage kLobby = UIManager.Get<PvpPage>(UIPage.PvpPage);
         Click(kLobby, "UIButton_PlayRecordButton");
-        RunUntil(() => UnityEngine.Object.FindObjectOfType<PvpRecordPage>() != null);
+        GameStart.RunUntil(() => UnityEngine.Object.FindObjectOfType<PvpRecordPage>() != null);
         UIManager.UnPop(UnityEngine.Object.FindObjectOfType<PvpRecordPage>());
         Frames(5);
         Click(kLobby, "UIButton_PlayButton");
-        RunUntil(() => PVPManager.MatchInfo != null);
+        GameStart.RunUntil(() => PVPManager.MatchInfo != null);
         Frames(30);
         Assert.Contains(PVPManager.MatchInfo.nick, Labels(kLobby));
         // The duel run belongs to the run's tests: leave the match before its countdown starts one.
@@ -127,18 +113,18 @@ public class JobsDTests
         SkyNetSDKController.PlayerId = strOther;
         bool bInvited = false;
         FriendSysNetwork.Instance.Invite(strMe, () => bInvited = true);
-        RunUntil(() => bInvited);
+        GameStart.RunUntil(() => bInvited);
         SkyNetSDKController.PlayerId = strMe;
 
         UnityEngine.Object.FindObjectOfType<UnLockedMainPage>().OnClickFriend(null);
-        RunUntil(() => UIManager.IsPageActive(UIPage.Friend));
+        GameStart.RunUntil(() => UIManager.IsPageActive(UIPage.Friend));
         Frames(30);
         FriendUIMgr kFriends = UIManager.Get<FriendUIMgr>(UIPage.Friend);
         Assert.Contains("1", Labels(kFriends));
         Click(kFriends, "mFriendNoticeTgl");
         FriendItemUI kInvite = kFriends.GetComponentsInChildren<FriendItemUI>().Single();
         Click(kInvite, "UISprite_AgreeFriend");
-        RunUntil(() => FriendDataManager.Instance.FriendDataList.Any(f => f.userId == strOther));
+        GameStart.RunUntil(() => FriendDataManager.Instance.FriendDataList.Any(f => f.userId == strOther));
         Click(kFriends, "mMyFriendTgl");
         Assert.Contains(kFriends.GetComponentsInChildren<FriendItemUI>(), f => Labels(f).Contains(strOther) || Labels(f).Any(l => l.Contains(strOther)));
     }
@@ -147,36 +133,37 @@ public class JobsDTests
     public void RankPopUpsListTheUploadedRunScore()
     {
         Start();
+        // Above what the runs of other tests score for this player: the ranks show the week's best.
         bool bUploaded = false;
-        RankNetwork.s_Instance.UploadRankScore(7654, () => bUploaded = true, 900, 60, 120, 2, 1);
-        RunUntil(() => bUploaded);
+        RankNetwork.s_Instance.UploadRankScore(987654, () => bUploaded = true, 900, 60, 120, 2, 1);
+        GameStart.RunUntil(() => bUploaded);
 
         UIManager.Pop(UIPop.GradingRank);
         GradingRankPopUp kGrading = UnityEngine.Object.FindObjectOfType<GradingRankPopUp>();
-        RunUntil(() => Labels(kGrading).Contains("7654"));
+        GameStart.RunUntil(() => Labels(kGrading).Contains("987654"));
         UIManager.UnPop(kGrading);
 
         UIManager.Pop(UIPop.RankUI);
         NewRankPopUp kSeason = UnityEngine.Object.FindObjectOfType<NewRankPopUp>();
-        RunUntil(() => Labels(kSeason).Contains("7654"));
+        GameStart.RunUntil(() => Labels(kSeason).Contains("987654"));
     }
 
     [Fact]
     public void LettersFromARunAreExchangedForGold()
     {
         Start();
-        RunUntil(() => CollectExchangeNet.Activitying);
+        GameStart.RunUntil(() => CollectExchangeNet.Activitying);
         bool bSubmitted = false;
         CollectExchangeNet.SubmitExchange(45, ExchangeUpdateSource.GameCollect, "run", ok => bSubmitted = ok);
-        RunUntil(() => bSubmitted);
+        GameStart.RunUntil(() => bSubmitted);
 
         UIManager.Pop(UIPop.CollectExchangePopUp);
         CollectExchangePopUp kExchange = UnityEngine.Object.FindObjectOfType<CollectExchangePopUp>();
-        RunUntil(() => Labels(kExchange).Contains("我的话费券：4.5"));
+        GameStart.RunUntil(() => Labels(kExchange).Contains("我的话费券：4.5"));
         int iGold = GDM.getSaveAbleData<GameData>().GoldNum;
         CollectExchangeItem kGoldOffer = kExchange.GetComponentsInChildren<CollectExchangeItem>().First(i => Labels(i).Contains("金币X1000"));
         Click(kGoldOffer, "UISprite_ExchangeButton");
-        RunUntil(() => GDM.getSaveAbleData<GameData>().GoldNum == iGold + 1000);
+        GameStart.RunUntil(() => GDM.getSaveAbleData<GameData>().GoldNum == iGold + 1000);
         Assert.Equal(15, CollectExchangeNet.m_dOwnCollectNum.Value);
         Assert.Equal("金币X1000", GDM.getSaveAbleData<CollectExchangeData>().mExchangeRecord.Last().exItemInfo);
         Click(kExchange, "UILabel_PrizeRecord");
@@ -202,7 +189,7 @@ public class JobsDTests
         Start();
         RaceRankUI kRace = UnityEngine.Object.Instantiate(Resources.Load<RaceRankUI>("Prefabs/UI/Rank/RaceRankUI"));
         kRace.OpenUI();
-        RunUntil(() => ChampionshipMgr.CurrentActivityState != LEAGUE_STATE.NONE);
+        GameStart.RunUntil(() => ChampionshipMgr.CurrentActivityState != LEAGUE_STATE.NONE);
         Frames(5);
         // The server's league is the contest (activityType 1).
         Assert.Equal(1, ChampionshipMgr.m_activityType);

@@ -39,26 +39,12 @@ public class NetworkTests : IClassFixture<NetworkFixture>
         SkyNetSDKController.PlayerId = fixture.PlayerId;
     }
 
-    /// <summary>
-    /// Runs frames until done holds (the answer came), at most 10 s.
-    /// </summary>
-    static void RunUntil(Func<bool> done)
-    {
-        DateTime end = DateTime.UtcNow.AddSeconds(10);
-        while (!done())
-        {
-            Assert.True(DateTime.UtcNow < end, "no answer from the server stand-in");
-            Engine.Frame();
-            Thread.Sleep(1);
-        }
-    }
-
     static Hashtable Post(string url, Hashtable request = null)
     {
         Hashtable answer = null;
         bool back = false;
         DatacontrollerMgr.ShareInstance.PostMessage(url, ht => { answer = ht; back = true; }, request);
-        RunUntil(() => back);
+        GameStart.RunUntil(() => back);
         return answer;
     }
 
@@ -74,7 +60,7 @@ public class NetworkTests : IClassFixture<NetworkFixture>
         GDM.getSaveAbleData<PvpSaveData>().DragonCoin = coins + 1000;
 
         new PvpNet().PvpBuyInShop(shopId);
-        RunUntil(() => GDM.getSaveAbleData<PvpSaveData>().DragonCoin != coins + 1000);
+        GameStart.RunUntil(() => GDM.getSaveAbleData<PvpSaveData>().DragonCoin != coins + 1000);
 
         Assert.Equal(coins - cost, GDM.getSaveAbleData<PvpSaveData>().DragonCoin);
     }
@@ -86,7 +72,7 @@ public class NetworkTests : IClassFixture<NetworkFixture>
         CollectExchangeNet.m_dOwnCollectNum.Value = 0;
         bool? spent = null;
         CollectExchangeNet.SubmitExchange(-1, ExchangeUpdateSource.ExchangeUse, "exchange", ok => spent = ok);
-        RunUntil(() => spent.HasValue);
+        GameStart.RunUntil(() => spent.HasValue);
 
         Assert.False(spent.Value);
         Assert.Equal(0, CollectExchangeNet.m_dOwnCollectNum.Value);
@@ -103,7 +89,7 @@ public class NetworkTests : IClassFixture<NetworkFixture>
         bool loaded = false;
         ServerConfig.OnLoad += () => loaded = true;
         SingleTon<ServerConfig>.Instance.LoadConfig();
-        RunUntil(() => loaded);
+        GameStart.RunUntil(() => loaded);
 
         // The server's line "15#1|share@pic" is ServerConfigType.Share, "flag|path", which ShareNet
         // reads with '@' in the path as '/'.

@@ -98,16 +98,8 @@ public class RoadTests
         kGame.ChangeMode(GAME_MODE_TYPE.None);
         GDM.getSaveAbleData<NewGuideSaveData>().m_bExcutedOperateGuide = true; // a player past the guide road
         UIManager.CloseCurrentPage(() => kGame.ChangeMode(GAME_MODE_TYPE.PreGame));
-        RunUntil(() => kGame.IsCurrentModeType(GAME_MODE_TYPE.Running), 300);
+        GameStart.RunUntil(() => kGame.IsCurrentModeType(GAME_MODE_TYPE.Running), 300);
         return kGame;
-    }
-
-    static void RunUntil(Func<bool> kDone, int iMaxFrames)
-    {
-        for (int i = 0; i < iMaxFrames && !kDone(); i++)
-        {
-            Engine.Frame();
-        }
     }
 
     static float PlayerZ
@@ -129,7 +121,7 @@ public class RoadTests
         TrackpieceDefinedData kFirst = kPieces[0];
         float dClearZ = EndZ(kFirst) - RoadController.CLEAR_BEHIND_DISTANCE;
 
-        RunUntil(() => PlayerZ < dClearZ - 1f, 600);
+        GameStart.RunUntil(() => PlayerZ < dClearZ - 1f, 600);
 
         Assert.True(PlayerZ < dClearZ - 1f);
         Assert.DoesNotContain(kFirst, kPieces);
@@ -153,10 +145,10 @@ public class RoadTests
         Assert.Equal(MagnetItemEffect.MAGNET_RANGE, kSphere.radius);
 
         int iFrames = Mathf.RoundToInt(kMagnet.PropLastTime * 30);
-        RunUntil(() => false, iFrames - 3);
+        GameStart.RunUntil(() => false, iFrames - 3);
         Assert.False(bEnded);
         Assert.Equal(MagnetItemEffect.MAGNET_RANGE, kSphere.radius);
-        RunUntil(() => false, 6);
+        GameStart.RunUntil(() => false, 6);
         Assert.True(bEnded);
         Assert.Equal(kPick.DefaultPickRange, kSphere.radius);
     }
@@ -167,7 +159,7 @@ public class RoadTests
         GameController kGame = StartRun();
 
         BossRoadController.TriggerGenerateBossStartRoad();
-        RunUntil(() => kGame.IsCurrentModeType(GAME_MODE_TYPE.BossMode), 900);
+        GameStart.RunUntil(() => kGame.IsCurrentModeType(GAME_MODE_TYPE.BossMode), 900);
         Assert.True(kGame.IsCurrentModeType(GAME_MODE_TYPE.BossMode));
         Assert.Equal("BossStart", RoadController.Instance.CurrentPlayerStayTrack.strRoadDataName);
         Assert.True(SingleTon<BossManager>.Instance.bBossActive);
@@ -176,7 +168,7 @@ public class RoadTests
         // Beaten, the boss ends its road.
         BossAI kBoss = ((BossMode)kGame.GetGameModeByModeType(GAME_MODE_TYPE.BossMode)).Boss;
         kBoss.GetHurt(kBoss.Life);
-        RunUntil(() => kGame.IsCurrentModeType(GAME_MODE_TYPE.Running), 900);
+        GameStart.RunUntil(() => kGame.IsCurrentModeType(GAME_MODE_TYPE.Running), 900);
         Assert.True(kGame.IsCurrentModeType(GAME_MODE_TYPE.Running));
         Assert.Equal("NormalRoad", RoadController.Instance.CurrentPlayerStayTrack.strRoadDataName);
         Assert.False(SingleTon<BossManager>.Instance.bBossActive);

@@ -42,14 +42,6 @@ public class RunContentTests
         GameStart.RunUntil(() => UIManager.IsPageActive(UIPage.MainPage));
     }
 
-    internal static void Frames(int iCount)
-    {
-        for (int i = 0; i < iCount; i++)
-        {
-            Engine.Frame();
-        }
-    }
-
     /// <summary>
     /// The prefab at strPath laid in the middle lane a little ahead of the player, who runs into it.
     /// </summary>
@@ -57,7 +49,7 @@ public class RunContentTests
     {
         RoadPoolItem kItem = RoadPackage.GenerateItem<RoadPoolItem>(strPath);
         kItem.transform.position = PlayerController.Instance.mTranSelf.position + new Vector3(0, 0.5f, -3f);
-        Frames(15);
+        GameStart.Frames(15);
         return kItem;
     }
 
@@ -75,7 +67,7 @@ public class RunContentTests
         RunInto("Prefabs/Prop/ShieldItem");
         RoadPoolItem kPassed = RunInto("Prefabs/RoadRoot/Obstacle/Obstacle_Block");
         Assert.True(kGame.IsCurrentModeType(GAME_MODE_TYPE.Running));
-        Frames(Mathf.CeilToInt(PropUtil.GetPropConfigByPropType(PROP_TYPE.Shield).PropLastTime * 30));
+        GameStart.Frames(Mathf.CeilToInt(PropUtil.GetPropConfigByPropType(PROP_TYPE.Shield).PropLastTime * 30));
         Assert.Equal(iMulti, GameRoundInfo.GetScoreMulti());
         RoadPoolItem kHit = RunInto("Prefabs/RoadRoot/Obstacle/Obstacle_Block");
         Assert.True(kGame.IsCurrentModeType(GAME_MODE_TYPE.Death));
@@ -106,7 +98,7 @@ public class RunContentTests
             Cfg_PetSkillConfig kSkill = ConfigData.Instance.PetSkillConfigDic[10001];
             int iPetMulti = (int)kSkill.SkillParam[PetUtil.GetPetStrengLevel(70001)];
             Assert.Equal(iMultiWithoutPet + iPetMulti, GameRoundInfo.GetScoreMulti());
-            Frames(30);
+            GameStart.Frames(30);
             Assert.Equal(GameRoundInfo.mRunDistance.Value * (iMultiWithoutPet + iPetMulti), GameRoundInfo.Score.Value, 2);
         }
         finally
@@ -122,9 +114,8 @@ public class RunContentTests
     [Fact]
     public void ACouponPickedInTheRunIsSubmittedByTheResultPage()
     {
-        // A new player, whose first coupon comes within 300 m; the town's pet goes with the old save.
+        // A new player, whose first coupon comes within 300 m.
         GameStart.Run();
-        typeof(NewGamePet).GetField("m_kCurrentPetModel", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(NewGamePet.Instance, null);
         GameStart.FreshSave("coupon");
         GlobalConfig.server_base_url = GlobalConfig.SERVER_RESOURCE_URL = GameStart.Server.BaseUrl;
         Assert.True(SkyNetPhone.SignIn(GameStart.Server.BaseUrl));

@@ -31,14 +31,6 @@ public class RunTests
         RunScene.OnlyStraightRoad();
     }
 
-    static void Frames(int iCount)
-    {
-        for (int i = 0; i < iCount; i++)
-        {
-            Engine.Frame();
-        }
-    }
-
     static GameController StartRun()
     {
         BuildScene();
@@ -65,7 +57,7 @@ public class RunTests
         Assert.True(kGame.HasStartedGame);
         Assert.True(UIManager.IsPageActive(UIPage.InGameUIMgr));
         float dZ = PlayerController.Instance.mTranSelf.position.z;
-        Frames(30);
+        GameStart.Frames(30);
         // On toward -z, where the road goes on.
         Assert.True(PlayerController.Instance.mTranSelf.position.z < dZ);
         Assert.True(GameRoundInfo.mRunDistance.Value > 0);
@@ -83,7 +75,7 @@ public class RunTests
         Input.QueueTouch(new Touch { position = vctStart, phase = TouchPhase.Began });
         Input.QueueTouch(new Touch { position = vctStart + new Vector2(dx / 2, 0), phase = TouchPhase.Moved });
         Input.QueueTouch(new Touch { position = vctStart + new Vector2(dx, 0), phase = TouchPhase.Ended });
-        Frames(3);
+        GameStart.Frames(3);
     }
 
     [Fact]
@@ -94,24 +86,24 @@ public class RunTests
         float dMiddleX = kPlayer.mTranSelf.position.x;
 
         Swipe(-200);
-        Frames(10);
+        GameStart.Frames(10);
         Assert.Equal(eTrack_X_State.Left, kPlayer.mTrack_X_State);
         // Facing -z, the player's left is +x.
         Assert.Equal(dMiddleX + RoadController.g_MaxOffsetX, kPlayer.mTranSelf.position.x, 3);
 
         Swipe(-200);
-        Frames(10);
+        GameStart.Frames(10);
         Assert.Equal(eTrack_X_State.Left, kPlayer.mTrack_X_State);
 
         Swipe(200);
         Swipe(200);
-        Frames(10);
+        GameStart.Frames(10);
         Assert.Equal(eTrack_X_State.Right, kPlayer.mTrack_X_State);
         Assert.Equal(dMiddleX - RoadController.g_MaxOffsetX, kPlayer.mTranSelf.position.x, 3);
 
         // A finger that hardly moves is a tap, not a swipe.
         Swipe(-2);
-        Frames(10);
+        GameStart.Frames(10);
         Assert.Equal(eTrack_X_State.Right, kPlayer.mTrack_X_State);
 
         // A paused game takes no input.
@@ -141,16 +133,16 @@ public class RunTests
 
         kGame.HandleSwipe(SwipeDir.Left, Vector3.zero);
         GameObject kSide = Obstacle(kPlayer.mTranSelf.position);
-        Frames(2);
+        GameStart.Frames(2);
         kPlayer.OnStumble -= kOnStumble;
         Assert.Equal(1, iStumbles);
         Assert.Equal(eTrack_X_State.Center, kPlayer.mTrack_X_State);
         Assert.True(kGame.IsCurrentModeType(GAME_MODE_TYPE.Running));
         UnityEngine.Object.Destroy(kSide);
 
-        Frames(10);
+        GameStart.Frames(10);
         GameObject kAhead = Obstacle(kPlayer.mTranSelf.position + Vector3.back * 3f);
-        Frames(15);
+        GameStart.Frames(15);
         UnityEngine.Object.Destroy(kAhead);
         Assert.True(kGame.IsCurrentModeType(GAME_MODE_TYPE.Death));
         Assert.Equal(DEATH_TYPE.DeathBounce, DeathMode.mDeathType);
@@ -172,19 +164,19 @@ public class RunTests
         Assert.True(kGame.IsCurrentModeType(GAME_MODE_TYPE.Death));
         Assert.Equal(DEATH_TYPE.DeathBounce, DeathMode.mDeathType);
         Assert.False(UIManager.IsPageActive(UIPage.ReviveUI));
-        Frames(Mathf.CeilToInt(ReviveUI.WAIT_TIME * 30) + 2);
+        GameStart.Frames(Mathf.CeilToInt(ReviveUI.WAIT_TIME * 30) + 2);
         Assert.True(UIManager.IsPageActive(UIPage.ReviveUI));
 
         int iFirstCost = ReviveMode.GetCurrentReviveNeedGemNum();
         ReviveUI.ReviveSuccess();
         Assert.True(kGame.IsCurrentModeType(GAME_MODE_TYPE.Revive));
         Assert.Equal(2 * iFirstCost, ReviveMode.GetCurrentReviveNeedGemNum());
-        Frames(Mathf.CeilToInt(ReviveMode.REVIVE_TIME * 30) + 2);
+        GameStart.Frames(Mathf.CeilToInt(ReviveMode.REVIVE_TIME * 30) + 2);
         // The run goes on (on foot, or carried by the revive's MagicFly prop).
         Assert.False(kGame.IsCurrentModeType(GAME_MODE_TYPE.Revive) || kGame.IsCurrentModeType(GAME_MODE_TYPE.Death));
         Assert.False(PlayerController.Instance.IsDead);
         float dZ = PlayerController.Instance.mTranSelf.position.z;
-        Frames(5);
+        GameStart.Frames(5);
         Assert.True(PlayerController.Instance.mTranSelf.position.z < dZ);
     }
 
@@ -194,7 +186,7 @@ public class RunTests
         StartRun();
         PlayerController.Instance.Death(DEATH_TYPE.DeathBounce);
         ReviveUI.OnGameOver(false);
-        Frames(2);
+        GameStart.Frames(2);
 
         // As the result page's buttons leave it for another page; it closes after its animation.
         UIManager.CloseCurrentPage();
