@@ -115,6 +115,11 @@ namespace GameServerStandIn
             new object[] { "SupermarketPage", 100, 2, new[] { "40080", "40034" } },
             new object[] { "CoinDispPage", 100, 2, new[] { "40080", "40034" } },
             new object[] { "GemDispPage", 100, 2, new[] { "40034", "40080" } },
+            new object[] { "MainPage", 100, 2, new[] { "40080", "40034" } },
+            new object[] { "GameResultUI", 100, 2, new[] { "40034", "40080" } },
+            new object[] { "MainPagePackageB", 100, 2, new[] { "40080", "40034" } },
+            new object[] { "MainPagePackageC", 100, 2, new[] { "40034", "40080" } },
+            new object[] { "RankPage", 100, 2, new[] { "40080", "40034" } },
         };
 
         /// <summary>
@@ -833,7 +838,7 @@ namespace GameServerStandIn
             CheckWeek(player);
             player.pvpNum++;
             player.pvpTopScore = Math.Max(player.pvpTopScore, duel.myScore);
-            player.pvpWeekScore += duel.myScore;
+            player.pvpWeekScore = Math.Max(player.pvpWeekScore, duel.myScore);
             duel.logEntry = new Dictionary<string, object>
             {
                 { "state", "2" }, { "userId", duel.opponent.userId }, { "nick", duel.opponent.nick },

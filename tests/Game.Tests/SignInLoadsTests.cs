@@ -127,4 +127,31 @@ public class SignInLoadsTests : System.IDisposable
         Click(kGift, "UISprite_CloseButton");
         Assert.Contains(Labels(UIManager.Get<DialogPage>(UIPop.DialogPage)), l => l.StartsWith("当前钻石不足"));
     }
+
+    [Fact]
+    public void AGoldShortfallWhoseGiftBagIsClosedEndsAtTheStoreAndSpendsNothing()
+    {
+        Start();
+        GameStart.RunUntil(() => GiftBagMgr.Instance.ExistPopUpGiftPage("CoinDispPage") != null);
+        GameData kData = GDM.getSaveAbleData<GameData>();
+        kData.GoldNum = 1505;
+        int iGems = kData.ReviveGemNum;
+        UIManager.Open(UIPage.ShopPage);
+        GameStart.Frames(60);
+        NewShopPage kShop = UIManager.Get<NewShopPage>(UIPage.ShopPage);
+        Click(kShop, "UISprite_ShopTabGold");
+        // The gold tab's second item: 3 revive gems for 3000 gold.
+        kShop.GetComponentsInChildren<Transform>().Where(t => t.name == "UISprite_ShopItemButton").ElementAt(1).SendMessage("OnClick");
+        Engine.Frame();
+        NewGiftBagPopUp kGift = UIManager.Get<NewGiftBagPopUp>(UIPop.GiftBagPage);
+        Assert.True(kGift.gameObject.activeSelf);
+        Click(kGift, "UISprite_CloseButton");
+        DialogPage kDialog = UIManager.Get<DialogPage>(UIPop.DialogPage);
+        Assert.Contains(Labels(kDialog), l => l.StartsWith("当前金币不足"));
+        Click(kDialog, "UISprite_YesButton");
+        Assert.Equal("com.game.gold10000", SkyNetPhone.AnswerPendingPurchase());
+        Engine.Frame();
+        Assert.Equal(1505, kData.GoldNum);
+        Assert.Equal(iGems, kData.ReviveGemNum);
+    }
 }
