@@ -71,7 +71,8 @@ public class CharacterUtil
     }
 
     /// <summary>
-    /// Adds the character with its start levels; the first character owned is also selected.
+    /// Adds the character with its start levels, for the character page to point out; the first
+    /// character owned is also selected.
     /// </summary>
     public static void ExcuteUnLockCharacter(int iCharId, bool bSaveData = true)
     {
@@ -88,6 +89,7 @@ public class CharacterUtil
             kInfo.LevelInfo[i] = kConfig.CharacterStartLevel[i];
             kInfo.Level += kInfo.LevelInfo[i];
         }
+        kInfo.IsShowTip = true;
         kSaveData.m_OwnCharacterInfo.Add(iCharId, kInfo);
         if (kSaveData.CurrentSelectedCharacterId == 0)
         {
@@ -123,7 +125,7 @@ public class CharacterUtil
         List<int> listIds = new List<int>();
         foreach (var pair in GDM.getSaveAbleData<CharacterSaveData>().m_OwnCharacterInfo)
         {
-            if (!pair.Value.IsShowTip)
+            if (pair.Value.IsShowTip)
             {
                 listIds.Add(pair.Key);
             }

@@ -152,7 +152,8 @@ public class GameController : ISingleton<GameController>
 
     /// <summary>
     /// The result page has opened: the run is over, its distance, time and score count for the
-    /// quests, and its modes are left (a boss it ended in too).
+    /// quests and its score for the achievements (saved with the props the run used), and its
+    /// modes are left (a boss it ended in too).
     /// </summary>
     public void OnGameResultShow()
     {
@@ -161,6 +162,8 @@ public class GameController : ISingleton<GameController>
         DailyQuestData.Instance.FinishQuest(DAILY_QUEST_TYPE.Addive_Run_Time, GameRoundInfo.mPlayTime.Value, false);
         DailyQuestData.Instance.FinishQuest(DAILY_QUEST_TYPE.Single_Get_Score, GameRoundInfo.Score.Value, false);
         DailyQuestData.Instance.FinishQuest(DAILY_QUEST_TYPE.Addive_Get_Score, GameRoundInfo.Score.Value);
+        AchievementMgr.Instance.FinishAchv(ACHV_TYPE.Single_Get_Score, Mathf.FloorToInt(GameRoundInfo.Score.Value));
+        AchievementMgr.Instance.FinishAchv(ACHV_TYPE.Addive_Get_Score, Mathf.FloorToInt(GameRoundInfo.Score.Value), true);
         m_bHasStartedGame = false;
         m_bHasPausedGame = false;
         ChangeMode(GAME_MODE_TYPE.None);

@@ -91,8 +91,8 @@ public class RoadPropItem : RoadBaseItem
     }
 
     /// <summary>
-    /// Starts the prop's effect for dLastTime seconds; kOnEffectEnd runs when it ends, kOnAdded
-    /// with the effect once it started.
+    /// Starts the prop's effect for dLastTime seconds, counting its use for the achievements;
+    /// kOnEffectEnd runs when it ends, kOnAdded with the effect once it started.
     /// </summary>
     public static void OnAddPropItem(Cfg_PropConfig kConfig, RoadPropItem kItem, Action kOnEffectEnd, float dLastTime, UsePropReason kReason, Action<BasePropItemEffect> kOnAdded)
     {
@@ -105,18 +105,22 @@ public class RoadPropItem : RoadBaseItem
         {
             case PROP_TYPE.Magnet:
                 kEffect = PropItemEffectManager.AddItemEffect<MagnetItemEffect>(kConfig, dLastTime, 0, kOnEffectEnd, false);
+                AchievementMgr.Instance.FinishAchv(ACHV_TYPE.Use_Magnet_Num);
                 break;
             case PROP_TYPE.MagicFly:
                 kEffect = PropItemEffectManager.AddItemEffect<MagicFlyItemEffect>(kConfig, dLastTime, 0, kOnEffectEnd, false);
+                AchievementMgr.Instance.FinishAchv(ACHV_TYPE.Use_MagicFly_Num);
                 break;
             case PROP_TYPE.MagicEnergy:
                 kEffect = PropItemEffectManager.AddItemEffect<MagicEnergyEffect>(kConfig, dLastTime, 0, kOnEffectEnd, false);
+                AchievementMgr.Instance.FinishAchv(ACHV_TYPE.Use_MagicEnergy_Num);
                 break;
             case PROP_TYPE.MagicGold:
                 kEffect = PropItemEffectManager.AddItemEffect<MagicGoldEffect>(kConfig, dLastTime, 2, kOnEffectEnd, false);
                 break;
             case PROP_TYPE.MagicJump:
                 kEffect = PropItemEffectManager.AddItemEffect<MagicJumpItemEffect>(kConfig, dLastTime, 0, kOnEffectEnd, false);
+                AchievementMgr.Instance.FinishAchv(ACHV_TYPE.Use_MagicJump_Num);
                 break;
             case PROP_TYPE.MultiPoint:
                 kEffect = PropItemEffectManager.AddItemEffect<MultiPointItemEffect>(kConfig, dLastTime, 0, kOnEffectEnd, false);

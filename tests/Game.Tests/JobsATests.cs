@@ -138,6 +138,20 @@ public class JobsATests
     }
 
     [Fact]
+    public void CharacterPageOpensOnANewCharacterOnceThenOnTheSelectedOne()
+    {
+        MainPage kMain = Start(GUIDE_DONE);
+        PlayerItemManager.AddItem(10012, 1);
+
+        Click(kMain, "UIWidget_CharacterButton");
+        CharacterPage kPage = UIManager.Get<CharacterPage>(UIPage.NewCharacterPage);
+        Assert.Equal("小雪", kPage.UILabel_CharacterName.text);
+        Click(kPage, "BackButton");
+        Click(kMain, "UIWidget_CharacterButton");
+        Assert.Equal("小龙", kPage.UILabel_CharacterName.text);
+    }
+
+    [Fact]
     public void FirstPetHatchesFromTheEggThenThePetPageLevelsUnlocksAndSelects()
     {
         // After the second run the egg was laid; its hatch time has passed.

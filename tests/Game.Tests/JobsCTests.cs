@@ -92,6 +92,23 @@ public class JobsCTests : IDisposable
         Assert.Contains(GDM.getSaveAbleData<NewAchievementSaveData>().mNewAchvList, a => a.achvId == 17102);
     }
     [Fact]
+    public void ARunsScoreCompletesTheScoreAchievementWhoseClaimPays()
+    {
+        Start();
+        RunContentTests.StartRun();
+        // The score of a long run, whose distance the quests and camp tasks claimed here don't see.
+        GameRoundInfo.Score.Value += 10000;
+        RunContentTests.EndRun();
+        AchievementPopUp kPop = Pop<AchievementPopUp>(UIPop.AchvPopUp);
+        AchievementItem kItem = kPop.GetComponentsInChildren<AchievementItem>().First(a => a.UISprite_AchvBtnUnreceived.gameObject.activeInHierarchy);
+        int iBefore = Gold;
+
+        Click(kItem.UISprite_AchvBtnUnreceived);
+
+        Assert.Equal(iBefore + 500, Gold);
+        Assert.Contains(GDM.getSaveAbleData<NewAchievementSaveData>().mNewAchvList, a => a.achvId == 17002);
+    }
+    [Fact]
     public void SignInPaysTodayAndItsDialogLeadsToTomorrowsGift()
     {
         Start();
