@@ -129,12 +129,13 @@ public class BossAI : MonoBehaviour
     }
 
     /// <summary>
-    /// The attack pets' bullets hurt the boss.
+    /// The attack pets' bullets hurt the boss while the fight goes on, not while the player lies
+    /// dead or gets up (the pets fire on).
     /// </summary>
     void OnTriggerEnter(Collider collider)
     {
         PlayerBullet kBullet = collider.GetComponent<PlayerBullet>();
-        if (kBullet != null)
+        if (kBullet != null && ISingleton<GameController>.Instance.IsCurrentModeType(GAME_MODE_TYPE.BossMode))
         {
             GetHurt(kBullet.Demage);
         }

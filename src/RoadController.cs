@@ -137,9 +137,12 @@ public class RoadController : MonoBehaviour
     {
         float dStartZ = m_vctNextPiecePos.z;
         // A coupon comes due once the road is laid past the run's next coupon distance; a boss at
-        // each DISTANCE_2_END_BOSS of the run, as many as BossRoadController lets come.
+        // each DISTANCE_2_END_BOSS of the run, as many as BossRoadController lets come, once the
+        // player has left the last boss's mode (a road laid between its BossEnd and the next
+        // BossStart takes the player out of BossMode, so that the next BossStart enters it again).
         CollectExchangeGenerator.UpdateGenerateDistance(dStartZ - m_dStartZ);
-        if (Mathf.Abs(dStartZ - m_dStartZ) >= RoadPackage.DISTANCE_2_END_BOSS * (BossRoadController.m_dCurrentBossNumOneRound + 1))
+        if (Mathf.Abs(dStartZ - m_dStartZ) >= RoadPackage.DISTANCE_2_END_BOSS * (BossRoadController.m_dCurrentBossNumOneRound + 1)
+            && !ISingleton<GameController>.Instance.IsCurrentModeType(GAME_MODE_TYPE.BossMode))
         {
             BossRoadController.TriggerGenerateBossStartRoad();
         }

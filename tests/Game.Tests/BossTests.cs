@@ -54,6 +54,68 @@ public class BossTests
     }
 
     [Fact]
+    public void TheBossThatKilledThePlayerWaitsUnhurtForTheReviveAndIsBeatenByTaps()
+    {
+        GameController kGame = RunContentTests.StartRun();
+        ShippedRoadData("BossStart", "BossLoop", "BossEnd");
+        GameStart.RunUntil(() => kGame.IsCurrentModeType(GAME_MODE_TYPE.BossMode), 4000);
+        BossMode kBossMode = (BossMode)kGame.GetGameModeByModeType(GAME_MODE_TYPE.BossMode);
+        BossAI kBoss = kBossMode.Boss;
+
+        // The boss's bullets kill the character; while it lies dead, the revive page shown as long
+        // as an attack pet's skill takes to come again, the pets' bullets don't hurt the boss.
+        GameStart.RunUntil(() => kGame.IsCurrentModeType(GAME_MODE_TYPE.Death), 4000);
+        Assert.Equal(DEATH_TYPE.DieByBossHit, DeathMode.mDeathType);
+        int iLife = kBoss.Life;
+        GameStart.Frames(Mathf.CeilToInt(ConfigData.Instance.PetConfigDic[70001].SkillCD * 30) + 30);
+        Assert.True(UIManager.IsPageActive(UIPage.ReviveUI));
+        ReviveUI.ReviveSuccess();
+        GameStart.RunUntil(() => kGame.IsCurrentModeType(GAME_MODE_TYPE.BossMode), 100);
+        Assert.Same(kBoss, kBossMode.Boss);
+        Assert.Equal(iLife, kBoss.Life);
+
+        for (int i = 0; i < 100 && kBoss.Life > 0; i++)
+        {
+            kGame.HandleSwipe(SwipeDir.Click, Vector3.zero);
+        }
+        Assert.False(kBoss.gameObject.activeSelf);
+        Assert.Equal(BOSS_ROAD_STATE.End, BossRoadController.BossRoadState);
+        RunContentTests.EndRun();
+    }
+
+    [Fact]
+    public void ABossBeatenPastTheNextBossDistanceIsFollowedByTheNextBoss()
+    {
+        GameController kGame = RunContentTests.StartRun();
+        ShippedRoadData("BossStart", "BossLoop", "BossEnd");
+        // Bosses nearer each other than the road laid ahead: the first boss's road is laid past the
+        // second boss's distance before the first is beaten.
+        float dDistance = RoadPackage.DISTANCE_2_END_BOSS;
+        RoadPackage.DISTANCE_2_END_BOSS = RoadController.GENERATE_AHEAD_DISTANCE / 2;
+        try
+        {
+            GameStart.RunUntil(() => kGame.IsCurrentModeType(GAME_MODE_TYPE.BossMode), 1000);
+            BossAI kBoss = ((BossMode)kGame.GetGameModeByModeType(GAME_MODE_TYPE.BossMode)).Boss;
+            for (int i = 0; i < 100 && kBoss.Life > 0; i++)
+            {
+                kGame.HandleSwipe(SwipeDir.Click, Vector3.zero);
+            }
+
+            GameStart.RunUntil(() => kGame.IsCurrentModeType(GAME_MODE_TYPE.Running), 600);
+            Assert.True(kGame.IsCurrentModeType(GAME_MODE_TYPE.Running));
+            GameStart.RunUntil(() => kGame.IsCurrentModeType(GAME_MODE_TYPE.BossMode), 600);
+            Assert.True(kGame.IsCurrentModeType(GAME_MODE_TYPE.BossMode));
+            Assert.Equal(2, BossRoadController.m_dCurrentBossNumOneRound);
+            Assert.True(((BossMode)kGame.GetGameModeByModeType(GAME_MODE_TYPE.BossMode)).Boss.gameObject.activeSelf);
+            RunContentTests.EndRun();
+        }
+        finally
+        {
+            RoadPackage.DISTANCE_2_END_BOSS = dDistance;
+        }
+    }
+
+    [Fact]
     public void TheMonsterRoadTurnsMonsterModeOnWithAMonsterFromThePoolAndOff()
     {
         GameController kGame = RunContentTests.StartRun();
