@@ -20,6 +20,24 @@ public class StartSceneContainer : ISingleton<StartSceneContainer>
 
     public Action m_kActOnTweenFinish;
 
+    /// <summary>
+    /// The town follows the save from the start: the locked scenes grey, each building posed at its
+    /// saved level, the selected scene focused.
+    /// </summary>
+    void Start()
+    {
+        UpdateSceneGrayState();
+        for (int i = 0; i < m_arrScenes.Length && i < ConfigData.Instance.SceneConfigList.Count; i++)
+        {
+            Cfg_SceneConfig kCfg = ConfigData.Instance.SceneConfigList[i];
+            for (int j = 0; j < kCfg.BuildingNameArray.Count; j++)
+            {
+                m_arrScenes[i].SetLevelUpAnimationState(j, SceneUtil.GetSceneLevel(kCfg.ID, j));
+            }
+        }
+        Focus2Scene(GDM.getSaveAbleData<SceneUnlockSaveData>().CurrentSelectedSceneId);
+    }
+
     StartSceneController GetSceneController(int iSceneId)
     {
         int iIndex = ConfigData.Instance.SceneConfigList.FindIndex(cfg => cfg.ID == iSceneId);

@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using DescriptionAttribute = System.ComponentModel.DescriptionAttribute;
 using UnityEngine;
@@ -191,9 +192,10 @@ public static class UIManager
             }
         }
 
+        BasePageUI kClosing = null;
         if (m_kCurrentPageUI != null && m_kCurrentPageUI != kPage)
         {
-            BasePageUI kClosing = m_kCurrentPageUI;
+            kClosing = m_kCurrentPageUI;
             m_kPrePageUI = kClosing;
             kClosing.Close(true, null);
         }
@@ -201,8 +203,27 @@ public static class UIManager
         m_kCurrentPageUI = kPage;
         kPage.CameraDepth = PAGE_CAMERA_DEPTH;
         SetPageSharedUI(kPage);
+        // A page closing with its close animation stays on screen, and what its scripts do in the
+        // next frame comes first (BuildingItem.StartBuildAnim waits a frame after opening the main
+        // page, then pops over it): the new page opens at the end of the next frame.
+        if (kClosing != null && kClosing.gameObject.activeSelf)
+        {
+            kClosing.StartCoroutine(OpenNextFrame(kPage, kOnOpenSuccess));
+            return;
+        }
         kPage.Open(true, kOnOpenSuccess);
         RefreshMask();
+    }
+
+    private static IEnumerator OpenNextFrame(BasePageUI kPage, Action kOnOpenSuccess)
+    {
+        yield return null;
+        yield return new WaitForEndOfFrame();
+        if (m_kCurrentPageUI == kPage)
+        {
+            kPage.Open(true, kOnOpenSuccess);
+            RefreshMask();
+        }
     }
 
     /// <summary>

@@ -23,9 +23,9 @@ public class JobsATests
 
     /// <summary>
     /// The start, once a process (host/Program.cs's steps); each call then takes a fresh save that
-    /// holds the given guide fields and opens the main page on it.
+    /// holds the given guide fields (and scene fields, when given) and opens the main page on it.
     /// </summary>
-    static MainPage Start(string strGuide)
+    static MainPage Start(string strGuide, string strScenes = null)
     {
         if (GameStart.Server != null)
         {
@@ -36,6 +36,10 @@ public class JobsATests
         }
         string strDir = GameStart.FreshSave("jobsA");
         File.WriteAllText(Path.Combine(strDir, "NewGuideSaveData.xml"), "<NewGuideSaveData>" + strGuide + "</NewGuideSaveData>");
+        if (strScenes != null)
+        {
+            File.WriteAllText(Path.Combine(strDir, "SceneUnlockSaveData.xml"), "<SceneUnlockSaveData>" + strScenes + "</SceneUnlockSaveData>");
+        }
         GameStart.Run();
         GlobalConfig.server_base_url = GameStart.Server.BaseUrl;
         Engine.Frame();
@@ -102,12 +106,40 @@ public class JobsATests
         Assert.Equal(60, Game.DiamondNum);
         Assert.True(SceneUtil.IsSceneUnLocked(200002));
         Assert.True(UIManager.IsPageActive(UIPage.MainPage));
-        // The unlock pop-up closes by itself and ends the altar guide; the town shows the new scene.
-        Assert.True(NewGuideSaveData.HasExcutedBuildAltarGuide);
+        // The last upgrade ends in the unlock pop-up, which closes by itself and saves the end of
+        // the altar guide; the town shows the new scene.
+        Assert.True(UIManager.Get<UnlockScenePopUp>(UIPop.UnlockScenePopUp).gameObject.activeSelf);
+        GameStart.Frames(60);
+        Assert.False(UIManager.Get<UnlockScenePopUp>(UIPop.UnlockScenePopUp).gameObject.activeSelf);
+        Assert.Contains("<m_bExcuteBuildAltarGuide>true</m_bExcuteBuildAltarGuide>", File.ReadAllText(Path.Combine(Application.persistentDataPath, "NewGuideSaveData.xml")));
         Assert.Equal(200002, MainPage.m_iCurrentSceneId);
         Assert.True(kUnlocked.gameObject.activeSelf);
         Click(kMain, "UISprite_LeftArrow");
         Assert.Equal(200001, GDM.getSaveAbleData<SceneUnlockSaveData>().CurrentSelectedSceneId);
+    }
+
+    [Fact]
+    public void TheTownStartsOnTheSavedSceneWithTheLockedOneGreyAndTheBuildingsAtTheirLevels()
+    {
+        Start(GUIDE_DONE, "<CurrentSelectedSceneId>200002</CurrentSelectedSceneId><m_OwnSceneInfo>"
+            + "<item><key><int>200001</int></key><value><SceneSaveInfo><LevelInfo><int>5</int><int>5</int></LevelInfo></SceneSaveInfo></value></item>"
+            + "<item><key><int>200002</int></key><value><SceneSaveInfo><LevelInfo><int>2</int><int>5</int><int>3</int></LevelInfo></SceneSaveInfo></value></item>"
+            + "</m_OwnSceneInfo>");
+        // The town's start on that save (again, when the process started on another).
+        ISingleton<StartSceneContainer>.Instance.SendMessage("Start");
+        Transform kTown = ISingleton<StartSceneContainer>.Instance.transform;
+
+        Assert.False(kTown.Find("m_arrScenes0").gameObject.activeSelf);
+        Assert.True(kTown.Find("m_arrScenes1").gameObject.activeSelf);
+        Assert.False(kTown.Find("m_arrScenes2").gameObject.activeSelf);
+        Assert.Equal(1f, kTown.Find("m_arrScenes1/Town").GetComponent<Renderer>().sharedMaterial.GetFloat("_GrayValue"));
+        Assert.Equal(0f, kTown.Find("m_arrScenes2/Town").GetComponent<Renderer>().sharedMaterial.GetFloat("_GrayValue"));
+        // A building stands at the first frame of its next level's clip, the top level at the end of its own.
+        string[] arrPoses = { "Level3", "Level5", "Level4" };
+        for (int i = 0; i < arrPoses.Length; i++)
+        {
+            Assert.NotNull(kTown.Find("m_arrScenes1/m_arrSceneBuilds" + i + "/m_kLevelUpAnimation").GetComponent<Animation>().GetClip(arrPoses[i]));
+        }
     }
 
     [Fact]
