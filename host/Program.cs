@@ -251,7 +251,8 @@ public static class Program
         {
             GAME_MODE_TYPE eMode = ISingleton<GameController>.Instance.CurrentModeType;
             Console.WriteLine("run: " + eMode + (eMode == GAME_MODE_TYPE.Death ? " (" + DeathMode.mDeathType + ")" : string.Empty)
-                + ", on " + RoadController.Instance.CurrentPlayerStayTrack.strRoadDataName);
+                + ", on " + RoadController.Instance.CurrentPlayerStayTrack.strRoadDataName
+                + ", life " + PlayerController.Instance.CurLife + "/" + PlayerController.Instance.MaxLife);
         }
         foreach (NewBaseUI ui in OnScreen())
         {

@@ -3,7 +3,8 @@ using UnityEngine;
 /// <summary>
 /// A monster's behaviour in the monster mode: idle until the player comes within the config's
 /// AiTriggerDistance, then it moves ahead of the player, keeping NearestDistance, and attacks
-/// every AttackClip seconds; an assault (its jump at the player) takes ASSAULT_TIME, the length of
+/// every AttackClip seconds, playing its fight_01 clip, whose OnFireSkill event (MonsterPreLoader
+/// adds it) fires its bullets at the player; an assault (its jump at the player) takes ASSAULT_TIME, the length of
 /// the monsters' jump clip (MonsterPreLoader sets it).
 /// </summary>
 public class BaseMonsterAIController : MonoBehaviour
@@ -53,7 +54,7 @@ public class BaseMonsterAIController : MonoBehaviour
                 if (m_dStateTime >= Mathf.Max(1, kConfig.AttackClip))
                 {
                     ChangeState(MONSTER_STATE.ATTACK);
-                    m_kModel.SetTrigger("TAttack");
+                    m_kModel.Play("fight_01");
                 }
                 break;
             case MONSTER_STATE.ATTACK:
@@ -66,6 +67,27 @@ public class BaseMonsterAIController : MonoBehaviour
                     ChangeState(MONSTER_STATE.MOVE);
                 }
                 break;
+        }
+    }
+
+    /// <summary>
+    /// The fight_01 clip's event: the config's SpecialAttack bullets at SpecialAttackRate %, else its
+    /// NormalAttack bullets (BulletPreLoader, by their Ids), each worth ATK, fired at the player.
+    /// </summary>
+    void OnFireSkill()
+    {
+        Cfg_MonsterConfig kConfig = m_kModel.Config;
+        LIntArr arrBullets = Random.Range(0, 100) < kConfig.SpecialAttackRate ? kConfig.SpecialAttack : kConfig.NormalAttack;
+        Vector3 vctTarget = PlayerController.Instance.mTranSelf.position + Vector3.up * PlayerController.PlayerHigh;
+        for (int i = 0; i < arrBullets.Length; i++)
+        {
+            BaseBulletItem kBullet = BulletPreLoader.Instance.SpawnBullet(arrBullets[i].ToString());
+            if (kBullet != null)
+            {
+                kBullet.transform.position = transform.position + Vector3.up * PlayerController.PlayerHigh;
+                kBullet.transform.forward = vctTarget - kBullet.transform.position;
+                kBullet.Damage = (int)kConfig.ATK;
+            }
         }
     }
 

@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// The model of a monster from MonsterPreLoader, with the config it was made for (Config) and
-/// its animator.
+/// its animator, whose states are its clips (Play).
 /// </summary>
 public class MonsterModelController : MonoBehaviour
 {
@@ -20,11 +20,11 @@ public class MonsterModelController : MonoBehaviour
         m_kAnimator = GetComponentInChildren<Animator>();
     }
 
-    public void SetTrigger(string parameter)
+    public void Play(string stateName)
     {
         if (m_kAnimator != null)
         {
-            m_kAnimator.SetTrigger(parameter);
+            m_kAnimator.Play(stateName);
         }
     }
 }

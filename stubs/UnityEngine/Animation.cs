@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine: legacy Animation, clips and events, and the Animator family. Plain:
-// they keep what is set on them; a clip counts as playing for its length (or until stopped if it loops).
+// they keep what is set on them; a clip counts as playing for its length (or until stopped if it loops),
+// and an Animator playing the state of one of its controller's clips sends the clip's events.
 using System;
 using System.Collections.Generic;
 
@@ -188,7 +189,13 @@ namespace UnityEngine
 
     public class RuntimeAnimatorController : Object
     {
-        public AnimationClip[] animationClips { get { return new AnimationClip[0]; } }
+        /// <summary>The clips that the placeholder model gives it (its field values); none with no art.</summary>
+        public AnimationClip[] animationClips { get; set; }
+
+        public RuntimeAnimatorController()
+        {
+            animationClips = new AnimationClip[0];
+        }
     }
 
     public class AnimatorOverrideController : RuntimeAnimatorController
@@ -217,10 +224,15 @@ namespace UnityEngine
         public bool IsName(string name) { return m_sName == name; }
     }
 
-    /// <summary>Keeps its parameters; it has no state machine to run.</summary>
+    /// <summary>Keeps its parameters; it has no state machine to run. A state played by name is
+    /// the controller's clip of that name.</summary>
     public class Animator : Behaviour
     {
+        static readonly List<Animator> s_kPlaying = new List<Animator>();
+
         readonly Dictionary<string, object> m_kParameters = new Dictionary<string, object>();
+        AnimationClip m_kClip;
+        float m_fClipTime;
 
         public RuntimeAnimatorController runtimeAnimatorController { get; set; }
         public float speed { get; set; }
@@ -245,7 +257,36 @@ namespace UnityEngine
         public int GetInteger(string name) { return Get<int>(name); }
         public void SetTrigger(string name) { m_kParameters[name] = true; }
 
-        public void Play(string stateName) { }
+        /// <summary>Plays the clip named stateName from its start; a state with no clip plays nothing.</summary>
+        public void Play(string stateName)
+        {
+            m_kClip = Array.Find(runtimeAnimatorController.animationClips, c => c.name == stateName);
+            m_fClipTime = 0f;
+            if (m_kClip != null && !s_kPlaying.Contains(this)) s_kPlaying.Add(this);
+        }
+
+        /// <summary>Each frame after Update: a playing clip advances, and each of its events whose time
+        /// it passes is sent to the scripts on the animator's object; the clip ends at its length, or
+        /// when the animator is disabled or its object inactive.</summary>
+        internal static void SendEvents()
+        {
+            foreach (Animator a in s_kPlaying.ToArray())
+            {
+                if (a.m_bDestroyed || a.m_kClip == null || !a.isActiveAndEnabled)
+                {
+                    a.m_kClip = null;
+                    s_kPlaying.Remove(a);
+                    continue;
+                }
+                AnimationClip clip = a.m_kClip;
+                float from = a.m_fClipTime;
+                a.m_fClipTime += Time.deltaTime * a.speed;
+                foreach (AnimationEvent e in clip.events)
+                    if (e.time >= from && e.time < a.m_fClipTime)
+                        Engine.SendMessage(a.gameObject, e.functionName, null, false, false);
+                if (a.m_kClip == clip && a.m_fClipTime >= clip.length) a.m_kClip = null;
+            }
+        }
 
     }
 

@@ -40,6 +40,7 @@ namespace UnityEngine
             foreach (MonoBehaviour mb in LiveBehaviours())
                 CallIfLive(mb, "Update");
             ResumeCoroutines(false, frame);
+            Animator.SendEvents();
             foreach (MonoBehaviour mb in LiveBehaviours())
                 CallIfLive(mb, "LateUpdate");
             TriggerContacts();

@@ -116,7 +116,7 @@ public class BossTests
     }
 
     [Fact]
-    public void TheMonsterRoadTurnsMonsterModeOnWithAMonsterFromThePoolAndOff()
+    public void TheMonsterRoadTurnsMonsterModeOnWithAMonsterFromThePoolWhoseBulletsCanKillAndOff()
     {
         GameController kGame = RunContentTests.StartRun();
         ShippedRoadData("MonsterRoad");
@@ -130,7 +130,16 @@ public class BossTests
         GameStart.RunUntil(() => kMonster.GetComponent<BaseMonsterAIController>().State != MONSTER_STATE.IDLE, 300);
         Assert.True(kMonster.transform.position.z < PlayerController.Instance.mTranSelf.position.z);
 
-        GameStart.RunUntil(() => !kGame.IsCurrentModeType(GAME_MODE_TYPE.MonsterMode), 900);
+        // Its attack's clip fires its bullets at the player staying behind it, each worth its ATK,
+        // until the player dies by them.
+        PlayerController kPlayer = PlayerController.Instance;
+        GameStart.RunUntil(() => kPlayer.CurLife < kPlayer.MaxLife, 300);
+        Assert.Equal(kPlayer.MaxLife - (int)kMonster.Config.ATK, kPlayer.CurLife);
+        GameStart.RunUntil(() => kGame.IsCurrentModeType(GAME_MODE_TYPE.Death), 300);
+        Assert.Equal(DEATH_TYPE.DieByBossHit, DeathMode.mDeathType);
+
+        ReviveUI.ReviveSuccess();
+        GameStart.RunUntil(() => kGame.IsCurrentModeType(GAME_MODE_TYPE.Running), 900);
         Assert.True(kGame.IsCurrentModeType(GAME_MODE_TYPE.Running));
         RunContentTests.EndRun();
     }
