@@ -714,15 +714,17 @@ public class DailyQuestData
         get
         {
             // Reading this has side effects: once server time passes the midnight after the last
-            // fetch, the camp day advances and tasks refresh. A fetch at 10:00 expires at 00:00
-            // the next day. A gap of several days still advances only one day, since the refresh
-            // resets the timestamp.
+            // fetch, the camp day advances, the day's quests and word renew (their end was that
+            // midnight, which the refreshes below move on) and tasks refresh. A fetch at 10:00
+            // expires at 00:00 the next day. A gap of several days still advances only one day,
+            // since the refresh resets the timestamp.
             DateTime lastDate = Utils.GetDateTimeByTimeStamp(GDM.getSaveAbleData<NewDailyQuestSaveData>().m_uiGetQuestTimeStamp);
             DateTime menuSceneExpireDay = lastDate.AddDays(1).Date;
             if (ServerTime.Instance.CurrentDateTime > menuSceneExpireDay)
             {
                 GDM.getSaveAbleData<NewDailyQuestSaveData>().m_newTrainTaskDay++;
 
+                Instance.RefreshQuest();
                 Instance.RefreshNewPlayerTrain(false);
                 GDM.Save(SAVE_DATA_TYPE.NewDailyQuestSaveData);
             }

@@ -154,6 +154,26 @@ public class JobsCTests : IDisposable
     }
 
     [Fact]
+    public void QuestsHandedOutYesterdayAreNewOnTheNextMainPageAndQuestPage()
+    {
+        Start();
+        NewDailyQuestSaveData kSave = GDM.getSaveAbleData<NewDailyQuestSaveData>();
+        kSave.m_newTrainTaskDay = 4;
+        kSave.m_uiGetQuestTimeStamp = ServerTime.Instance.CurrentTimeStamp - 24 * 3600;
+        kSave.m_curQuestList.ForEach(q => q.hasGotPrize = true);
+        int iLetterIndex = kSave.m_letterIndex;
+
+        // The main page of a start reads the camp's day, which also ends yesterday's quests.
+        UIManager.Open(UIPage.MainPage);
+        GameStart.Frames(60);
+        ActivityUIManager kPage = Pop<ActivityUIManager>(UIPop.ActivityPage);
+
+        Assert.NotEqual(iLetterIndex, kSave.m_letterIndex);
+        Assert.DoesNotContain(kSave.m_curQuestList, q => q.hasGotPrize);
+        Assert.DoesNotContain(kPage.GetComponentsInChildren<DailyQuestItem>(), q => q.UILabel_GottedPrizeLabel.gameObject.activeSelf);
+    }
+
+    [Fact]
     public void ANewPlayerTaskFinishedInRunsPaysOnItsClaim()
     {
         Start();
