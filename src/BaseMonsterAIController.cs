@@ -4,8 +4,8 @@ using UnityEngine;
 /// A monster's behaviour in the monster mode: idle until the player comes within the config's
 /// AiTriggerDistance, then it moves ahead of the player, keeping NearestDistance, and attacks
 /// every AttackClip seconds, playing its fight_01 clip, whose OnFireSkill event (MonsterPreLoader
-/// adds it) fires its bullets at the player; an assault (its jump at the player) takes ASSAULT_TIME, the length of
-/// the monsters' jump clip (MonsterPreLoader sets it).
+/// adds it) fires its bullets at the player; an assault (its jump at the player) takes
+/// ASSAULT_TIME, the length of the monsters' jump clip (MonsterPreLoader sets it).
 /// </summary>
 public class BaseMonsterAIController : MonoBehaviour
 {
