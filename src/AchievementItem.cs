@@ -99,7 +99,7 @@ public class AchievementItem : AchievementItemDetail
             // even for an empty reward list.
             int count = Mathf.Clamp(mRewardConfig.ArrItemRandom.Count, 1, 3);
 
-            for (int i = 0; i < count; i++)
+            for (int i = 0; i < count && i < mRewardConfig.ArrItemRandom.Count; i++)
             {
                 if (ItemGain == null)
                 {
