@@ -56,14 +56,15 @@ public class AchievementPopUp : AchievementPopUpDetail {
             return;
         }
         // Items are built only once; reopening with the same list skips rebuilding. If the grid
-        // has fewer children than the list, a full new set is added.
-        if (UIGrid_Grid.GetChildList().Count >= achvList.Count)
+        // has fewer children than the list, only the missing items are added.
+        int existingCount = UIGrid_Grid.GetChildList().Count;
+        if (existingCount >= achvList.Count)
         {
             return;
         }
 
         // 根据数据初始化成就列表
-        for (int i = 0; i < achvList.Count; i++)
+        for (int i = existingCount; i < achvList.Count; i++)
         {
             GameObject obj = NGUITools.AddChild(UIGrid_Grid.gameObject, achvItemObj);
             AchievementItem item = obj.GetComponent<AchievementItem>();
