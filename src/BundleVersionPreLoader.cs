@@ -38,10 +38,9 @@ public class BundleVersionPreLoader : PreLoadBase
             string[] configStrs = configStr.Split('\n');
             for (int i = 0; i < configStrs.Length; i++)
             {
-                // Lines look like "<appVersion>:<number>". A line with no ':' throws on strs[1]. A
-                // prefix match also matches longer versions that start with the same text, and the
-                // last matching line wins.
-                if (configStrs[i].StartsWith(Application.version))
+                // Lines look like "<appVersion>:<number>". Only lines whose version part equals the
+                // app version followed by ':' match, and the last matching line wins.
+                if (configStrs[i].StartsWith(Application.version + ":"))
                 {
                     string[] strs = configStrs[i].Split(':');
                     int version = -1;
