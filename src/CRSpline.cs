@@ -9,9 +9,9 @@ public class CRSpline
 
         public CRSpline(ref Vector3[] pts)
 		{
-			// This constructor allocates an empty array of the same size and does not copy the
-			// points.
+			// This constructor copies the points into a new array of the same size.
 			this.pts = new Vector3[pts.Length];
+			Array.Copy(pts, this.pts, pts.Length);
             this.length = pts.Length;
 		}
 		 
