@@ -46,7 +46,8 @@ public class Cfg_ExchangeRangeConfig
             {
                 return configList[i].Ratio;
             }
-            if (iValue >= configList[i].Range[0] && iValue <= configList[i].Range[1])
+            string[] bounds = configList[i].Range.Split('-');
+            if (iValue >= int.Parse(bounds[0].Trim()) && iValue <= int.Parse(bounds[1].Trim()))
             {
                 return configList[i].Ratio;
             }
