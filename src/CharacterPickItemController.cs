@@ -9,7 +9,7 @@ public class CharacterPickItemController : MonoBehaviour
 {
     /// <summary>
     /// One controller per TriggerType. Later instances with a type already in the table are not
-    /// registered. Entries are never removed, so a destroyed controller stays in the table.
+    /// registered. A controller removes its own entry when it is destroyed.
     /// </summary>
     private static Dictionary<TriggerType, CharacterPickItemController> m_staticPickItemControllerList =
         new Dictionary<TriggerType, CharacterPickItemController>();
@@ -38,6 +38,16 @@ public class CharacterPickItemController : MonoBehaviour
 
         if (!m_staticPickItemControllerList.ContainsKey(m_TriggerType))
             m_staticPickItemControllerList.Add(m_TriggerType, this);
+    }
+
+    void OnDestroy()
+    {
+        CharacterPickItemController kRegistered;
+        if (m_staticPickItemControllerList.TryGetValue(m_TriggerType, out kRegistered) &&
+            ReferenceEquals(kRegistered, this))
+        {
+            m_staticPickItemControllerList.Remove(m_TriggerType);
+        }
     }
 
     void OnTriggerEnter(Collider collider)
