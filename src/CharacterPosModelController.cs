@@ -359,18 +359,17 @@ public class CharacterPosModelController : MonoBehaviour
             m_kCenterNode = kTempCenterNode;
             while (true)
             {
-                // The counts start at 1 and assume Previous and Next both exist. With fewer than 3
-                // models, tempNode is null and the loop condition throws.
-                int tempLeftNum = 1;
+                // The counts cover every node on each side of the center. Either side may be empty.
+                int tempLeftNum = 0;
                 for (LinkedListNode<CharacterModelController> tempNode = m_kCenterNode.Previous;
-                        tempNode.Previous != null; tempNode = tempNode.Previous)
+                        tempNode != null; tempNode = tempNode.Previous)
                 {
                     tempLeftNum++;
                 }
 
-                int tempRightNum = 1;
+                int tempRightNum = 0;
                 for (LinkedListNode<CharacterModelController> tempNode = m_kCenterNode.Next;
-                        tempNode.Next != null; tempNode = tempNode.Next)
+                        tempNode != null; tempNode = tempNode.Next)
                 {
                     tempRightNum++;
                 }
