@@ -289,7 +289,7 @@ public class CharacterPreLoader : PreLoadBase
                 NGUITools.SetLayer(tran.gameObject, parent.gameObject.layer);
             }
             tran.localPosition = localPos == default(Vector3) ? Vector3.zero : localPos;
-            tran.localRotation = localRotation == default(Quaternion) ? Quaternion.identity : localRotation;
+            tran.localRotation = localRotation.Equals(default(Quaternion)) ? Quaternion.identity : localRotation;
             tran.localScale = localScale == default(Vector3) ? Vector3.one : localScale;
 
             Cfg_CharacterConfig config = null;
