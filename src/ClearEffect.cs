@@ -20,13 +20,11 @@ public class ClearEffect : MonoBehaviour
             // 10 seconds.
             SingletonOnAwake<EffectControl>.Instance.CreateEffect(eEffectType.BeanExplosion, null, 10, transform.position, aquaternion);
             RoadPackage.DespawnRoadPoolItem(item);
+            GameRoundInfo.KickObstacleNum.Value += 1;
+
+            DailyQuestData.Instance.FinishQuest(DAILY_QUEST_TYPE.Single_Kick_Obstacle, GameRoundInfo.KickObstacleNum.Value, false);
+            DailyQuestData.Instance.FinishQuest(DAILY_QUEST_TYPE.Addive_Kick_Obstacle, 1, false);
         }
-
-        // Counted on every trigger contact, even when the collider was not a road item.
-        GameRoundInfo.KickObstacleNum.Value += 1;
-
-        DailyQuestData.Instance.FinishQuest(DAILY_QUEST_TYPE.Single_Kick_Obstacle, GameRoundInfo.KickObstacleNum.Value, false);
-        DailyQuestData.Instance.FinishQuest(DAILY_QUEST_TYPE.Addive_Kick_Obstacle, 1, false);
     }
 
     void OnEnable()
