@@ -74,12 +74,13 @@ public class CollectExchangePopUp : CollectExchangePopUpDetail
             if (i < CollectExchangeNet.m_arrLeagueRewardList.Count)
             {
                 CollectExchangeRewardStruct _data = CollectExchangeNet.m_arrLeagueRewardList[i];
+                NGUITools.SetActive(m_arrItemList[i].gameObject, true);
                 m_arrItemList[i].InitData(_data);
             }
             else
             {
-                // Unused slots are hidden and never shown again here. A slot hidden on one open
-                // stays hidden on later opens even if more offers arrive.
+                // Unused slots are hidden. A slot hidden on one open is shown again on a later
+                // open if more offers arrive.
                 NGUITools.SetActive(m_arrItemList[i].gameObject, false);
             }
         }
