@@ -134,6 +134,7 @@ public class CollectedBoxPanel : CollectedBoxPanelDetail
 			{
 				UIManager.Get<MysteryBoxPage>(UIPage.MysteryBoxPage).ShowPrize(m_kSilverConfig.ID, false);
 			}));
+			m_kCurrentState = Silver_Box_State.Empty;
 			GDM.getSaveAbleData<BoxSaveData>().OwnBoxNum -= 1;
 			GDM.getSaveAbleData<BoxSaveData>().m_uiSilverBoxOpenTime = 0;
 			GDM.Save(SAVE_DATA_TYPE.BoxSaveData);
