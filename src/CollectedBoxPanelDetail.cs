@@ -107,12 +107,12 @@ public class CollectedBoxPanelDetail : BaseSubUI
         if (UILabel_OpenBox_PriceValue == null)
             UILabel_OpenBox_PriceValue = NGUIUtils.FindUIObject<UILabel>(gameObject, "OpenBox_PriceValue");
 
-        // These two labels are looked up under the same child name as the price value above.
+        // These two labels are looked up under their own child names, apart from the price value above.
         if (UILabel_OpenBox_Detail == null)
-            UILabel_OpenBox_Detail = NGUIUtils.FindUIObject<UILabel>(gameObject, "OpenBox_PriceValue");
+            UILabel_OpenBox_Detail = NGUIUtils.FindUIObject<UILabel>(gameObject, "OpenBox_Detail");
 
         if (UILabel_OpenBox_GuildDetail == null)
-            UILabel_OpenBox_GuildDetail = NGUIUtils.FindUIObject<UILabel>(gameObject, "OpenBox_PriceValue");
+            UILabel_OpenBox_GuildDetail = NGUIUtils.FindUIObject<UILabel>(gameObject, "OpenBox_GuildDetail");
 
         if (UIWidget_FreeOpenButton == null)
             UIWidget_FreeOpenButton = NGUIUtils.FindUIObject<UIWidget>(gameObject, "FreeOpenButton");
