@@ -84,21 +84,24 @@ public class DialogPage : DialogPageDetail
 
 
         //description label position
-        int iHeight = this.UILabel_Content.height;
-        // Line count comes from the rendered height divided by the font size. For example, 60 / 30
-        // = 2 lines gives y = -132.
-        int iLine = iHeight / UILabel_Content.fontSize;
-        if (iLine == 1)
+        if (this.UILabel_Content != null)
         {
-            UILabel_Content.transform.localPosition = new Vector3(0f, -145f, 0f);
-        }
-        else if (iLine == 2)
-        {
-            UILabel_Content.transform.localPosition = new Vector3(0f, -132f, 0f);
-        }
-        else
-        {
-            UILabel_Content.transform.localPosition = new Vector3(0f, -120f, 0f);
+            int iHeight = this.UILabel_Content.height;
+            // Line count comes from the rendered height divided by the font size. For example, 60 / 30
+            // = 2 lines gives y = -132.
+            int iLine = iHeight / UILabel_Content.fontSize;
+            if (iLine == 1)
+            {
+                UILabel_Content.transform.localPosition = new Vector3(0f, -145f, 0f);
+            }
+            else if (iLine == 2)
+            {
+                UILabel_Content.transform.localPosition = new Vector3(0f, -132f, 0f);
+            }
+            else
+            {
+                UILabel_Content.transform.localPosition = new Vector3(0f, -120f, 0f);
+            }
         }
 
         // The frame is placed one frame later, after its height has been updated.
