@@ -147,6 +147,7 @@ public class DailyQuestData
         if (taskList == null)
         {
             Debug.LogError(" GetDailyTaskCanAchieve taskList == null");
+            return num;
         }
         for (int i = 0, count = taskList.Count; i < count && i < DailyQuestData.NEW_TRAIN_MAX_TASK_NUM; i++)
         {
@@ -229,7 +230,7 @@ public class DailyQuestData
             }
         }
 
-        for (int i = 0; i < CurTaskList.Count; i++)
+        for (int i = 0; CurTaskList != null && i < CurTaskList.Count; i++)
         {
             TaskItemSaveData tCurData = CurTaskList[i];
             if (tCurData.taskType == (int)DAILY_QUEST_TYPE.COLLECT_LETTER_WORD)
@@ -430,7 +431,17 @@ public class DailyQuestData
 
             if (tCurData.questId == questId)
             {
-                if (tCurData.currentProgress < 1 || tCurData.hasGotPrize)
+                bool tNotDone;
+                if (tCurData.questType == (int)DAILY_QUEST_TYPE.COLLECT_LETTER_WORD)
+                {
+                    CollectLetterSaveData.LoadData();
+                    tNotDone = CollectLetterSaveData.mLetterStrList[tCurData.currentValue].Length - 1 != (int)tCurData.currentProgress;
+                }
+                else
+                {
+                    tNotDone = tCurData.currentProgress < 1;
+                }
+                if (tNotDone || tCurData.hasGotPrize)
                 {
                     Debug.LogError("该奖励已经领取过了或者条件尚未达成，无法领取奖励");
                     return false;
