@@ -21,6 +21,7 @@ public class DatacontrollerMgr : BaseDataController
     }
 
     List<PostMessageInfo> mPostList;
+    PostMessageInfo mCurrentInfo;
     void Awake()
     {
         _Instance = this;
@@ -42,6 +43,7 @@ public class DatacontrollerMgr : BaseDataController
         for (int i = 0; i < mPostList.Count; i++)
         {
             pmInfo = mPostList[i];
+            mCurrentInfo = pmInfo;
             if (pmInfo.postThread != null)
                 pmInfo.postThread.MoveNext();
 
@@ -185,7 +187,7 @@ public class DatacontrollerMgr : BaseDataController
     {
         foreach (PostMessageInfo pmInfo in mPostList)
         {
-            if (pmInfo.url == url)
+            if (pmInfo.url == url && (mCurrentInfo == null || mCurrentInfo.url != url || pmInfo == mCurrentInfo))
             {
                 mPostList.Remove(pmInfo);
                 break;
