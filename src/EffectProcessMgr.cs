@@ -73,8 +73,8 @@ public class EffectProcessMgr : EffectProcessMgrUIDetail
                     }
                     else
                     {
-                        // The instant path pushes the item to the pool but leaves it in the active
-                        // list, so a later OnEndGame or OnCloseItem can still see it.
+                        // The instant path pushes the item to the pool and removes it from the active
+                        // list, so a later OnEndGame or OnCloseItem no longer sees it.
                         item.OnForceRecyle();
                         NGUITools.SetActive(item.gameObject, false);
                         if (m_stackCachedEffectProcessItem == null)
@@ -82,6 +82,8 @@ public class EffectProcessMgr : EffectProcessMgrUIDetail
                             m_stackCachedEffectProcessItem = new Stack<EffectProcessItem>();
                         }
                         m_stackCachedEffectProcessItem.Push(item);
+                        m_arrExitingProcessItems.RemoveAt(i);
+                        i--;
                     }
                 }
             }
