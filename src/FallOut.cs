@@ -53,11 +53,11 @@ public class FallOut : MonoBehaviour {
 								
 				Vector3 vctNow = Vector3.zero;
 
-				// Progress is measured against m_dEffectLastTime, so with a fire time of 0.5 and a
-				// last time of 1, the end point stops at the midpoint. Lerp clamps ratios above 1.
+				// Progress is measured against m_dFireTime, so the end point reaches m_vctEndPos
+				// as the fire time completes. Lerp clamps ratios above 1.
 				while ((Time.time - dStartTime) <= m_dFireTime) {
 						
-						float dRatio = (Time.time - dStartTime) / m_dEffectLastTime;
+						float dRatio = (Time.time - dStartTime) / m_dFireTime;
 						
 						vctNow = Vector3.Lerp (m_vctStartPos, m_vctEndPos, dRatio);
 						m_kLineRender.SetPosition (1, vctNow);
