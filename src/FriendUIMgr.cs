@@ -42,8 +42,7 @@ public class FriendUIMgr : BasePageUI
     }
 
     /// <summary>
-    /// Forces the my-friends tab on, and this runs inside Show. Show(2) and Show(3) therefore also
-    /// end up on my friends, because the tab values Show just set are overwritten here.
+    /// Forces the my-friends tab on. Any tab values set beforehand are overwritten here.
     /// </summary>
     void UpdateTroggleStats()
     {
@@ -97,7 +96,7 @@ public class FriendUIMgr : BasePageUI
         mMyFriendTgl.value = index == 1;
         mAddFriendTgl.value = index == 2;
         mFriendNoticeTgl.value = index == 3;
-        UpdateTroggleStats();
+        UpdateRankPanelStats();
         FriendDataManager.Instance.m_kOnUpdateInviteAct -= OnUpdateInviteList;
         FriendDataManager.Instance.m_kOnUpdateInviteAct += OnUpdateInviteList;
         OnUpdateInviteList();
