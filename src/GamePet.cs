@@ -91,7 +91,10 @@ public class GamePet : MonoBehaviour {
         if (ConfigData.Instance.PetConfigDic.ContainsKey(PetID))
         {
             m_PetConfig = ConfigData.Instance.PetConfigDic[PetID];
-            m_PetModelCtrl.SetIdleState(true);
+            if (m_PetModelCtrl != null)
+            {
+                m_PetModelCtrl.SetIdleState(true);
+            }
             if (bPlayPetChangeSound)
             {
                 PetUtil.PlayPetSound(PetID);
