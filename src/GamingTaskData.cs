@@ -89,9 +89,8 @@ public class GamingTaskData
         get
         {
 
-            // The last task and any index past it give 0; an index equal to the last one is
-            // treated as done.
-            if (CurrentTaskIndex >= mGamingTaskDataList.Count - 1)
+            // Any index past the last task gives 0; the last task itself still counts.
+            if (CurrentTaskIndex >= mGamingTaskDataList.Count)
             {
                 return 0;
             }
