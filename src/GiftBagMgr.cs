@@ -146,7 +146,7 @@ public class GiftBagMgr
 	
 	/// <summary>
 	/// Maps m_standard to the matching image field of the pack. Values 1 to 3 pick the full, medium
-	/// and low image, and any value outside 1 to 4 falls back to the full one.
+	/// and low image, and any other value falls back to the full one.
 	/// </summary>
 	public string GetBgImgUrl(GiftBagServerConfig gsc)
 	{
@@ -161,7 +161,7 @@ public class GiftBagMgr
 			return gsc.imgUrlLow;
 
 		case 4:
-			return gsc.buttonDesc;
+			return gsc.imgUrl;
 
 		default:
 			return gsc.imgUrl;
