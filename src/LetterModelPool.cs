@@ -83,7 +83,7 @@ public class LetterModelPool : SingletonOnAwake<LetterModelPool> {
                 NGUITools.SetLayer(ts.gameObject, parent.gameObject.layer);
             }
             ts.localPosition = localPos != new Vector3() ? localPos : Vector3.zero;
-            ts.localRotation = localRotation != new Quaternion() ? localRotation : Quaternion.identity;
+            ts.localRotation = !localRotation.Equals(new Quaternion()) ? localRotation : Quaternion.identity;
             ts.localScale = localScale != new Vector3() ? localScale : Vector3.one;
             return ts.GetComponent<LetterModelController>();
         }
