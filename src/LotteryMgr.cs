@@ -57,9 +57,9 @@ public class LotteryMgr : ISingleton<LotteryMgr>
         }
         set
         {
-            // The setter stores only the field and then saves GameData; it does not write
-            // LotteryCount itself.
+            // The setter stores the field and LotteryCount, then saves GameData.
             lotteryCounter = value;
+            GDM.getSaveAbleData<GameData>().LotteryCount = value;
             GDM.Save(SAVE_DATA_TYPE.GameData);
         }
     }
