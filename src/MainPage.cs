@@ -61,9 +61,7 @@ public class MainPage : BasePageUI
 
         // Zero means "use the saved selected scene" rather than a real scene id.
         Show(0);
-        // The caller's success callback is not passed on; an empty action goes to the base class
-        // instead.
-        base.Open(bShowOpenAnimation, () => { });
+        base.Open(bShowOpenAnimation, kOnOpenSuccess);
 
         //_: 在主页面的时候才打开
         if (SkyNet.isSocialSDKSupported() && ServerConfig.GetConfig(ServerConfigType.Social).Equals("true")){
