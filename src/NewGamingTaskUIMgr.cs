@@ -106,19 +106,27 @@ public class NewGamingTaskUIMgr : MonoBehaviour
 				}
 				#endregion // 发奖励
 
-				//隐藏界面
-				mGamingTaskUIDialog.hide(() =>
-				{
-					// The next task is shown only after the move-out ends, and that may complete
-					// at once and chain again.
-					mPromptAnimPanel.Show(ePromptInGame.Get_Target_Reward, "+" + mCurrentTask.m_kConfigTask.TaskRewardNum, 1.5f, 0, 0);
-					showCurrentTask();
-				});
-
 				// The index moves on now rather than in the callback, so score updates during the
 				// slide check the next task.
 				GamingTaskData.CurrentTaskIndex++;
 				bHiding = true;
+
+				//隐藏界面
+				if (mGamingTaskUIDialog.gameObject.activeInHierarchy)
+				{
+					mGamingTaskUIDialog.hide(() =>
+					{
+						// The next task is shown only after the move-out ends, and that may complete
+						// at once and chain again.
+						mPromptAnimPanel.Show(ePromptInGame.Get_Target_Reward, "+" + mCurrentTask.m_kConfigTask.TaskRewardNum, 1.5f, 0, 0);
+						showCurrentTask();
+					});
+				}
+				else
+				{
+					mPromptAnimPanel.Show(ePromptInGame.Get_Target_Reward, "+" + mCurrentTask.m_kConfigTask.TaskRewardNum, 1.5f, 0, 0);
+					showCurrentTask();
+				}
 			}
 
 		}
