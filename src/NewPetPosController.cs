@@ -88,7 +88,15 @@ public class NewPetPosController : MonoBehaviour {
 				kRightPetModel.transform.localPosition = Vector3.Lerp(m_kRightGeneratePos.localPosition, m_kRightPos.localPosition, obj);
 				kRightPetModel.transform.localRotation = Quaternion.Lerp(m_kRightGeneratePos.localRotation,m_kRightPos.localRotation, obj);
 			}
-		}));
+		}
+			,delegate
+			{
+				if (kOnGenerateFinish != null)
+				{
+					kOnGenerateFinish.Invoke();
+				}
+			}
+		));
 	}
 
 	public NewPetModelController CenterPet
@@ -127,7 +135,7 @@ public class NewPetPosController : MonoBehaviour {
 		if(bLeft == false)
 		{
 			int count = GetLeftNodeCount();
-			if(count < 2)
+			if(count < 2 && m_linkedListPets.Last != m_kCenterNode)
 			{
 				MoveLastNode2First();
 			}
@@ -135,7 +143,7 @@ public class NewPetPosController : MonoBehaviour {
 		else
 		{
 			int count = GetRightNodeCount();
-			if(count < 2)
+			if(count < 2 && m_linkedListPets.First != m_kCenterNode)
 			{
 				MoveFirstNode2Last();
 			}
@@ -292,13 +300,17 @@ public class NewPetPosController : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Counts nodes from the centre to the left end, the centre included. It assumes a previous
-	/// node exists; a centre at the very front throws.
+	/// Counts nodes from the centre to the left end, the centre included. A centre at the very
+	/// front returns 0.
 	/// </summary>
 	int GetLeftNodeCount()
 	{
 		int Count = 1;//为了计上中间的Item
 		LinkedListNode<NewPetModelController> LeftFirst = m_kCenterNode.Previous;
+		if (LeftFirst == null)
+		{
+			return 0;
+		}
 		while(LeftFirst.Previous != null)
 		{
 			LeftFirst = LeftFirst.Previous;
@@ -308,12 +320,16 @@ public class NewPetPosController : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Same as the left count, but toward the right end, and it requires a next node.
+	/// Same as the left count, but toward the right end.
 	/// </summary>
 	int GetRightNodeCount()
 	{
 		int Count = 1;//为了计上中间的Item
 		LinkedListNode<NewPetModelController> LeftFirst = m_kCenterNode.Next;
+		if (LeftFirst == null)
+		{
+			return 0;
+		}
 		while(LeftFirst.Next != null)
 		{
 			LeftFirst = LeftFirst.Next;
