@@ -133,17 +133,17 @@ public class NewPlayerTaskPopUp : NewPlayerTaskPopUpDetail {
 
     private void InitGridNum(int day, UIGrid grid)
     {
-        // A grid with six or more children is treated as already built.
-        if (grid.GetChildList().Count >= MAX_NEW_PLAYER_TASK)
-        {
-            return;
-        }
         // Day 1 maps to task level 5, day 2 to 6, and day 3 to 7.
         var taskList = DailyQuestData.Instance.GetDailyTaskConfigByLevel(5 + day - 1);//获取每日任务
 
         if (taskList == null)
         {
             Debug.LogError("InitGridNum, taskList == null");
+            return;
+        }
+        // A grid that already holds a row for every task is treated as already built.
+        if (grid.GetChildList().Count >= Mathf.Min(MAX_NEW_PLAYER_TASK, taskList.Count))
+        {
             return;
         }
         for (int i = 0; i < MAX_NEW_PLAYER_TASK && i < taskList.Count; i++)
