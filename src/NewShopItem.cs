@@ -179,9 +179,12 @@ public class NewShopItem : NewShopItemDetail
             }
 
             UISprite_ShopItemLittleIcon.spriteName = shopConfig.ShopType == SHOP_TYPE.DiamondShop ? "Diamond" : "Gold";
-            UILabel_ShopItemNum.text = productConfig.ProductName;
+            if (productConfig != null)
+            {
+                UILabel_ShopItemNum.text = productConfig.ProductName;
+            }
         }
-        List<KeyValuePair<int, int>> productRewardsList = GiftBagMgr.Instance.GetProductRewardFromNet(productConfig.ID, false, false);
+        List<KeyValuePair<int, int>> productRewardsList = productConfig != null ? GiftBagMgr.Instance.GetProductRewardFromNet(productConfig.ID, false, false) : new List<KeyValuePair<int, int>>();
         // An empty reward list yields a default pair with key 0.
         KeyValuePair<int, int> firstReward = productRewardsList.Count > 0 ? productRewardsList[0] : default(KeyValuePair<int, int>);
         if (isGiftBag)
