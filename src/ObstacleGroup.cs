@@ -9,6 +9,7 @@ public class ObstacleGroup : RoadPoolItem
     [SerializeField]
     private Transform[] m_arrObstacles;
     //障碍物模块名称列表
+    [SerializeField]
     private string[] m_arrObstacleMoudles;
     private void Awake()
     {
@@ -45,7 +46,7 @@ public class ObstacleGroup : RoadPoolItem
     private void InstantiateObstacles()
     {
         //障碍物模块列表是否为空，如果不为空，将加载对应列表
-        if (m_arrObstacleMoudles != null)
+        if (m_arrObstacleMoudles != null && m_arrObstacleMoudles.Length > 0)
         {
             m_arrObstacles = new Transform[m_arrObstacleMoudles.Length];
             //遍历障碍物模块列表
