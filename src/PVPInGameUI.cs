@@ -38,7 +38,8 @@ public class PVPInGameUI : PVPInGameUIDetail
     {
         NGUITools.SetActive(gameObject, true);
         SetupPodbotInfo();
-        m_ui_podbot_name.text = PVPManager.MatchInfo.nick;
+        if (PVPManager.MatchInfo != null)
+            m_ui_podbot_name.text = PVPManager.MatchInfo.nick;
         // Concatenating with an empty string turns the score into text.
         m_ui_podbot_Num.text = string.Empty + ISingleton<PVPManager>.Instance.HisScore.Value;
 
@@ -191,7 +192,7 @@ public class PVPInGameUI : PVPInGameUIDetail
         {
             return null;
         }
-        NewPetModelController petModel = NewPetPreLoader.Instance.CreatPetModel(PetID, true, false, tf, new Vector3(), new Quaternion(), new Vector3());
+        NewPetModelController petModel = NewPetPreLoader.Instance.CreatPetModel(PetID, true, false, tf, Vector3.zero, Quaternion.identity, Vector3.one);
         NGUITools.SetLayer(petModel.gameObject, 5);
         petModel.SetIdleState(true, false);
         return petModel;
