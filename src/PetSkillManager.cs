@@ -76,6 +76,7 @@ public class PetSkillManager : SingleTon<PetSkillManager>
 
         ScoreMultiply = 0;
         goldMultipy = 1f;
+        GoldMultiply = 0;
         PetReviveActive = false;
     }
     #endregion
