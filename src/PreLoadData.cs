@@ -91,9 +91,9 @@ public class PreLoadData : MonoBehaviour
             }
 
             // The bar is the sum of finished progress divided by the loader count, e.g. 2 of 4
-            // done gives 0.5. This line writes to mProgressBar even when the check above found it
-            // null.
-            mProgressBar.value = (float)dTotalProgress / (float)m_arrPreLoaders.Length;
+            // done gives 0.5. It is written only when mProgressBar is assigned.
+            if (mProgressBar != null)
+                mProgressBar.value = (float)dTotalProgress / (float)m_arrPreLoaders.Length;
         }
 
         if (SkyNet.isDebugMode)
