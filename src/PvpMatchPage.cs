@@ -198,8 +198,8 @@ public class PvpMatchPage : PvpMatchPageDetail
         // 生成模型
         if (pos.ActiveModel == null)
         {
-            // The pet model is created with a zero scale and a default rotation.
-            NewPetModelController c = NewPetPreLoader.Instance.CreatPetModel(PetID, true, false, pos.transform, Vector3.zero, default(Quaternion), Vector3.zero);
+            // The pet model is created with unit scale and identity rotation.
+            NewPetModelController c = NewPetPreLoader.Instance.CreatPetModel(PetID, true, false, pos.transform, Vector3.zero, Quaternion.identity, Vector3.one);
             c.SetIdleState(true,false);
             pos.ActiveModel = c.transform;
             NGUITools.SetLayer(pos.ActiveModel.gameObject, pos.gameObject.layer);
