@@ -168,11 +168,15 @@ public class PvpNet
     }
 
     /// <summary>
-    /// The daily award model is built before any check, so a null response throws in the
-    /// constructor instead of being caught.
+    /// A null response is rejected before the daily award model is built.
     /// </summary>
     void OnPvpDailyAward(Hashtable ht)
     {
+        if (ht == null)
+        {
+            Debug.LogError("OnPvpDailyAward got not response from server.");
+            return;
+        }
         PvpDailyAward dailyAwardInfo = new PvpDailyAward(ht);
         if (dailyAwardInfo == null)
         {
