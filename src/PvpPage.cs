@@ -322,7 +322,7 @@ public class PvpPage : PvpPageDetail
         {
             if (yes)
             {
-                Delegate_OnStartMatch();
+                OnClickPlay(null);
             }
         }, "重新匹配", "Ok");
     }
@@ -400,7 +400,7 @@ public class PvpPage : PvpPageDetail
 
     /// <summary>
     /// Copies the server list, sorts it ascending by highScore, and keeps the first 20. With no
-    /// data the grid is shown empty. The comparer never returns 0 for equal scores.
+    /// data the grid is shown empty. The comparer returns 0 for equal scores.
     /// </summary>
     private object OnNearbyInfoUpdate(params object[] objs)
     {
@@ -414,7 +414,7 @@ public class PvpPage : PvpPageDetail
             {
                 m_nearUserData.Add(usrData[i]);
             }
-            m_nearUserData.Sort((a, b) => { return a.highScore <= b.highScore ? -1 : 1; });
+            m_nearUserData.Sort((a, b) => { return a.highScore.CompareTo(b.highScore); });
             if (m_nearUserData.Count > 20)
             {
                 m_nearUserData.RemoveRange(20, m_nearUserData.Count - 20);
