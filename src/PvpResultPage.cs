@@ -84,7 +84,10 @@ public partial class PvpResultPage : PvpResultPageDetail
 
         GDM.Save(SAVE_DATA_TYPE.PvpSaveData);
 
-        UILabel_HisScoreMultiply.text = "*" + PVPManager.MatchInfo.enlarge;
+        if (null != PVPManager.MatchInfo)
+        {
+            UILabel_HisScoreMultiply.text = "*" + PVPManager.MatchInfo.enlarge;
+        }
         UILabel_ScoreMultiply.text = "*" + ISingleton<PVPManager>.Instance.myEnlarge;
         UILabel_GoldNum.text = "+" + GameRoundInfo.GoldNum.Value;
         // This assignment overwrites the myEnlarge text set two lines above, so only the round
