@@ -70,7 +70,7 @@ public class RandomRoadSkinGenerator : RoadPoolItem  {
 		}
 
 		List<Road_Environment_Prop_Container> kRandomList = RandomUtil.GetRandomList(kNewRandomEnvironmentList, 1);
-		if (kRandomList.Count > 0) {
+		if (kRandomList.Count > 0 && kRandomList[0] != null) {
 			RoadController.Instance.m_kCurrentEnvironmentType = kRandomList[0].m_kType;
 			// Z decreases forward, so the new type lasts for the next 200 units.
 			RoadController.Instance.m_dNeed2ChangeEnvironmentZ = transform.position.z + -200f;
