@@ -45,11 +45,10 @@ public class RenderTextureMgr: ISingleton<RenderTextureMgr>
 
         uiTexture.mainTexture = renderTexture;
 
-        // Relayers every child of this manager, including earlier boxes, to 18; the camera renders
-        // only layer 27.
-        foreach (Transform t in this.GetComponentsInChildren<Transform>())
+        // Relayers every part of the model to 27, the only layer the camera renders.
+        foreach (Transform t in avatar.GetComponentsInChildren<Transform>(true))
         {
-            t.gameObject.layer = 9+9;
+            t.gameObject.layer = 27;
         }
         return BoxObj;
     }
