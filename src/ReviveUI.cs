@@ -328,6 +328,10 @@ public class ReviveUI : BasePageUI
 		// ShowAvatarRunAnimation.
 		base.Close(bShowCloseAnimation: false, kOnCloseSuccess);
 		CancelInvoke("ModelRandomAnim");
+		if (CurrentReviveUI == this)
+		{
+			CurrentReviveUI = null;
+		}
 	}
 
 	public void Release()
@@ -414,16 +418,16 @@ public class ReviveUI : BasePageUI
 	/// </summary>
 	public static void OnCloseButtonClick(GameObject go)
 	{
-		if (null != CurrentReviveUI)
-		{
-			UIManager.CloseCurrentPage();
-		}
 		if (ReviveMode.GetCurrentReviveNeedGemNum() == 0)
 		{
 			ReviveSuccess();
 		}
 		else
 		{
+			if (null != CurrentReviveUI)
+			{
+				UIManager.CloseCurrentPage();
+			}
 			OnGameOver();
 		}
 	}
