@@ -29,7 +29,7 @@ public class RoadPathGizmos : MonoBehaviour {
     public Vector3 Interp(float dRatio)
     {
         float dFinalRatio = dRatio;
-        if (m_kMoveCurve != null)
+        if (m_kMoveCurve != null && m_kMoveCurve.length > 0)
         {
             // The curve remaps the ratio before it is interpolated; DrawCurve does not use it.
             dFinalRatio = m_kMoveCurve.Evaluate(dRatio);
@@ -44,7 +44,7 @@ public class RoadPathGizmos : MonoBehaviour {
 	public Vector3 Velocity(float dRatio)
 	{
 		float dFinalRatio = dRatio;
-		if (m_kMoveCurve != null)
+		if (m_kMoveCurve != null && m_kMoveCurve.length > 0)
 		{
 			dFinalRatio = m_kMoveCurve.Evaluate(dRatio);
 		}
