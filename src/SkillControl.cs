@@ -92,7 +92,7 @@ public class SkillControl : ISingleton<SkillControl>
         }
         // A default Quaternion is all zeros, which is not a valid rotation, so it counts as "none
         // given".
-        resultTrans.localRotation = localRotation == default(Quaternion) ? Quaternion.identity : localRotation; ;
+        resultTrans.localRotation = localRotation.Equals(default(Quaternion)) ? Quaternion.identity : localRotation; ;
         resultTrans.localScale = Vector3.one;
 
         if (recycleTime > 0)
@@ -130,7 +130,7 @@ public class SkillControl : ISingleton<SkillControl>
         if (recycleTime <= 0 && this.mDelayRecycleEffcet.TryGetValue(path, out effectTrans))
         {
             effectTrans.localPosition = localOffset == Vector3.zero ? new Vector3() : localOffset;
-            effectTrans.localRotation = localRotation == default(Quaternion) ? Quaternion.identity : localRotation;
+            effectTrans.localRotation = localRotation.Equals(default(Quaternion)) ? Quaternion.identity : localRotation;
             return effectTrans;
         }
         else
