@@ -83,13 +83,13 @@ public class UIGameResultOrderManager
         switch (uiType)
         {
             case UIGameResultOrderType.LuckyStar:
-                // The popup shows only when all of these hold. Otherwise LuckyStar is marked
-                // opened here and the next popup follows at once.
+                // The popup shows only when all of these hold. Otherwise LuckyStar, if not yet
+                // opened, is marked opened here and the next popup follows at once.
                 if (GDM.getSaveAbleData<NewGuideSaveData>().m_iEndGameCount == 2 && GDM.getSaveAbleData<GameData>().GetTimeWithInstallApp() == 0 && LuckyStarNet.Activitying && !LuckyStarNet.HasGoughtLuckyStarReward && !NewGuideSaveData.IsNewGame)
                 {
                     UIManager.Pop(UIPop.LuckyStarPopUp);
                 }
-                else
+                else if (dic_orderType2isOpened.ContainsKey(UIGameResultOrderType.LuckyStar) && !dic_orderType2isOpened[UIGameResultOrderType.LuckyStar])
                 {
                     SetOrderType(UIGameResultOrderType.LuckyStar);
                 }
