@@ -132,6 +132,11 @@ public class WebTextureSet : MonoBehaviour {
             cb(www.texture);
             www.Dispose();
         }
+        else
+        {
+            ProgressBar.gameObject.SetActive(false);
+            www.Dispose();
+        }
     }
 
 
