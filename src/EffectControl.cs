@@ -50,7 +50,7 @@ public class EffectControl : SingletonOnAwake<EffectControl>
         if (recycleTime <= 0 && mDelayRecycleEffect.TryGetValue(kType, out effectTrans))
         {
             effectTrans.localPosition = localOffset;
-            effectTrans.localRotation = localRotation == default(Quaternion) ? Quaternion.identity : localRotation;
+            effectTrans.localRotation = localRotation.Equals(default(Quaternion)) ? Quaternion.identity : localRotation;
             return effectTrans;
         }
         return IgnoreExitCreateEffect(kType, parent, recycleTime, localOffset, localRotation, null);
@@ -75,7 +75,7 @@ public class EffectControl : SingletonOnAwake<EffectControl>
             NGUITools.SetLayer(resultTrans.gameObject, parent.gameObject.layer);
         }
         resultTrans.localPosition = localOffset;
-        resultTrans.localRotation = localRotation == default(Quaternion) ? Quaternion.identity : localRotation;
+        resultTrans.localRotation = localRotation.Equals(default(Quaternion)) ? Quaternion.identity : localRotation;
         resultTrans.localScale = Vector3.one;
 
         if (recycleTime > 0)

@@ -48,7 +48,7 @@ public class MonsterPreLoader : PreLoadBase
             // A default (all-zero) argument means "not given", so an explicit zero scale also
             // falls back to one, and an all-zero quaternion falls back to identity.
             obj.localPosition = localPos != new Vector3() ? localPos : Vector3.zero;
-            obj.localRotation = localRotation != new Quaternion() ? localRotation : Quaternion.identity;
+            obj.localRotation = !localRotation.Equals(new Quaternion()) ? localRotation : Quaternion.identity;
             obj.localScale = localScale != new Vector3() ? localScale : Vector3.one;
 
             Cfg_MonsterConfig kCfgChar = null;

@@ -160,7 +160,7 @@ public class NewPetPreLoader : PreLoadBase
             }
 
             obj.localPosition = localPos != new Vector3() ? localPos : Vector3.zero;
-            obj.localRotation = localRotation != new Quaternion() ? localRotation : Quaternion.identity;
+            obj.localRotation = !localRotation.Equals(new Quaternion()) ? localRotation : Quaternion.identity;
             obj.localScale = localScale != new Vector3() ? localScale : Vector3.one;
 
             Cfg_PetConfig kCfgChar = null;
