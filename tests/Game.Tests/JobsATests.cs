@@ -206,6 +206,11 @@ public class JobsATests
         Assert.Equal(50, Game.DiamondNum);
         Click(kPage, "UIButton_SelectButton");
         Assert.Equal(70002, GDM.getSaveAbleData<PetSaveData>().CurrentSelectedPetId);
+        // Back to the fire dragon: the ice dragon's gold bonus goes with the change.
+        Click(kPage, "UISprite_LeftPageButton");
+        Click(kPage, "UIButton_SelectButton");
+        Assert.Equal(70001, GDM.getSaveAbleData<PetSaveData>().CurrentSelectedPetId);
+        Assert.Equal(0f, SingleTon<PetSkillManager>.Instance.GoldMultiply);
 
         // The boss mode's attack pets: a chain after the player, the last one takes the hits.
         PetManager kPets = ISingleton<PetManager>.Instance;

@@ -92,6 +92,7 @@ public class JobsBTests
         int iTicket = ItemUtil.GetItemByType(PLAYER_ITEM_TYPE.Ticket).ID;
         Cfg_LotteryConfig[] kRows = ConfigData.Instance.LotteryConfigDic.Values.ToArray();
         int[] kBefore = kRows.Select(Owned).ToArray();
+        int iDraws = Player.LotteryCount;
 
         Click(kPage, "m_kRollButton");
         // The ticket goes at the tap, while the wheel still turns.
@@ -100,6 +101,8 @@ public class JobsBTests
         GameStart.Frames(600);
 
         Assert.False(kPage.mLotteryRoller.bRolling);
+        // The saved count of draws, which opens the higher tiers, goes up.
+        Assert.Equal(iDraws + 1, Player.LotteryCount);
         // The whole change: the ticket spent and one row's prize (a new player has none of the pets).
         Assert.Contains(kRows, kWon => kRows.Select((r, i) => Owned(r) - kBefore[i] == (r.ItemID == kWon.ItemID ? kWon.ItemNum : 0) - (r.ItemID == iTicket ? 1 : 0)).All(b => b));
         Assert.True(UIManager.Get<LotteryAwardPopUp>(UIPop.LotteryAwardPopUp).gameObject.activeInHierarchy);

@@ -122,6 +122,8 @@ public class RunContentTests
         GameStart.RunUntil(() => CollectExchangeNet.Activitying && CollectExchangeNet.CanGenerateWelfareExchange);
         int iOwnBefore = CollectExchangeNet.m_dOwnCollectNum.Value;
         StartRun("Prefabs/Prop/ExchangeItem");
+        // Owning none (the range 0-50, ratio 1), the next coupon comes 1500 to 2000 m later.
+        Assert.InRange(CollectExchangeGenerator.m_arrRealGenerateMeters[1] - CollectExchangeGenerator.m_arrRealGenerateMeters[0], 1500, 2000);
 
         for (int i = 0; i < 1800 && GameRoundInfo.PickExchangeNum.Value == 0; i++)
         {
