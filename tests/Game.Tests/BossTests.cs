@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The boss and monster modes of a run (#20), in the game started as the host starts it, on a bare
+/// The boss and monster modes of a run, in the game started as the host starts it, on a bare
 /// road with the shipped boss and monster road data.
 /// </summary>
 public class BossTests

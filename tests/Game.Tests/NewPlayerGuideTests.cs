@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Job 21 (issue 18), a new player's way in, driven as the host drives it: the game starts on the
+/// Job 21, a new player's way in, driven as the host drives it: the game starts on the
 /// cartoon, its go button opens the main page, the start button runs the guide road, whose steps
 /// stand the game still until the player swipes the way they show.
 /// </summary>

@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// What a run holds beyond coins (#19), in the game started as the host starts it: props picked by
+/// What a run holds beyond coins, in the game started as the host starts it: props picked by
 /// the player's prop trigger and their effects (multiplier, shield), the selected pet's score
 /// skill, and a coupon picked on the road that the result page submits.
 /// </summary>

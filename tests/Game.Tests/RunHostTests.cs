@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Issue 12's run from the start, as the host drives it: the main page's start button, a run on the
+/// The run from the start, as the host drives it: the main page's start button, a run on the
 /// shipped road data until the block kills, the revive page declined, the result page.
 /// </summary>
 public class RunHostTests
