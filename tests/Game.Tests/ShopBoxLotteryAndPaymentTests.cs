@@ -9,7 +9,7 @@ using Xunit;
 /// Jobs 8, 9, 10 and 20 as a player drives them: shop and flash sale, mystery boxes, lottery and
 /// the operators' payment pop-ups, on prefab placeholders, a fresh save and the SDK stand-in.
 /// </summary>
-public class JobsBTests
+public class ShopBoxLotteryAndPaymentTests
 {
     /// <summary>
     /// A fresh player: an empty save folder and no save in GDM's cache, the scene objects the pages

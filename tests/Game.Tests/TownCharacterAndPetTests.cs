@@ -13,7 +13,7 @@ using Xunit;
 /// guide of job 21 are in NewPlayerGuideTests), driven from the start as host/Program.cs drives them: the Loading scene, scene "Game",
 /// sign-in, the main page, then the player's clicks.
 /// </summary>
-public class JobsATests
+public class TownCharacterAndPetTests
 {
 
     /// <summary>

@@ -12,7 +12,7 @@ using Xunit;
 /// Jobs 13-17 (friends, ranks, duels, letters, activities) driven from the start, as the host does
 /// it: the Loading scene, scene "Game", sign-in on the server stand-in, the main page, then the page.
 /// </summary>
-public class JobsDTests
+public class FriendRankDuelLetterAndActivityTests
 {
 
     static bool s_bStarted;

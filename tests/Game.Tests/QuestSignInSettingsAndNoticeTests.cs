@@ -11,7 +11,7 @@ using Xunit;
 /// Jobs 11, 12, 18 and 19 from the start, as host/Program.cs drives them: daily quests, new-player
 /// tasks and achievements paid on their claim; sign-in to the next-day gift; settings; the notice.
 /// </summary>
-public class JobsCTests : IDisposable
+public class QuestSignInSettingsAndNoticeTests : IDisposable
 {
 
     // Other tests' server and player, given back after each test here.
