@@ -187,7 +187,7 @@ public class DatacontrollerMgr : BaseDataController
     {
         foreach (PostMessageInfo pmInfo in mPostList)
         {
-            if (pmInfo.url == url && (mCurrentInfo == null || mCurrentInfo.url != url || pmInfo == mCurrentInfo))
+            if (pmInfo == mCurrentInfo)
             {
                 mPostList.Remove(pmInfo);
                 break;
