@@ -41,7 +41,7 @@ public static class GameStart
 
     /// <summary>
     /// A new player: an empty save folder (GAME_DATA_DIR), no save in GDM's cache, and no pet in
-    /// the town (the pet shown there goes with the old save).
+    /// the town or in the pet skills (the pet shown there and its bonuses go with the old save).
     /// </summary>
     public static string FreshSave(string strPrefix)
     {
@@ -49,6 +49,7 @@ public static class GameStart
         {
             typeof(NewGamePet).GetField("m_kCurrentPetModel", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(NewGamePet.Instance, null);
         }
+        SingleTon<PetSkillManager>.Instance.Reset();
         string strDir = Path.Combine(Path.GetTempPath(), strPrefix + "-" + Guid.NewGuid().ToString("N"));
         Directory.CreateDirectory(strDir);
         Environment.SetEnvironmentVariable("GAME_DATA_DIR", strDir);
