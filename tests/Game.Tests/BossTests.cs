@@ -138,8 +138,13 @@ public class BossTests
         GameStart.RunUntil(() => kGame.IsCurrentModeType(GAME_MODE_TYPE.Death), 300);
         Assert.Equal(DEATH_TYPE.DieByBossHit, DeathMode.mDeathType);
 
-        ReviveUI.ReviveSuccess();
-        GameStart.RunUntil(() => kGame.IsCurrentModeType(GAME_MODE_TYPE.Running), 900);
+        // Revived, the player runs on out of MonsterMode; again where the next road piece drawn is
+        // a MonsterRoad too, whose monster kills it once more.
+        for (int i = 0; i < 3 && !kGame.IsCurrentModeType(GAME_MODE_TYPE.Running); i++)
+        {
+            ReviveUI.ReviveSuccess();
+            GameStart.RunUntil(() => kGame.IsCurrentModeType(GAME_MODE_TYPE.Running) || kGame.IsCurrentModeType(GAME_MODE_TYPE.Death), 900);
+        }
         Assert.True(kGame.IsCurrentModeType(GAME_MODE_TYPE.Running));
         RunContentTests.EndRun();
     }
