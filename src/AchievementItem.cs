@@ -82,8 +82,8 @@ public class AchievementItem : AchievementItemDetail
     }
 
     /// <summary>
-    /// Only the first reward entry is ever shown: ItemGain is created and filled once, and later
-    /// loop passes skip it, yet the background is sized for up to three items.
+    /// Reward-package items: one TaskGainItem each, up to three; a refresh reuses the ones there
+    /// are.
     /// </summary>
     void SetItemGrid(int iPrizeId)
     {
@@ -101,12 +101,19 @@ public class AchievementItem : AchievementItemDetail
 
             for (int i = 0; i < count && i < mRewardConfig.ArrItemRandom.Count; i++)
             {
-                if (ItemGain == null)
+                // A refresh (the row moved on to the next step of its group) fills the icons made
+                // before again and adds only the missing ones.
+                TaskGainItem kGainItem = i < UIGrid_ItemGrid.transform.childCount ? UIGrid_ItemGrid.transform.GetChild(i).GetComponent<TaskGainItem>() : null;
+                if (kGainItem == null)
                 {
                     //根据物品数量添加物品
                     GameObject obj = NGUITools.AddChild(UIGrid_ItemGrid.gameObject, ItemGainObj);
-                    ItemGain = obj.GetComponent<TaskGainItem>();
-                    ItemGain.Init(mRewardConfig.ArrItemRandom[i].itemid, mRewardConfig.ArrItemRandom[i].itemNum);
+                    kGainItem = obj.GetComponent<TaskGainItem>();
+                }
+                kGainItem.Init(mRewardConfig.ArrItemRandom[i].itemid, mRewardConfig.ArrItemRandom[i].itemNum);
+                if (ItemGain == null)
+                {
+                    ItemGain = kGainItem;
                 }
             }
 
