@@ -155,6 +155,8 @@ public class EffectProcessItem : EffectProcessItemDetail
     {
         InitGrid(kGrid, dGenerateYPos);
         m_kPropItemEffect = kPropItemEffect;
+        // A pooled pre-game bar would otherwise stay a pre-game item (bPreWarItem).
+        m_kPropItemConfig = null;
         m_kPropConfig = kPropItemEffect.m_kPropConfig;
 
         // Effects with no prop config fall back to the effect's own icon name.
@@ -174,11 +176,13 @@ public class EffectProcessItem : EffectProcessItemDetail
     /// <param name="go"></param>
     public void OnClickItem(GameObject go)
     {
-        // Works only mid-run, not in Death mode, and only for unused pre-game item bars.
+        // Works only mid-run, not in Death mode, and only for unused pre-game item bars that are
+        // not closing (Close sets the flag to -2).
         var isDeath = ISingleton<GameController>.Instance.IsCurrentModeType(GAME_MODE_TYPE.Death);
         if (ISingleton<GameController>.Instance.HasStartedGame && !isDeath
             && m_kPropItemEffect == null
-            && m_kPropItemConfig != null)
+            && m_kPropItemConfig != null
+            && m_dDeltaFlag > 0)
         {
             //还有没用完的道具->直接使用
             int totalCount = PlayerItemManager.getItemNumById(m_kPropItemConfig.ID);
@@ -206,17 +210,15 @@ public class EffectProcessItem : EffectProcessItemDetail
             {
                 Cfg_ItemConfig kCurrencyItem = CurrencyHelper.getCurrencyItemByCurrencyType(m_kPropConfig.BuyCurrencyType);
 
-                // With too little currency nothing is deducted, but the buy click is still
-                // tracked.
+                // With too little currency nothing is deducted and the buy quest does not count,
+                // but the buy click is still tracked.
                 if (PlayerItemManager.getItemNumById(kCurrencyItem.ID) >= m_kPropConfig.BuyCurrencyValue)
                 {
                     PlayerItemManager.MinusItem(kCurrencyItem.ID, m_kPropConfig.BuyCurrencyValue, false, false, FlowReason.UsePreWarProp, saleCallback);
+                    DailyQuestData.Instance.FinishQuest(DAILY_QUEST_TYPE.Addive_Buy_Prewar_Prop, 1);
                 }
 				DsTrack.Click (DlogSceneName.PreWar_Buy_Use, DlogButtonName.BuyProp, m_kPropConfig.ID.ToString ());
             }
-
-            // Counted on every qualifying click, even when nothing was bought or used.
-            DailyQuestData.Instance.FinishQuest(DAILY_QUEST_TYPE.Addive_Buy_Prewar_Prop, 1);
         }
     }
     #endregion // 按钮点击事件
