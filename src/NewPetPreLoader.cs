@@ -108,9 +108,9 @@ public class NewPetPreLoader : PreLoadBase
         for (int i = 0; i < iCount; i++)
         {
             Cfg_PetConfig kCfgPet = ConfigData.Instance.PetConfigList[i];
-            m_strProgressingTips = "正在加载宠物:" + kCfgPet.Name;
             if (kCfgPet != null)
             {
+                m_strProgressingTips = "正在加载宠物:" + kCfgPet.Name;
                 string modelPath = "Prefabs/NewPets/" + kCfgPet.Model;
                 UnityEngine.Object obj = Resources.Load(modelPath);
                 if (obj != null)
