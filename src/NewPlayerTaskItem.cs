@@ -40,13 +40,16 @@ public class NewPlayerTaskItem : NewPlayerTaskItemDetail {
         m_dailyQuestConfig = DailyQuestData.GetConfigTaskById(mTaskItem.taskId);
 
         RefreshButton();
-        // m_dailyQuestConfig is used here before the null check below, so a missing task config
-        // fails on this line. Every "&" in the task name is replaced with the target value, and
-        // additive tasks also show current progress.
-        UILabel_TaskContent.text = "任务：" + m_dailyQuestConfig.TaskName.Replace("&", m_dailyQuestConfig.ConditionValue.ToString()) + (m_dailyQuestConfig.Addive ? "（已完成：" + mTaskItem.currentValue + "）" : string.Empty);
+        // Load the prefab before building the reward grid, because SetItemGrid clones
+        // taskItemGainObj.
+        taskItemGainObj = Resources.Load(taskItemPrefabPath, typeof(GameObject)) as GameObject;
 
         if (m_dailyQuestConfig != null)
         {
+            // Every "&" in the task name is replaced with the target value, and additive tasks
+            // also show current progress.
+            UILabel_TaskContent.text = "任务：" + m_dailyQuestConfig.TaskName.Replace("&", m_dailyQuestConfig.ConditionValue.ToString()) + (m_dailyQuestConfig.Addive ? "（已完成：" + mTaskItem.currentValue + "）" : string.Empty);
+
             // A reward id of 0 means the task pays a single item with a count. Otherwise the task
             // pays the contents of a reward table.
             if (m_dailyQuestConfig.TaskRewardID == 0)
@@ -62,15 +65,12 @@ public class NewPlayerTaskItem : NewPlayerTaskItemDetail {
                 SetItemGrid(m_dailyQuestConfig.TaskRewardID);
             }
         }
-        // Load the prefab before building the reward grid, because SetItemGrid clones
-        // taskItemGainObj.
-        taskItemGainObj = Resources.Load(taskItemPrefabPath, typeof(GameObject)) as GameObject;
     }
     private object UpdateButtonState(params object[] objs)
     {
         // Every task row gets this event, so it acts only when the single argument matches its own
-        // condition type.
-        if (objs != null && objs.Length == 1 && (int)objs[0] == m_dailyQuestConfig.ConditionType)
+        // condition type; a row whose task has no config never matches.
+        if (objs != null && objs.Length == 1 && m_dailyQuestConfig != null && (int)objs[0] == m_dailyQuestConfig.ConditionType)
         {
             UILabel_TaskContent.text = "任务：" + m_dailyQuestConfig.TaskName.Replace("&", m_dailyQuestConfig.ConditionValue.ToString()) + (m_dailyQuestConfig.Addive ? "（已完成：" + mTaskItem.currentValue + "）" : string.Empty); ;
             UpdateButtonState();
