@@ -351,14 +351,18 @@ public class UnLockedMainPage : UnLockedMainPageDetail
 		this.UIGrid_TopRightGrid.Reposition();
 	}
 
+	// The daily quest button and the new player's camp button share the one tip: it tells of the
+	// daily quests while their button shows, else of the camp's tasks.
 	private void CheckQuestTipsState()
 	{
-		 NGUITools.SetActive(UISprite_ETaskTips.gameObject, DailyQuestData.Instance.CanGetPrizeQuestNum > 0);
+		if (UIButtonScale_ETaskButton.gameObject.activeSelf)
+			NGUITools.SetActive(UISprite_ETaskTips.gameObject, DailyQuestData.Instance.CanGetPrizeQuestNum > 0);
 	}
 
 	private void CheckNewPlayerTaskTipsState()
 	{
-		NGUITools.SetActive(UISprite_ETaskTips.gameObject, DailyQuestData.Instance.CanGetNewPlayerTaskNum > 0);
+		if (!UIButtonScale_ETaskButton.gameObject.activeSelf)
+			NGUITools.SetActive(UISprite_ETaskTips.gameObject, DailyQuestData.Instance.CanGetNewPlayerTaskNum > 0);
 	}
 
 	private void CheckAchvTipsState()
