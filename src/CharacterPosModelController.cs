@@ -239,6 +239,23 @@ public class CharacterPosModelController : MonoBehaviour
 
         //新的中心节点
         LinkedListNode<CharacterModelController> kTempCenterNode = null;
+
+        // With two models the side the move needs can be empty: the other side's far end node
+        // comes over to it first, parked at that side's generate position, as the rebalance does.
+        if ((bLeft ? m_kCenterNode.Next : m_kCenterNode.Previous) == null && m_linkedListPets.Count > 1)
+        {
+            LinkedListNode<CharacterModelController> tempNode = bLeft ? m_linkedListPets.First : m_linkedListPets.Last;
+            m_linkedListPets.Remove(tempNode);
+            tempNode.Value.transform.localPosition = bLeft ? m_kRightGeneratePos.localPosition : m_kLeftGeneratePos.localPosition;
+            if (bLeft)
+            {
+                m_linkedListPets.AddLast(tempNode);
+            }
+            else
+            {
+                m_linkedListPets.AddFirst(tempNode);
+            }
+        }
         
         //当前中心要移动到的位置
         Transform tempPos = bLeft ? m_kLeftPos : m_kRightPos;
@@ -401,8 +418,7 @@ public class CharacterPosModelController : MonoBehaviour
             }
         }));
 
-        // kTempCenterNode is null when there is no neighbour in the move direction, so this
-        // throws. The caller needs at least one model on that side.
+        // kTempCenterNode is null only with a single model, which has no neighbour to move to.
         return kTempCenterNode.Value.Config.ID;
     }
 
