@@ -74,6 +74,11 @@ public class PointShopPage : PointShopPageDetail
         return null;
     }
 
+    void OnDestroy()
+    {
+        EventDispatcher.GameWorld.UnRegist("GET_LUCKDRAW_DATA_SUCCESS", OnGetLuckDrawDataSuccess);
+    }
+
     void OnLotteryButtonClick1()
     {
         // Show is called in the open callback, so it reaches the page only after it is available.
