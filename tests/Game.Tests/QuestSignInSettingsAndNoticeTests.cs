@@ -88,8 +88,9 @@ public class QuestSignInSettingsAndNoticeTests : IDisposable
         Click(kItem.UISprite_AchvBtnUnreceived);
 
         Assert.Equal(iBefore + 500, Gold);
-        // The group moves on to its next step.
+        // The group moves on to its next step, whose reward (10 diamonds) the row shows.
         Assert.Contains(GDM.getSaveAbleData<NewAchievementSaveData>().mNewAchvList, a => a.achvId == 17102);
+        Assert.Equal("X10", kItem.UIGrid_ItemGrid.GetComponentInChildren<TaskGainItem>().mLabel.text);
     }
     [Fact]
     public void ARunsScoreCompletesTheScoreAchievementWhoseClaimPays()
@@ -107,6 +108,16 @@ public class QuestSignInSettingsAndNoticeTests : IDisposable
 
         Assert.Equal(iBefore + 500, Gold);
         Assert.Contains(GDM.getSaveAbleData<NewAchievementSaveData>().mNewAchvList, a => a.achvId == 17002);
+    }
+    [Fact]
+    public void AnAchievementsRewardPackageShowsEachOfItsItems()
+    {
+        Start();
+        AchievementPopUp kPop = Pop<AchievementPopUp>(UIPop.AchvPopUp);
+        // The pet collector's reward package holds diamonds and gold.
+        AchievementItem kItem = kPop.GetComponentsInChildren<AchievementItem>().First(a => a.UILabel_AchvContent.text.StartsWith("宠物收藏家"));
+
+        Assert.Equal(2, kItem.UIGrid_ItemGrid.GetComponentsInChildren<TaskGainItem>(true).Length);
     }
     [Fact]
     public void SignInPaysTodayAndItsDialogLeadsToTomorrowsGift()
@@ -188,6 +199,49 @@ public class QuestSignInSettingsAndNoticeTests : IDisposable
 
         Assert.True(Gold > iBefore);
         Assert.Contains(DailyQuestData.Instance.CurTaskList, t => t.taskType == (int)DAILY_QUEST_TYPE.Addive_Run_Distance && t.taskStatus == (int)TASK_STATUS.BLOCK);
+    }
+    [Fact]
+    public void PastTheCampTheMainPagesTaskTipTellsOfAClaimableDailyQuest()
+    {
+        Start();
+        NewGuideSaveData kGuide = GDM.getSaveAbleData<NewGuideSaveData>();
+        bool bGuide = kGuide.m_bExcutedOperateGuide;
+        kGuide.m_bExcutedOperateGuide = true; // the task button shows past the guide
+        GDM.getSaveAbleData<NewDailyQuestSaveData>().m_newTrainTaskDay = 4;
+        Assert.False(DailyQuestData.Activitying); // and hands out the day's quests, if not yet
+        DailyQuestItemSaveData kQuest = DailyQuestData.Instance.CurQuestList.First(q => q.questType != 29 && !q.hasGotPrize);
+        DailyQuestData.Instance.FinishQuest((DAILY_QUEST_TYPE)kQuest.questType, int.Parse(DailyQuestData.GetConfigTaskById(kQuest.questId).ConditionValue));
+        // The camp's tasks were all claimed (for this test alone).
+        TaskItemSaveData[] kClaimable = DailyQuestData.Instance.CurTaskList.Concat(DailyQuestData.Instance.CurMiddleTaskList).Concat(DailyQuestData.Instance.CurMaxTaskList)
+            .Where(t => t.taskStatus == (int)TASK_STATUS.CAN_RECEIVE).ToArray();
+        Array.ForEach(kClaimable, t => t.taskStatus = (int)TASK_STATUS.BLOCK);
+
+        UIManager.Open(UIPage.MainPage);
+        GameStart.Frames(60);
+        UnLockedMainPage kTown = UIManager.Get<MainPage>(UIPage.MainPage).GetComponentInChildren<UnLockedMainPage>();
+        kGuide.m_bExcutedOperateGuide = bGuide;
+        Array.ForEach(kClaimable, t => t.taskStatus = (int)TASK_STATUS.CAN_RECEIVE);
+
+        Assert.True(kTown.UIButtonScale_ETaskButton.gameObject.activeSelf);
+        Assert.True(kTown.UISprite_ETaskTips.gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void ACampTaskMissingFromTheQuestTableGetsItsRowAndTheQuestsGoOn()
+    {
+        Start();
+        NewPlayerTaskPopUp kPop = Pop<NewPlayerTaskPopUp>(UIPop.NewPlayerTaskPopUp);
+        // A saved task whose id the quest table no longer has, in a row made as the pop-up makes each.
+        GameObject kRow = NGUITools.AddChild(kPop.UIGrid_Grid1.gameObject, Resources.Load("Prefabs/UI/NewPlayerTask/NewPlayerTaskItem", typeof(GameObject)) as GameObject);
+        NewPlayerTaskItem kItem = kRow.GetComponent<NewPlayerTaskItem>();
+
+        kItem.Init(new TaskItemSaveData { taskId = 99999, taskStatus = (int)TASK_STATUS.UNDERWAY });
+        // Each quest's progress reaches every row.
+        DailyQuestData.Instance.FinishQuest(DAILY_QUEST_TYPE.Addive_Buy_Prewar_Prop, 1);
+
+        Assert.True(kItem.UISprite_TaskBtnUnfinish.gameObject.activeSelf);
+        UnityEngine.Object.Destroy(kRow);
+        GameStart.Frames(1);
     }
     static T Field<T>(object kObject, string strName)
     {

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
@@ -73,6 +74,42 @@ public class RunContentTests
         Assert.True(kGame.IsCurrentModeType(GAME_MODE_TYPE.Death));
         RoadPackage.DespawnRoadPoolItem(kPassed);
         RoadPackage.DespawnRoadPoolItem(kHit);
+        EndRun();
+    }
+
+    [Fact]
+    public void APropsBarPastThePreRunItemsStaysThroughADeath()
+    {
+        StartRun();
+        // Past 81 m the pre-run items' bars close, back to the bars' pool.
+        GameStart.RunUntil(() => GameRoundInfo.mRunDistance.Value > 90f);
+        GameStart.Frames(30);
+        RunInto("Prefabs/Prop/MagnetItem");
+        GameStart.Frames(30);
+        EffectProcessItem[] kBars = UIManager.Get<InGameUIMgr>(UIPage.InGameUIMgr).GetComponentsInChildren<EffectProcessItem>().Where(b => b.PropItemEffect != null).ToArray();
+        Assert.NotEmpty(kBars);
+
+        // A death closes the pre-run items only.
+        PlayerController.Instance.Death(DEATH_TYPE.DeathBounce);
+
+        Assert.All(kBars, b => Assert.True(b.gameObject.activeSelf));
+        EndRun();
+    }
+
+    [Fact]
+    public void ADoubleTapOnAnOwnedPreRunItemUsesOneOfThem()
+    {
+        // The pre-run sprint, two of them owned.
+        PlayerItemManager.AddItem(10017, 2);
+        StartRun();
+        GameStart.Frames(15);
+        EffectProcessItem kBar = UIManager.Get<InGameUIMgr>(UIPage.InGameUIMgr).GetComponentsInChildren<EffectProcessItem>().First(b => b.bPreWarItem);
+        int iOwned = PlayerItemManager.getItemNumById(10017);
+
+        kBar.UISprite_Backround.gameObject.SendMessage("OnClick");
+        kBar.UISprite_Backround.gameObject.SendMessage("OnClick");
+
+        Assert.Equal(iOwned - 1, PlayerItemManager.getItemNumById(10017));
         EndRun();
     }
 
