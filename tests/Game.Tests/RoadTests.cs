@@ -25,6 +25,9 @@ public class RoadTests
             return;
         }
         s_bSceneBuilt = true;
+        // The start first, as the other tests of a run have it (a scene of this class's own, built
+        // before the start, left the start's loaders beside its own).
+        GameStart.Run();
         RunScene.Build();
 
         // The prefabs as the art has them: a straight piece toward -z, where the run goes (the
