@@ -25,8 +25,8 @@ public class RoadTests
             return;
         }
         s_bSceneBuilt = true;
-        // The start first, as the other tests of a run have it (a scene of this class's own, built
-        // before the start, left the start's loaders beside its own).
+        // The start first, as the other run tests have it: a scene built before the start would
+        // get a second set of loaders from it.
         GameStart.Run();
         RunScene.Build();
 
